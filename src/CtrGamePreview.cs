@@ -1,0 +1,99 @@
+using System;
+using Core.MVC;
+using UnityEngine;
+
+/// <summary>
+/// Drives the intro preview by setting PreviewManager.Next_Step from battle events.
+/// </summary>
+public class CtrGamePreview : Controller
+{
+    /// <summary>
+    /// Counts CameraMoveToLeft events since the last StartTalk.
+    /// </summary>
+    private int moveToLeftStep;
+
+    /// <summary>
+    /// Guards UnitDieHandle so that deaths advance the preview at most once per talk.
+    /// </summary>
+    private bool dieHandle = true;
+
+    public CtrGamePreview()
+    {
+    }
+
+    public override void RegistEventHandle()
+    {
+        base.AddEventHandler((Enum)EventTypes.UnitStartTalk, new NotifyManager.StandardDelegate(this.StartTalk));
+        base.AddEventHandler((Enum)EventTypes.MilitaryDie, new NotifyManager.StandardDelegate(this.UnitDieHandle));
+        base.AddEventHandler((Enum)EventTypes.UnitMilitaryFlee, new NotifyManager.StandardDelegate(this.UnitFleeHandle));
+        base.AddEventHandler((Enum)EventTypes.UnitFleeFinish, new NotifyManager.StandardDelegate(this.UnitFleeFinish));
+        base.AddEventHandler((Enum)EventTypes.ClickMouse, new NotifyManager.StandardDelegate(this.ClickMouseHandle));
+        base.AddEventHandler((Enum)EventTypes.CameraMoveToLeft, new NotifyManager.StandardDelegate(this.CameraMoveToLeft));
+        base.AddEventHandler((Enum)EventTypes.CameraMoveToRight, new NotifyManager.StandardDelegate(this.CameraMoveToRight));
+        base.AddEventHandler((Enum)EventTypes.CameraMoveToFarthest, new NotifyManager.StandardDelegate(this.CameraMoveToFarthest));
+    }
+
+    private void StartTalk(params object[] objs)
+    {
+        Camera.main.SendMessage("MoveToLeft");
+        // Reset on every talk, so the next death check and the first left move apply again.
+        this.dieHandle = true;
+        this.moveToLeftStep = 0;
+    }
+
+    private void UnitDieHandle(params object[] objs)
+    {
+        int movementLifeCount = ManagerBattlefield.Instance.GetMilitaryLifeCount("10010001");
+        int unitCount = ModelBattlefield.Instance.modelMilitary.UnitCount();
+        // Advances when the unit count equals the life count of 10010001, at most once per talk.
+        if (unitCount == movementLifeCount && this.dieHandle)
+        {
+            this.dieHandle = false;
+            PreviewManager.GetInstance().Next_Step = PreviewManager.STEP.NEXT;
+        }
+    }
+
+    private void UnitFleeHandle(params object[] objs)
+    {
+        // Fixed world point the fleeing units run to.
+        ManagerBattlefield.Instance.MilitaryFlee(new Vector3(12.08f, 1.45f));
+    }
+
+    private void UnitFleeFinish(params object[] objs)
+    {
+        PreviewManager.GetInstance().Next_Step = PreviewManager.STEP.NEXT;
+        // Opens the end window only if it is not already open, so repeated flee events add no
+        // copies.
+        if (UIManager.GetInstance().GetGameWindow(WindowID.WindowID_PreviewEnd) == null)
+        {
+            UIManager.GetInstance().ShowWindow(WindowID.WindowID_PreviewEnd, null);
+        }
+    }
+
+    private void ClickMouseHandle(params object[] objs)
+    {
+        // Clicks advance the preview only while it waits for input.
+        if (PreviewManager.GetInstance().Cur_Step == PreviewManager.STEP.WAIT_INPUT)
+        {
+            PreviewManager.GetInstance().Next_Step = PreviewManager.STEP.NEXT;
+        }
+    }
+
+    private void CameraMoveToLeft(params object[] objs)
+    {
+        // The first left move after a talk pans the camera; later ones wait for a beat. The
+        // counter goes 0, 1, 2 and so on.
+        PreviewManager.GetInstance().Next_Step = (this.moveToLeftStep <= 0) ? PreviewManager.STEP.MOVE_TO_LEFT : PreviewManager.STEP.WAIT_BEAT;
+        this.moveToLeftStep++;
+    }
+
+    private void CameraMoveToRight(params object[] objs)
+    {
+        PreviewManager.GetInstance().Next_Step = PreviewManager.STEP.NEXT;
+    }
+
+    private void CameraMoveToFarthest(params object[] objs)
+    {
+        PreviewManager.GetInstance().Next_Step = PreviewManager.STEP.NEXT;
+    }
+}

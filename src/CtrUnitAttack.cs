@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class CtrUnitAttack : Core.MVC.Controller
+{
+     
+    public CtrUnitAttack()
+    {
+    }
+    
+    override public void RegistEventHandle()
+    {
+        this.AddEventHandler(EventTypes.UnitAttack,UnitAttackHandle);
+        this.AddEventHandler(EventTypes.MilitaryDie, UnitDieHandle);
+        this.AddEventHandler(EventTypes.UnitAttackUnit, UnitAttackUnit);
+        this.AddEventHandler(EventTypes.AttackBoss, AttackBossHandle);
+    }
+    
+    /// <summary>
+    /// 单位攻击时，处理函数。
+    /// </summary>
+    void UnitAttackHandle(params object[] objs)
+    {
+        // A payload that is not a ModelBlock is ignored.
+        ModelBlock unit = objs[0] as ModelBlock;
+
+        if (unit == null)
+            return;
+
+        int demage = (int)objs[1];
+        unit.GetAttack(demage);
+    }
+
+    /// <summary>
+    /// 单位因为多种原因死亡
+    /// </summary>
+    void UnitDieHandle(params object[] objs)
+    {
+        UIGame uigame = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+        if (uigame == null)
+            return;
+       
+        // objs[0] is the dead unit's id string; nothing happens when the game window is not open.
+        uigame.GameTarget.UpdateUnitLifeCount((string)objs[0]);      
+    }
+
+    void UnitAttackUnit(params object[] objs)
+    {
+        // This path hits the unit directly, not through modelMilitary, then refreshes the HP bar.
+        ModelUnit unit = objs[0] as ModelUnit;
+        
+        if (unit == null)
+            return;
+        
+        int demage = (int)objs[1];
+        unit.GetAttack(demage);
+		
+		UIGame uigame = (UIGame)UIManager.GetInstance().GetGameWindow (WindowID.WindowID_Game);
+		uigame.UpdateHPBar (unit._life, unit._maxLife);
+    }
+
+	/// <summary>
+    /// boss攻击
+    /// </summary>
+    void AttackBossHandle(params object[] objs) {
+    }
+}

@@ -1,0 +1,11 @@
+public class SignatureVerify
+{
+	public SignatureVerify()
+	{
+	}
+
+	public static bool IsCorrect()
+	{
+		return false;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SizeSet : MonoBehaviour
+{
+    public UILabel lblSize;
+
+    void Start()
+    {
+    }
+}

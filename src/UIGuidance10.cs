@@ -1,0 +1,107 @@
+/// <summary>
+/// Tutorial overlay that walks from an intro hint, through a copy of the upgrade button, to a
+/// closing button. ThirdStep is public and is driven from outside this class.
+/// </summary>
+public class UIGuidance10 : UIBaseWindow
+{
+	private UnityEngine.Transform _upgradeBtnCopy;
+
+	private UnityEngine.GameObject _first;
+
+	private UnityEngine.GameObject _firstBtn;
+
+	private UnityEngine.GameObject _second;
+
+	private UnityEngine.GameObject _thirdBtn;
+
+	private UnityEngine.GameObject _four;
+
+	private UnityEngine.GameObject _five;
+
+	public override void InitWindowOnAwake()
+	{
+		base.InitWindowOnAwake();
+		base.windowID = WindowID.WindowID_Guidance10;
+		InitWindowData();
+		_first = GameUtility.FindDeepChild(base.gameObject, "right/first/head").gameObject;
+		_firstBtn = GameUtility.FindDeepChild(base.gameObject, "right/first/Button").gameObject;
+		_second = GameUtility.FindDeepChild(base.gameObject, "right/second").gameObject;
+		_thirdBtn = GameUtility.FindDeepChild(base.gameObject, "left/third/Button").gameObject;
+		_four = GameUtility.FindDeepChild(base.gameObject, "topLeft/four").gameObject;
+		_five = GameUtility.FindDeepChild(base.gameObject, "topLeft/five").gameObject;
+		UIEventListener.Get(_firstBtn).onClick = delegate
+		{
+			SecondStep();
+		};
+		UIEventListener.Get(_thirdBtn).onClick = delegate
+		{
+			FourStep();
+		};
+	}
+
+	public override void InitWindowData()
+	{
+		base.InitWindowData();
+		base.windowData.windowType = UIWindowType.Fixed;
+		base.windowData.showMode = UIWindowShowMode.DoNothing;
+		base.windowData.colliderMode = UIWindowColliderMode.Normal;
+	}
+
+	public override void ShowWindow(object data = null)
+	{
+		base.ShowWindow(data);
+		// Every step panel is reset here so that reopening the overlay always starts again at the
+		// first hint.
+		_first.transform.parent.gameObject.SetActive(value: true);
+		_second.SetActive(value: false);
+		_thirdBtn.transform.parent.gameObject.SetActive(value: false);
+		_four.SetActive(value: false);
+		_five.SetActive(value: false);
+	}
+
+	public override void HideWindow(System.Action action = null)
+	{
+		base.HideWindow(action);
+	}
+
+	private void SecondStep()
+	{
+		// The copy is made under the live button's parent first, so the local position, rotation
+		// and scale taken from it are in the right space. It is then moved under this overlay so
+		// that it draws above the dimming layer.
+		UnityEngine.Transform transform = UnityEngine.GameObject.Find("Center/upgradeBtn").transform;
+		_upgradeBtnCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
+		_upgradeBtnCopy.parent = transform.parent;
+		_upgradeBtnCopy.localPosition = transform.localPosition;
+		_upgradeBtnCopy.localRotation = transform.localRotation;
+		_upgradeBtnCopy.localScale = transform.localScale;
+		_upgradeBtnCopy.parent = base.transform;
+		_first.transform.parent.gameObject.SetActive(value: false);
+		_second.SetActive(value: true);
+		// A click on the copy is passed on to the real upgrade window. The copy itself does
+		// nothing.
+		UIEventListener.Get(_upgradeBtnCopy.gameObject).onClick = delegate
+		{
+			UIMilitaryUpgrade uIMilitaryUpgrade = (UIMilitaryUpgrade)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_MilitaryUpgrade);
+			uIMilitaryUpgrade.UpgradeMilitary();
+		};
+	}
+
+	public void ThirdStep()
+	{
+		_second.SetActive(value: false);
+		_thirdBtn.transform.parent.gameObject.SetActive(value: true);
+		// The upgrade button copy is only created in SecondStep, so ThirdStep must not run before
+		// it.
+		UnityEngine.Object.DestroyObject(_upgradeBtnCopy.gameObject);
+	}
+
+	private void FourStep()
+	{
+		UIManager.GetInstance().HideWindow(base.windowID);
+	}
+
+	private void FiveStep()
+	{
+	}
+}

@@ -1,0 +1,90 @@
+/// <summary>
+/// Pop-up overlay driven from outside: FirstStep highlights the battle return button, SecondStep
+/// highlights the activity button.
+/// </summary>
+public class UIGuidance14 : UIBaseWindow
+{
+	private UnityEngine.Transform _returnBtnCopy;
+
+	private UnityEngine.Transform _activityBtnCopy;
+
+	private UnityEngine.GameObject _first;
+
+	private UnityEngine.GameObject _second;
+
+	private UnityEngine.Transform _bottomRight;
+
+	public override void InitWindowOnAwake()
+	{
+		base.InitWindowOnAwake();
+		InitWindowData();
+		base.windowID = WindowID.WindowID_Guidance14;
+		_first = GameUtility.FindDeepChild(base.gameObject, "first").gameObject;
+		// _bottomRight is a child of this overlay, so the activity copy can use the live button's
+		// local transform directly without first parenting to the original.
+		_second = GameUtility.FindDeepChild(base.gameObject, "bottomRight/second").gameObject;
+		_bottomRight = GameUtility.FindDeepChild(base.gameObject, "bottomRight");
+	}
+
+	public override void InitWindowData()
+	{
+		base.InitWindowData();
+		base.windowData.windowType = UIWindowType.PopUp;
+		base.windowData.showMode = UIWindowShowMode.DoNothing;
+		base.windowData.colliderMode = UIWindowColliderMode.WithBg;
+	}
+
+	public override void HideWindow(System.Action action = null)
+	{
+		base.HideWindow(action);
+		// The (bool) casts use Unity's destroyed-object check, so a copy that was never made or
+		// has already been destroyed is skipped.
+		if ((bool)_activityBtnCopy)
+		{
+			UnityEngine.Object.DestroyObject(_activityBtnCopy.gameObject);
+		}
+	}
+
+	public void FirstStep()
+	{
+		_first.SetActive(value: true);
+		_second.SetActive(value: false);
+		UnityEngine.Transform transform = UnityEngine.GameObject.Find("Battle/BtnReturn").transform;
+		_returnBtnCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
+		_returnBtnCopy.parent = transform.parent;
+		_returnBtnCopy.localPosition = transform.localPosition;
+		_returnBtnCopy.localRotation = transform.localRotation;
+		_returnBtnCopy.localScale = transform.localScale;
+		_returnBtnCopy.parent = base.transform;
+		// The hint is reparented onto the copy and zeroed so that it follows the button. After
+		// this, _first lives under _returnBtnCopy.
+		_first.transform.parent = _returnBtnCopy;
+		_first.transform.localPosition = UnityEngine.Vector3.zero;
+		UIEventListener.Get(_returnBtnCopy.gameObject).onClick = delegate
+		{
+			ManagerBattlefield.Instance.ReturnUILevel();
+		};
+	}
+
+	public void SecondStep()
+	{
+		if ((bool)_returnBtnCopy)
+		{
+			UnityEngine.Object.DestroyObject(_returnBtnCopy.gameObject);
+		}
+		_first.SetActive(value: false);
+		_second.SetActive(value: true);
+		UnityEngine.Transform transform = UnityEngine.GameObject.Find("BottomRight/BtnActivity").transform;
+		_activityBtnCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
+		_activityBtnCopy.parent = _bottomRight;
+		_activityBtnCopy.localPosition = transform.localPosition;
+		_activityBtnCopy.localRotation = transform.localRotation;
+		_activityBtnCopy.localScale = transform.localScale;
+		UIEventListener.Get(_activityBtnCopy.gameObject).onClick = delegate
+		{
+			// The overlay is hidden before the activity window opens.
+			UIManager.GetInstance().HideWindow(windowID);
+			UIManager.GetInstance().ShowWindow(WindowID.WindowID_Activity);
+		};
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A building whose core is a bomb block.
+/// </summary>
+public class ViewBombDefense : ViewBuilding
+{
+	public ViewBombBlock theCore;
+}

@@ -1,0 +1,93 @@
+using Core.MVC;
+using UnityEngine;
+
+public class ViewEditRoom : View
+{
+    #region Fields
+
+    public const int OFFSET_X = 27;
+    public const int OFFSET_Y = 0;
+    
+    public const int GRID_SIZE = 1;
+	public Material mat;
+    #endregion
+
+    #region MonoBehaviour
+    public override void Init(Core.MVC.Model model)
+    {
+	    // Each room creates its own material, which all its renderers share.
+	    mat = new Material(Shader.Find("Diffuse"));
+	    mat.color = Color.white;
+        base.Init(model);
+
+        this.transform.position = (model as ModelEditRoom).PointToPos();
+
+        BindModel(EditBuildingEvents.UpdateGridPos, UpdateGridPos);
+        BindModel(EditBuildingEvents.SelectBuiding, SelectBuilding);
+        BindModel(EditBuildingEvents.DestroyBuilding, DestroyBuilding);
+    }
+
+    private void DestroyBuilding(object[] objs)
+    {
+        Destroy(gameObject);
+    }
+
+	protected override void OnDestroy()
+	{
+		mat = null;
+		base.OnDestroy();
+	}
+
+    private void SelectBuilding(object[] objs)
+    {
+
+    }
+
+    private void UpdateGridPos(object[] objs)
+    {
+	    this.transform.position = ((ModelEditRoom) (this._myModel)).PointToPos();
+
+	    bool canChoose = (bool)objs[0];
+
+		// Every renderer is swapped onto the shared material with its own texture kept. Because
+		// the material is shared, the colour and texture changes affect all of them.
+		MeshRenderer[] sprites = this.GetComponentsInChildren<MeshRenderer>();
+		for (int i = 0; i < sprites.Length; i++)
+	    {
+		    if (sprites[i].sharedMaterial == null)
+		    {
+			    continue;
+		    }
+		    Texture tmpTexture = sprites[i].sharedMaterial.mainTexture;
+			sprites[i].sharedMaterial = mat;
+		    if (!canChoose)
+		    {
+				sprites[i].sharedMaterial.color = Color.red;
+		    }
+		    else
+			{
+				sprites[i].sharedMaterial.color = Color.white;
+		    }
+			sprites[i].sharedMaterial.mainTexture = tmpTexture;
+	    }
+    }
+
+    #endregion
+    public static Vector2i WorldPosToGridPos(Vector3 vec)
+    {
+        // The int cast truncates toward zero. So x 27.9 gives 0, and x 26.5 (offset -0.5) also
+        // gives 0.
+        return new Vector2i((int)((vec.x - OFFSET_X) / GRID_SIZE), (int)((vec.y ) / GRID_SIZE));
+    }
+
+    public static Vector2i DeltaPosToGridDeltaPos(Vector3 vec)
+    {
+        return new Vector2i((int)(vec.x / GRID_SIZE), (int)(vec.y / GRID_SIZE));
+    }
+
+    public static Vector3 PointToPos(int gridX,int gridY)
+    {
+        // The inverse of WorldPosToGridPos for whole cells. For example, grid 3 gives x 30.
+        return new Vector3(gridX * GRID_SIZE + OFFSET_X, gridY * GRID_SIZE);
+    }
+}

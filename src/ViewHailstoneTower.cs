@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ViewHailstoneTower : ViewDefense
+{
+
+	public override void Init (Core.MVC.Model model)
+	{
+		base.Init (model);
+		theCore.Init ((model as ModelDefense).theCore);
+		// The hailstone search and attack components are paired on the core object.
+		DefenseAIHailstoneSearch aiArcherSearch = theCore.gameObject.Get<DefenseAIHailstoneSearch>(false);
+		DefenseAIHailstoneAttack aiArcherAttack = theCore.gameObject.Get<DefenseAIHailstoneAttack>(false);
+		theCore.InitAI (aiArcherSearch, aiArcherAttack);
+	}
+}

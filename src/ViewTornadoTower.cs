@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ViewTornadoTower : ViewBuilding
+{
+	public ViewArtilleryDefense targetCore;
+	
+	public override void Init (Core.MVC.Model model)
+	{
+		base.Init (model);
+		// The core is initialised from the model before its attack AI is assigned.
+		targetCore.Init ((model as ModelDefense).theCore);
+		DefenseAITornadoAttack aiTornadoAttack = targetCore.gameObject.GetComponent<DefenseAITornadoAttack>();
+		
+		targetCore.InitAI (aiTornadoAttack);
+	}
+}
