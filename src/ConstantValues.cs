@@ -12,17 +12,6 @@ public enum PlayerStates
     Dead
 }
 
-/// <summary>
-/// City must stay 1, because CtrGameOver ends the game when a destroyed core reports 1.
-/// </summary>
-public enum BuildingTypes
-{
-    City = 1,
-    Defence = 2,
-    Building = 3,
-    Boss = 4
-}
-
 public enum Direction
 {
     Left = 0,

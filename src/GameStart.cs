@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// The start of the game, in the first scene: it makes the window manager and the controllers
+/// that are always live, loads the tables, makes the managers and the payment receiver, starts
+/// the device SDK and shows the main menu. When the first scene is entered again, the game is
+/// already running and this does nothing.
+/// </summary>
+public class GameStart : MonoBehaviour
+{
+	void Awake()
+	{
+		if (UIManager.GetInstance() != null)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.layer = 5;
+		uiRoot.AddComponent<UIManager>();
+		ManagerController.Instance.InitCTR(0);
+
+		LevelManager levelManager = ToolSingleton<LevelManager>.Instance;
+
+		GameObject msg = new GameObject("Msg");
+		DontDestroyOnLoad(msg);
+		msg.AddComponent<Msg>();
+
+		CallDeviceAPI.GetInStance().Initialization();
+		CallDeviceAPI.GetInStance().LoginGame();
+
+		UIManager.GetInstance().ShowWindow(WindowID.WindowID_MainMenu);
+	}
+}

@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Makes, shows and hides the windows. Each window is made once from its prefab under
+/// UserInterface/Prefab/ and put under the root of its window type. A HideOther window hides the
+/// others and remembers them, so that going back shows them again. The back key goes to the top
+/// window: its own back logic first, else it closes (a popup) or returns to what it hid.
+/// </summary>
+public class UIManager : MonoBehaviour
+{
+	private static UIManager _instance;
+
+	private static Dictionary<WindowID, string> _prefabs = new Dictionary<WindowID, string>
+	{
+		{ WindowID.WindowID_Loading, "UILoading" },
+		{ WindowID.WindowID_MainMenu, "UIMainMenu" },
+		{ WindowID.WindowID_Service, "UIService" },
+	};
+
+	private Dictionary<WindowID, UIBaseWindow> _allWindows = new Dictionary<WindowID, UIBaseWindow>();
+
+	private List<WindowID> _shownWindows = new List<WindowID>();
+
+	private Stack<BackWindowSequenceData> _backSequence = new Stack<BackWindowSequenceData>();
+
+	private Dictionary<UIWindowType, Transform> _roots = new Dictionary<UIWindowType, Transform>();
+
+	public static UIManager GetInstance()
+	{
+		return _instance;
+	}
+
+	void Awake()
+	{
+		_instance = this;
+		DontDestroyOnLoad(gameObject);
+		foreach (UIWindowType type in Enum.GetValues(typeof(UIWindowType)))
+		{
+			GameObject root = new GameObject(type.ToString() + "Root");
+			root.layer = gameObject.layer;
+			root.transform.SetParent(transform, false);
+			_roots[type] = root.transform;
+		}
+	}
+
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			ReturnWindow();
+		}
+	}
+
+	public Transform GetTargetRoot(UIWindowType type)
+	{
+		return _roots[type];
+	}
+
+	public UIBaseWindow ShowWindow(WindowID id, ShowWindowData data = null)
+	{
+		UIBaseWindow window = GetOrCreateWindow(id);
+		if (window == null)
+		{
+			return null;
+		}
+		if (data != null && data.forceClearBackSeqData)
+		{
+			_backSequence.Clear();
+		}
+		if (window.windowData.showMode == UIWindowShowMode.HideOther)
+		{
+			BackWindowSequenceData back = new BackWindowSequenceData();
+			back.hideTargetWindow = window;
+			back.backShowTargets = new List<WindowID>();
+			foreach (WindowID shown in _shownWindows.ToArray())
+			{
+				if (shown != id)
+				{
+					back.backShowTargets.Add(shown);
+					HideWindow(shown);
+				}
+			}
+			_backSequence.Push(back);
+		}
+		if (data != null && data.forceResetWindow && window is IWindowAnimation)
+		{
+			((IWindowAnimation)window).ResetAnimation();
+		}
+		_shownWindows.Remove(id);
+		_shownWindows.Add(id);
+		window.ShowWindow(data == null ? null : data.data);
+		return window;
+	}
+
+	public void HideWindow(WindowID id, Action onComplete = null)
+	{
+		UIBaseWindow window;
+		if (!_shownWindows.Remove(id) || !_allWindows.TryGetValue(id, out window))
+		{
+			return;
+		}
+		window.HideWindow(onComplete);
+	}
+
+	/// <summary>
+	/// The shown window, or null when it is hidden or was never made.
+	/// </summary>
+	public UIBaseWindow GetGameWindow(WindowID id)
+	{
+		UIBaseWindow window;
+		if (_shownWindows.Contains(id) && _allWindows.TryGetValue(id, out window))
+		{
+			return window;
+		}
+		return null;
+	}
+
+	public T GetGameWindowScript<T>(WindowID id) where T : UIBaseWindow
+	{
+		return GetGameWindow(id) as T;
+	}
+
+	/// <summary>
+	/// Back from the top window that is not fixed.
+	/// </summary>
+	public void ReturnWindow()
+	{
+		for (int i = _shownWindows.Count - 1; i >= 0; i--)
+		{
+			UIBaseWindow window = _allWindows[_shownWindows[i]];
+			if (window.windowData.windowType == UIWindowType.Fixed || _shownWindows[i] == WindowID.WindowID_Loading)
+			{
+				continue;
+			}
+			if (window.IsLock || window.ExecuteReturnLogic())
+			{
+				return;
+			}
+			if (window.windowData.windowType == UIWindowType.PopUp)
+			{
+				HideWindow(_shownWindows[i]);
+				return;
+			}
+			if (_backSequence.Count > 0 && _backSequence.Peek().hideTargetWindow == window)
+			{
+				BackWindowSequenceData back = _backSequence.Pop();
+				HideWindow(_shownWindows[i]);
+				foreach (WindowID target in back.backShowTargets)
+				{
+					ShowWindow(target);
+				}
+			}
+			return;
+		}
+	}
+
+	/// <summary>
+	/// Hides every window and shows the loading window while a scene loads.
+	/// </summary>
+	public void SceneChangeBegin()
+	{
+		foreach (WindowID shown in _shownWindows.ToArray())
+		{
+			HideWindow(shown);
+		}
+		_backSequence.Clear();
+		ShowWindow(WindowID.WindowID_Loading);
+	}
+
+	/// <summary>
+	/// Takes the loading window down and shows the first window of the scene that came in.
+	/// </summary>
+	public void SceneChangeFinish(SceneNames scene, string param)
+	{
+		HideWindow(WindowID.WindowID_Loading);
+		if (scene == SceneNames.SceneBattlePre)
+		{
+			ShowWindow(WindowID.WindowID_MainMenu);
+		}
+	}
+
+	private UIBaseWindow GetOrCreateWindow(WindowID id)
+	{
+		UIBaseWindow window;
+		if (_allWindows.TryGetValue(id, out window) && window != null)
+		{
+			return window;
+		}
+		string prefab;
+		if (!_prefabs.TryGetValue(id, out prefab))
+		{
+			Debug.LogError("No window for " + id);
+			return null;
+		}
+		GameObject go = (GameObject)Instantiate(Resources.Load(ConstantFolds.FOLD_INTERFACE + prefab));
+		go.name = prefab;
+		window = go.GetComponent<UIBaseWindow>();
+		go.transform.SetParent(_roots[window.windowData.windowType], false);
+		_allWindows[id] = window;
+		return window;
+	}
+}

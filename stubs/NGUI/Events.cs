@@ -1,0 +1,78 @@
+// Stand-ins for NGUI's EventDelegate, UIEventListener and NGUITools. A click reaches an object as
+// NGUI's camera sends it: the OnClick message on every component of the clicked object.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+    readonly Callback callback;
+    public bool oneShot;
+
+    public EventDelegate(Callback call) { callback = call; }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        foreach (EventDelegate d in list.ToArray())
+        {
+            if (d.oneShot) list.Remove(d);
+            if (d.callback != null) d.callback();
+        }
+    }
+
+    public static void Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        list.Add(new EventDelegate(callback));
+    }
+
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    {
+        EventDelegate d = new EventDelegate(callback);
+        d.oneShot = oneShot;
+        list.Add(d);
+        return d;
+    }
+}
+
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+    public VoidDelegate onClick;
+
+    public static UIEventListener Get(GameObject go)
+    {
+        UIEventListener l = go.GetComponent<UIEventListener>();
+        if (l == null) l = go.AddComponent<UIEventListener>();
+        return l;
+    }
+
+    void OnClick()
+    {
+        if (onClick != null) onClick(gameObject);
+    }
+}
+
+public static class NGUITools
+{
+    public static void SetActive(GameObject go, bool state)
+    {
+        if (go != null) go.SetActive(state);
+    }
+
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        GameObject go = (GameObject)Object.Instantiate(prefab);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent.transform, false);
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localRotation = Quaternion.identity;
+            go.transform.localScale = Vector3.one;
+            go.layer = parent.layer;
+        }
+        return go;
+    }
+}

@@ -1,0 +1,98 @@
+// The stand-in player's commands: click, tap, press, back, wait, screen, prefs. The program reads
+// them from standard input; the tests call them directly.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+
+public static class GamePlayer
+{
+    /// <summary>Starts the game afresh: no objects, PlayerPrefs in saveFolder, the named (or first) scene built.</summary>
+    public static void Boot(string saveFolder, string scene)
+    {
+        Engine.Reset();
+        PlayerPrefs.Folder = saveFolder;
+        Engine.SceneBuilder = Scenes.Build;
+        Engine.LoadFirstScene(scene ?? Scenes.First);
+        Engine.Frame();
+    }
+
+    /// <summary>Runs one command line and returns what it prints.</summary>
+    public static string Execute(string line)
+    {
+        string[] p = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (p.Length == 0) return "";
+        try
+        {
+            switch (p[0])
+            {
+                case "click": return Click(line.Trim().Substring(6).Trim());
+                case "back": Input.PressKey(KeyCode.Escape); Engine.Frame(); return "";
+                case "wait": Engine.Run(float.Parse(p[1], CultureInfo.InvariantCulture)); return "";
+                case "screen": return Screen();
+                case "prefs": return Prefs();
+                default: return "unknown command: " + p[0];
+            }
+        }
+        catch (IndexOutOfRangeException) { return "missing argument: " + line; }
+        catch (FormatException) { return "bad number: " + line; }
+    }
+
+    /// <summary>An NGUI click on the active object whose path ends with path; it needs an enabled collider.</summary>
+    public static string Click(string path)
+    {
+        GameObject target = null;
+        foreach (GameObject go in Engine.LiveObjects())
+            if (go.activeInHierarchy && go.transform.Path().EndsWith(path) && (go.transform.Path() == path || go.transform.Path().EndsWith("/" + path)))
+                target = go;
+        if (target == null) return "no active object " + path;
+        Collider c = target.GetComponent<Collider>();
+        if (c == null || !c.enabled) return path + " takes no click";
+        target.SendMessage("OnClick");
+        Engine.Frame();
+        return "";
+    }
+
+    /// <summary>The shown windows with their visible labels, sprites and buttons.</summary>
+    public static string Screen()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject root in Engine.Roots())
+            foreach (UIBaseWindow w in root.GetComponentsInChildren<UIBaseWindow>(false))
+            {
+                sb.AppendLine("[" + w.gameObject.name + "]");
+                Widgets(w.transform, "", sb);
+            }
+        return sb.ToString().TrimEnd();
+    }
+
+    static void Widgets(Transform t, string path, StringBuilder sb)
+    {
+        foreach (Transform ch in t)
+        {
+            if (!ch.gameObject.activeSelf) continue;
+            if (ch.GetComponent<UIBaseWindow>() != null) continue;
+            string p = path.Length == 0 ? ch.gameObject.name : path + "/" + ch.gameObject.name;
+            List<string> parts = new List<string>();
+            Collider c = ch.GetComponent<Collider>();
+            if (c != null && c.enabled) parts.Add("button");
+            UILabel label = ch.GetComponent<UILabel>();
+            if (label != null && label.enabled) parts.Add("\"" + label.text.Replace("\n", "\\n") + "\"");
+            UISprite sprite = ch.GetComponent<UISprite>();
+            if (sprite != null && sprite.enabled && sprite.spriteName.Length > 0) parts.Add("sprite " + sprite.spriteName);
+            UIProgressBar bar = ch.GetComponent<UIProgressBar>();
+            if (bar != null) parts.Add("value " + bar.value.ToString("0.00", CultureInfo.InvariantCulture));
+            if (parts.Count > 0) sb.AppendLine("  " + p + ": " + string.Join(" ", parts));
+            Widgets(ch, p, sb);
+        }
+    }
+
+    public static string Prefs()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (KeyValuePair<string, object> kv in PlayerPrefs.All())
+            sb.AppendLine(kv.Key + " = " + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
+        return sb.ToString().TrimEnd();
+    }
+}

@@ -1,0 +1,80 @@
+// Stand-ins for Time, Input, Debug, Application, Screen and Handheld.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float timeScale = 1f;
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+            realtimeSinceStartup += dt;
+            frameCount++;
+        }
+        internal static void Reset() { timeScale = 1f; time = 0; deltaTime = 0; realtimeSinceStartup = 0; frameCount = 0; }
+    }
+
+    public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Home = 278, Menu = 319 }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+        /// <summary>The player's back key: Escape is down for the next frame.</summary>
+        public static void PressKey(KeyCode key) { down.Add(key); }
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+        public static bool GetKey(KeyCode key) { return down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        internal static void EndFrame() { down.Clear(); }
+        internal static void Reset() { down.Clear(); }
+    }
+
+    public static class Debug
+    {
+        public static bool enabled = Environment.GetEnvironmentVariable("GAME_LOG") != null;
+        public static void Log(object message) { if (enabled) Console.Error.WriteLine(message); }
+        public static void LogWarning(object message) { Log(message); }
+        public static void LogError(object message) { Log(message); }
+        public static void DrawLine(Vector3 a, Vector3 b) { }
+        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
+    }
+
+    public static class Application
+    {
+        internal static bool quitRequested;
+        public static bool isQuitting { get { return quitRequested; } }
+        public static string loadedLevelName { get; internal set; }
+        public static string persistentDataPath { get { return PlayerPrefs.Folder; } }
+        public static void Quit() { quitRequested = true; }
+        public static void LoadLevel(string name) { Engine.RequestScene(name, false); }
+        public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestScene(name, true); }
+        internal static void Reset() { quitRequested = false; loadedLevelName = null; }
+    }
+
+    public static class Screen
+    {
+        public static int width = 960;
+        public static int height = 640;
+    }
+
+    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+
+    /// <summary>Plays no movie: it keeps the name of the last one asked for.</summary>
+    public static class Handheld
+    {
+        public static string lastMovie;
+        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode mode)
+        {
+            lastMovie = path;
+            return true;
+        }
+    }
+}

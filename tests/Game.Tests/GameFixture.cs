@@ -1,0 +1,80 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Boots the game as the player does, on a fresh save in a temp folder, with the game's
+    /// static state as in a new process.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string SaveFolder;
+
+        protected GameTest()
+        {
+            SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(SaveFolder);
+            PlayerPrefs.Folder = SaveFolder;
+        }
+
+        /// <summary>Sets PlayerPrefs before the boot, as a save that already holds them.</summary>
+        protected void Save(string key, int value) { PlayerPrefs.SetInt(key, value); }
+
+        protected void Boot(string scene = null)
+        {
+            Engine.Reset();
+            ResetStatics(typeof(GameStart).Assembly);
+            AndroidJavaObject.Calls.Clear();
+            GamePlayer.Boot(SaveFolder, scene);
+        }
+
+        protected string Run(params string[] commands)
+        {
+            string output = "";
+            foreach (string c in commands) output += GamePlayer.Execute(c);
+            return output;
+        }
+
+        protected string Screen() { return GamePlayer.Screen(); }
+
+        static List<KeyValuePair<FieldInfo, object>> initial;
+
+        /// <summary>Puts every static field of the game back to its value in a new process.</summary>
+        static void ResetStatics(Assembly assembly)
+        {
+            if (initial == null)
+            {
+                initial = new List<KeyValuePair<FieldInfo, object>>();
+                foreach (Type t in assembly.GetTypes())
+                {
+                    if (t.ContainsGenericParameters) continue;
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral) initial.Add(new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null))));
+                }
+            }
+            foreach (KeyValuePair<FieldInfo, object> kv in initial)
+                if (!kv.Key.IsInitOnly) kv.Key.SetValue(null, Copy(kv.Value));
+        }
+
+        static object Copy(object value)
+        {
+            if (value is IDictionary || value is IList && !(value is Array))
+                return Activator.CreateInstance(value.GetType(), value);
+            return value;
+        }
+
+        public void Dispose()
+        {
+            Engine.Reset();
+            try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
+        }
+    }
+}
