@@ -1,3 +1,5 @@
+using Core.Asset;
+using Core.CSV;
 using UnityEngine;
 
 /// <summary>
@@ -20,7 +22,12 @@ public class GameStart : MonoBehaviour
 		uiRoot.AddComponent<UIManager>();
 		ManagerController.Instance.InitCTR(0);
 
+		CSVManager.GetInstance().Load<TemplateCastleMap>();
+
 		LevelManager levelManager = ToolSingleton<LevelManager>.Instance;
+		ManagerGameState gameState = ToolSingleton<ManagerGameState>.Instance;
+		ManagerAudio audio = ToolSingleton<ManagerAudio>.Instance;
+		AssetPrefabFactory factory = ToolSingleton<AssetPrefabFactory>.Instance;
 
 		GameObject msg = new GameObject("Msg");
 		DontDestroyOnLoad(msg);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Core.MVC;
 
 public class UIItemLevel : MonoBehaviour
 {

@@ -15,7 +15,12 @@ public class UIManager : MonoBehaviour
 	private static Dictionary<WindowID, string> _prefabs = new Dictionary<WindowID, string>
 	{
 		{ WindowID.WindowID_Loading, "UILoading" },
+		{ WindowID.WindowID_Level, "UILevelWindow" },
 		{ WindowID.WindowID_MainMenu, "UIMainMenu" },
+		{ WindowID.WindowID_TopBar, "UITopbar" },
+		{ WindowID.WindowID_MessageBox, "UIMessageBox" },
+		{ WindowID.WindowID_Set, "UISet" },
+		{ WindowID.WindowID_LevelLock, "UILevelLock" },
 		{ WindowID.WindowID_Service, "UIService" },
 	};
 
@@ -26,6 +31,8 @@ public class UIManager : MonoBehaviour
 	private Stack<BackWindowSequenceData> _backSequence = new Stack<BackWindowSequenceData>();
 
 	private Dictionary<UIWindowType, Transform> _roots = new Dictionary<UIWindowType, Transform>();
+
+	private UILabel _errorMessage;
 
 	public static UIManager GetInstance()
 	{
@@ -43,6 +50,10 @@ public class UIManager : MonoBehaviour
 			root.transform.SetParent(transform, false);
 			_roots[type] = root.transform;
 		}
+		GameObject error = new GameObject("ErrorMessage");
+		error.transform.SetParent(_roots[UIWindowType.PopUp], false);
+		_errorMessage = error.AddComponent<UILabel>();
+		error.SetActive(false);
 	}
 
 	void Update()
@@ -179,6 +190,57 @@ public class UIManager : MonoBehaviour
 		{
 			ShowWindow(WindowID.WindowID_MainMenu);
 		}
+		else if (scene == SceneNames.SceneLevel)
+		{
+			ShowWindow(WindowID.WindowID_Level);
+			ShowWindow(WindowID.WindowID_TopBar);
+		}
+	}
+
+	public void ShowMessageBox(string msg, string centerStr, UIEventListener.VoidDelegate callBack)
+	{
+		UIMessageBox box = (UIMessageBox)ShowWindow(WindowID.WindowID_MessageBox);
+		box.SetCenter(msg, centerStr, callBack);
+	}
+
+	public void ShowMessageBox(string msg, string leftStr, UIEventListener.VoidDelegate leftCallBack, string rightStr, UIEventListener.VoidDelegate rightCallBack)
+	{
+		UIMessageBox box = (UIMessageBox)ShowWindow(WindowID.WindowID_MessageBox);
+		box.SetLeftRight(msg, leftStr, leftCallBack, rightStr, rightCallBack);
+	}
+
+	public void CloseMessageBox(Action onClosed = null)
+	{
+		HideWindow(WindowID.WindowID_MessageBox, onClosed);
+	}
+
+	/// <summary>
+	/// A short notice that goes by itself after two seconds.
+	/// </summary>
+	public void ShowErrorMessage(string msg)
+	{
+		_errorMessage.text = msg;
+		_errorMessage.gameObject.SetActive(true);
+		CancelInvoke("HideErrorMessage");
+		Invoke("HideErrorMessage", 2f);
+	}
+
+	private void HideErrorMessage()
+	{
+		_errorMessage.gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// The size of the screen the windows are laid out on.
+	/// </summary>
+	public float SceneWight
+	{
+		get { return Screen.width; }
+	}
+
+	public float SceneHeight
+	{
+		get { return Screen.height; }
 	}
 
 	private UIBaseWindow GetOrCreateWindow(WindowID id)

@@ -76,3 +76,15 @@ public static class NGUITools
         return go;
     }
 }
+
+/// <summary>Sends functionName to target (default: its own object) when clicked.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        (target != null ? target : gameObject).SendMessage(functionName);
+    }
+}

@@ -54,16 +54,23 @@ public static class GamePlayer
         return "";
     }
 
-    /// <summary>The shown windows with their visible labels, sprites and buttons.</summary>
+    /// <summary>The shown windows (and notices) with their visible labels, sprites and buttons.</summary>
     public static string Screen()
     {
         StringBuilder sb = new StringBuilder();
         foreach (GameObject root in Engine.Roots())
-            foreach (UIBaseWindow w in root.GetComponentsInChildren<UIBaseWindow>(false))
-            {
-                sb.AppendLine("[" + w.gameObject.name + "]");
-                Widgets(w.transform, "", sb);
-            }
+        {
+            if (root.GetComponent<UIManager>() == null) continue;
+            foreach (Transform layer in root.transform)
+                foreach (Transform w in layer)
+                {
+                    if (!w.gameObject.activeSelf) continue;
+                    sb.AppendLine("[" + w.gameObject.name + "]");
+                    UILabel own = w.GetComponent<UILabel>();
+                    if (own != null) sb.AppendLine("  \"" + own.text + "\"");
+                    Widgets(w, "", sb);
+                }
+        }
         return sb.ToString().TrimEnd();
     }
 
@@ -72,7 +79,6 @@ public static class GamePlayer
         foreach (Transform ch in t)
         {
             if (!ch.gameObject.activeSelf) continue;
-            if (ch.GetComponent<UIBaseWindow>() != null) continue;
             string p = path.Length == 0 ? ch.gameObject.name : path + "/" + ch.gameObject.name;
             List<string> parts = new List<string>();
             Collider c = ch.GetComponent<Collider>();

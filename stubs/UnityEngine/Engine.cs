@@ -13,8 +13,6 @@ namespace UnityEngine
         public const float FrameTime = 1f / 30f;
         /// <summary>Builds the named scene's root objects; set by the player.</summary>
         public static Action<string> SceneBuilder;
-        /// <summary>Called once a frame after Update, before LateUpdate; the physics stand-in hooks in here.</summary>
-        public static Action FixedStep;
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
@@ -39,6 +37,7 @@ namespace UnityEngine
             pendingScene = null; pendingOp = null;
             Time.Reset();
             Input.Reset();
+            Physics.Reset();
             Application.Reset();
         }
 
@@ -150,7 +149,7 @@ namespace UnityEngine
                 MonoBehaviour m = c as MonoBehaviour;
                 if (m != null && m.started && m.enabled && m.gameObject.activeInHierarchy && !m.destroyed) Call(m, "Update", null);
             }
-            if (FixedStep != null) FixedStep();
+            Physics.Step();
             RunInvokes();
             RunRoutines(false);
             foreach (Component c in LiveComponents())

@@ -73,8 +73,9 @@ namespace UnityEngine
             return l.ToArray();
         }
         public T GetComponentInChildren<T>() { return _transform.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return _transform.GetComponentsInChildren<T>(true); }
+        public T[] GetComponentsInChildren<T>() { return _transform.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return _transform.GetComponentsInChildren<T>(includeInactive); }
+        public void GetComponentsInChildren<T>(List<T> results) { results.Clear(); results.AddRange(_transform.GetComponentsInChildren<T>(false)); }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value)
@@ -108,6 +109,7 @@ namespace UnityEngine
         public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
+        public Rigidbody rigidbody { get { return _gameObject.GetComponent<Rigidbody>(); } }
         public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }

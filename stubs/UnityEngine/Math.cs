@@ -128,7 +128,21 @@ namespace UnityEngine
             float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
             return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return Lerp(a, b, t); }
+        public static float Angle(Quaternion a, Quaternion b)
+        {
+            float d = Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w);
+            return d >= 1f ? 0f : (float)(Math.Acos(d) * 2 * Mathf.Rad2Deg);
+        }
+        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+        {
+            float angle = Angle(from, to);
+            return angle == 0 ? to : Slerp(from, to, Math.Min(1f, maxDegreesDelta / angle));
+        }
+        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+        {
+            if (a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+            return Lerp(a, b, t);
+        }
     }
 
     public struct Color
@@ -171,6 +185,7 @@ namespace UnityEngine
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
+        public static float Atan(float f) { return (float)Math.Atan(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Sign(float f) { return f >= 0 ? 1f : -1f; }
         public static float Floor(float f) { return (float)Math.Floor(f); }
@@ -191,5 +206,14 @@ namespace UnityEngine
         public static float value { get { return (float)rng.NextDouble(); } }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+    }
+}
+
+namespace UnityEngine
+{
+    /// <summary>A curve that NGUI's tweens read; this stand-in is linear.</summary>
+    public class AnimationCurve
+    {
+        public float Evaluate(float t) { return t; }
     }
 }

@@ -142,6 +142,9 @@ namespace UnityEngine
     public class Material : Object
     {
         public Texture mainTexture;
+        public Color color = Color.white;
+        public Vector2 mainTextureScale = Vector2.one;
+        public Material() { }
         public Material(Shader shader) { }
         public Material(Material source) { }
     }

@@ -23,7 +23,7 @@ namespace UnityEngine
         internal static void Reset() { timeScale = 1f; time = 0; deltaTime = 0; realtimeSinceStartup = 0; frameCount = 0; }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Home = 278, Menu = 319 }
+    public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Home = 278, Menu = 319, LeftControl = 306 }
 
     public static class Input
     {
@@ -54,6 +54,12 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; }
         public static string persistentDataPath { get { return PlayerPrefs.Folder; } }
         public static void Quit() { quitRequested = true; }
+        /// <summary>Writes a blank image under the given name in the save folder.</summary>
+        public static void CaptureScreenshot(string filename)
+        {
+            System.IO.Directory.CreateDirectory(PlayerPrefs.Folder);
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(PlayerPrefs.Folder, filename), new byte[0]);
+        }
         public static void LoadLevel(string name) { Engine.RequestScene(name, false); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestScene(name, true); }
         internal static void Reset() { quitRequested = false; loadedLevelName = null; }
@@ -63,6 +69,18 @@ namespace UnityEngine
     {
         public static int width = 960;
         public static int height = 640;
+    }
+
+    /// <summary>Plays no sound: it keeps the clip asked for, whether it plays, and the last one-shot.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+        public AudioClip lastOneShot { get; private set; }
+        public void Play() { isPlaying = clip != null; }
+        public void Stop() { isPlaying = false; }
+        public void PlayOneShot(AudioClip c) { lastOneShot = c; }
     }
 
     public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
