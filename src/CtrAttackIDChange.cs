@@ -21,10 +21,7 @@ public class CtrAttackIDChange : Controller
 		}
 	}
 
-	/// <summary>
-	/// Listens on the raw event id 106, not a named enum value.
-	/// </summary>
 	public override void RegistEventHandle()
-	{base.AddEventHandler(106,new NotifyManager.StandardDelegate(this.ChangeAttackIDHandle));
+	{base.AddEventHandler(EventTypes.ChangeAttackID,new NotifyManager.StandardDelegate(this.ChangeAttackIDHandle));
 	}
 }

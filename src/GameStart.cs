@@ -23,6 +23,10 @@ public class GameStart : MonoBehaviour
 		ManagerController.Instance.InitCTR(0);
 
 		CSVManager.GetInstance().Load<TemplateCastleMap>();
+		CSVManager.GetInstance().Load<TemplateRoom>();
+		CSVManager.GetInstance().Load<TemplateDefense>();
+		CSVManager.GetInstance().Load<TemplateBullet>();
+		CSVManager.GetInstance().Load<TemplateMissile>();
 
 		LevelManager levelManager = ToolSingleton<LevelManager>.Instance;
 		ManagerGameState gameState = ToolSingleton<ManagerGameState>.Instance;

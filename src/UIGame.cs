@@ -75,7 +75,7 @@ public class UIGame : UIBaseWindow
         int stamina, stamina2, castleMapID;
         // stamina is what gets deducted. stamina2 adds the win cost and is the amount required up
         // front.
-        castleMapID = ModelBattlefield.Instance.CurMapID;
+        castleMapID = int.Parse(ModelBattlefield.Instance.CurMapID);
         templateCastleMapData = Core.CSV.CSVManager.GetInstance().GetData<TemplateCastleMap>(castleMapID);
         stamina = templateCastleMapData.deductStamina;
         stamina2 = templateCastleMapData.deductStamina + templateCastleMapData.deductStaminaByWin;
@@ -129,7 +129,7 @@ public class UIGame : UIBaseWindow
         TemplateCastleMap templateCastleMapData;
         int stamina;
         int castleMapID;
-        castleMapID = ModelBattlefield.Instance.CurMapID;
+        castleMapID = int.Parse(ModelBattlefield.Instance.CurMapID);
         templateCastleMapData = Core.CSV.CSVManager.GetInstance().GetData<TemplateCastleMap>(castleMapID);
         // The label shows the start cost plus the win cost, which is the same total StartGame
         // requires.

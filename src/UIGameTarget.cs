@@ -75,8 +75,8 @@ public class UIGameTarget : UIView
 	{
 		for (int i = 0; i < targetList.Length; i++)
 		{
-			// Life-count goals run from GT_Military_Life_Count up to GT_MAX.
-			for (GameTarget j = GameTarget.GT_Military_Life_Count; j < GameTarget.GT_MAX; j++)
+			// Life-count goals run from GT_Military_Life_Count up to GT_End.
+			for (GameTarget j = GameTarget.GT_Military_Life_Count; j < GameTarget.GT_End; j++)
 			{
 				targetList[i].UpdateTargetParam(j, unitId);
 			}

@@ -16,10 +16,13 @@ public class UIManager : MonoBehaviour
 	{
 		{ WindowID.WindowID_Loading, "UILoading" },
 		{ WindowID.WindowID_Level, "UILevelWindow" },
+		{ WindowID.WindowID_Game, "UIGame" },
+		{ WindowID.WindowID_Pause, "UIPause" },
 		{ WindowID.WindowID_MainMenu, "UIMainMenu" },
 		{ WindowID.WindowID_TopBar, "UITopbar" },
 		{ WindowID.WindowID_MessageBox, "UIMessageBox" },
 		{ WindowID.WindowID_Set, "UISet" },
+		{ WindowID.WindowID_StaminaExchange, "UIExchangeStamina" },
 		{ WindowID.WindowID_LevelLock, "UILevelLock" },
 		{ WindowID.WindowID_Service, "UIService" },
 	};
@@ -93,7 +96,10 @@ public class UIManager : MonoBehaviour
 					HideWindow(shown);
 				}
 			}
-			_backSequence.Push(back);
+			if (back.backShowTargets.Count > 0)
+			{
+				_backSequence.Push(back);
+			}
 		}
 		if (data != null && data.forceResetWindow && window is IWindowAnimation)
 		{
@@ -190,6 +196,10 @@ public class UIManager : MonoBehaviour
 		{
 			ShowWindow(WindowID.WindowID_MainMenu);
 		}
+		else if (scene == SceneNames.SceneBattlefield || scene == SceneNames.SceneActivity)
+		{
+			ShowWindow(WindowID.WindowID_Game);
+		}
 		else if (scene == SceneNames.SceneLevel)
 		{
 			ShowWindow(WindowID.WindowID_Level);
@@ -212,6 +222,38 @@ public class UIManager : MonoBehaviour
 	public void CloseMessageBox(Action onClosed = null)
 	{
 		HideWindow(WindowID.WindowID_MessageBox, onClosed);
+	}
+
+	public void ShowStaminaExchange(int stamina, int needDiamond, UIEventListener.VoidDelegate callBack)
+	{
+		UIExchangeStamina window = (UIExchangeStamina)ShowWindow(WindowID.WindowID_StaminaExchange);
+		window.InitInfo(stamina, needDiamond);
+		window.SetBtnCallBack(callBack);
+	}
+
+	public void ShowDiamondExchange(int stuffCount, int goldCount, int diamond, string icon, UIEventListener.VoidDelegate callBack)
+	{
+		UIDiamondExchange window = (UIDiamondExchange)ShowWindow(WindowID.WindowID_DiamondExchange);
+		window.InitInfo(stuffCount, goldCount, diamond, icon);
+		window.SetBtnCallBack(callBack);
+	}
+
+	/// <summary>
+	/// True while a popup with a background is shown: it takes the touches meant for the world.
+	/// </summary>
+	public bool IsMouseOverUI
+	{
+		get
+		{
+			foreach (WindowID id in _shownWindows)
+			{
+				if (_allWindows[id].windowData.colliderMode == UIWindowColliderMode.WithBg)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
 	}
 
 	/// <summary>

@@ -7,9 +7,19 @@ public class EventDelegate
 {
     public delegate void Callback();
     readonly Callback callback;
+    readonly MonoBehaviour target;
+    readonly string methodName;
     public bool oneShot;
 
     public EventDelegate(Callback call) { callback = call; }
+    /// <summary>A call of a script's method by name, as a prefab wires it.</summary>
+    public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
+
+    void Invoke()
+    {
+        if (callback != null) callback();
+        else if (target != null) target.SendMessage(methodName);
+    }
 
     public static void Execute(List<EventDelegate> list)
     {
@@ -17,7 +27,7 @@ public class EventDelegate
         foreach (EventDelegate d in list.ToArray())
         {
             if (d.oneShot) list.Remove(d);
-            if (d.callback != null) d.callback();
+            d.Invoke();
         }
     }
 

@@ -39,7 +39,7 @@ public static class GamePlayer
         catch (FormatException) { return "bad number: " + line; }
     }
 
-    /// <summary>An NGUI click on the active object whose path ends with path; it needs an enabled collider.</summary>
+    /// <summary>An NGUI click on the active object whose path ends with path (press, release, click); it needs an enabled collider.</summary>
     public static string Click(string path)
     {
         GameObject target = null;
@@ -49,6 +49,8 @@ public static class GamePlayer
         if (target == null) return "no active object " + path;
         Collider c = target.GetComponent<Collider>();
         if (c == null || !c.enabled) return path + " takes no click";
+        target.SendMessage("OnPress", true);
+        target.SendMessage("OnPress", false);
         target.SendMessage("OnClick");
         Engine.Frame();
         return "";
@@ -71,7 +73,43 @@ public static class GamePlayer
                     Widgets(w, "", sb);
                 }
         }
+        Battle(sb);
         return sb.ToString().TrimEnd();
+    }
+
+    /// <summary>In a battle: its state, the castle's buildings with the life of each block, and the units.</summary>
+    static void Battle(StringBuilder sb)
+    {
+        if (ManagerBattlefield.Instance == null && ManagerActivity.Instance == null) return;
+        sb.AppendLine("[Battle] " + ToolSingleton<ManagerGameState>.Instance.GetState + ", time scale " + Time.timeScale + ", attack " + ModelBattlefield.Instance.AttackID);
+        foreach (GameObject go in Engine.LiveObjects())
+        {
+            if (!go.activeInHierarchy) continue;
+            ViewBuilding building = go.GetComponent<ViewBuilding>();
+            if (building != null && building.MyModel != null)
+            {
+                ModelBuilding m = (ModelBuilding)building.MyModel;
+                sb.Append("  building " + go.name.Replace("(Clone)", "") + " at " + Cell(go.transform.position) + ":");
+                Block(sb, "core", m.theCore); Block(sb, "left wall", m.leftWall); Block(sb, "right wall", m.rightWall); Block(sb, "ceiling", m.theCeiling);
+                sb.AppendLine();
+            }
+            ViewUnit unit = go.GetComponent<ViewUnit>();
+            if (unit != null && unit.MyModel != null)
+            {
+                ModelUnit m = (ModelUnit)unit.MyModel;
+                sb.AppendLine("  unit " + m.UnitID + " " + go.name.Replace("(Clone)", "") + " at " + Cell(go.transform.position) + ": life " + m._life + "/" + m._maxLife);
+            }
+        }
+    }
+
+    static void Block(StringBuilder sb, string name, ModelBlock block)
+    {
+        if (block != null && block.maxLife > 0) sb.Append(" " + name + " " + block.crtLife + "/" + block.maxLife);
+    }
+
+    static string Cell(Vector3 p)
+    {
+        return "(" + p.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.#", CultureInfo.InvariantCulture) + ")";
     }
 
     static void Widgets(Transform t, string path, StringBuilder sb)

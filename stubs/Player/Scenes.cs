@@ -6,12 +6,42 @@ public static class Scenes
 {
     public const string First = "SceneBattlePre";
 
+    /// <summary>The battle scenes' camera, ground and battle manager object (the caller adds its manager and switches it on).</summary>
+    static GameObject Battlefield()
+    {
+        GameObject cam = new GameObject("Main Camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(50, 12, -30);
+        cam.AddComponent<Camera>();
+        cam.AddComponent<CameraControl>();
+
+        GameObject ground = new GameObject("Ground");
+        ground.layer = 13;
+        BoxCollider box = ground.AddComponent<BoxCollider>();
+        box.center = new Vector3(50, -0.5f, 0);
+        box.size = new Vector3(200, 1, 10);
+
+        GameObject manager = new GameObject("BattleManager");
+        manager.SetActive(false);
+        IndicatorManager indicators = manager.AddComponent<IndicatorManager>();
+        indicators.rangeIndicator = ((GameObject)Resources.Load("Indicator/Prefab/RangeIndicator")).transform;
+        indicators.rangeIndicatorCone = ((GameObject)Resources.Load("Indicator/Prefab/RangeIndicatorCone")).transform;
+        indicators.rangeIndicatorRect = ((GameObject)Resources.Load("Indicator/Prefab/RangeIndicatorRect")).transform;
+        manager.AddComponent<ObjectShake>();
+        return manager;
+    }
+
     public static void Build(string name)
     {
         switch (name)
         {
             case "SceneBattlePre":
                 new GameObject("GameStart").AddComponent<GameStart>();
+                break;
+            case "SceneBattlefield":
+                GameObject battle = Battlefield();
+                battle.AddComponent<ManagerBattlefield>();
+                battle.SetActive(true);
                 break;
         }
     }

@@ -33,7 +33,7 @@ namespace UnityEngine
             {
                 try { DestroyNow(go); } catch (Exception) { }
             }
-            objects.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
+            objects.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear(); Errors.Clear();
             pendingScene = null; pendingOp = null;
             Time.Reset();
             Input.Reset();
@@ -109,7 +109,7 @@ namespace UnityEngine
             if (mi == null) return false;
             object[] args = mi.GetParameters().Length == 0 ? null : new object[] { arg };
             try { mi.Invoke(target, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            catch (TargetInvocationException e) { Fail(e.InnerException); }
             return true;
         }
 
@@ -129,6 +129,15 @@ namespace UnityEngine
             }
             methods[key] = mi;
             return mi;
+        }
+
+        /// <summary>The exceptions scripts threw; as in Unity, each is logged and the frame goes on.</summary>
+        public static readonly List<Exception> Errors = new List<Exception>();
+
+        internal static void Fail(Exception e)
+        {
+            Errors.Add(e);
+            Console.Error.WriteLine(e);
         }
 
         /// <summary>Runs one frame of 1/30 s.</summary>
@@ -207,7 +216,10 @@ namespace UnityEngine
             while (r.stack.Count > 0)
             {
                 IEnumerator e = r.stack.Peek();
-                if (!e.MoveNext()) { r.stack.Pop(); continue; }
+                bool more;
+                try { more = e.MoveNext(); }
+                catch (Exception ex) { Fail(ex); r.stack.Clear(); break; }
+                if (!more) { r.stack.Pop(); continue; }
                 object y = e.Current;
                 if (y is IEnumerator) { r.stack.Push((IEnumerator)y); continue; }
                 if (y is WaitForSeconds) r.waitUntil = Time.time + ((WaitForSeconds)y).seconds;

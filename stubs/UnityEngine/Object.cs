@@ -119,11 +119,24 @@ namespace UnityEngine
                     else if (v is IList && v.GetType().IsGenericType)
                     {
                         IList l = (IList)Activator.CreateInstance(v.GetType());
-                        foreach (object e in (IList)v) l.Add(e != null && map.TryGetValue(e, out m) ? m : e);
+                        foreach (object e in (IList)v) l.Add(e != null && map.TryGetValue(e, out m) ? m : CopyPlain(e, map));
                         f.SetValue(c, l);
                     }
                 }
             }
+        }
+
+        /// <summary>A plain object in a list (an NGUI EventDelegate, say) is copied, its references into the tree pointed at the copies.</summary>
+        static object CopyPlain(object e, Dictionary<object, object> map)
+        {
+            if (e == null || e is Object || e is string || e.GetType().IsValueType || e is Delegate) return e;
+            object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(e, null);
+            foreach (FieldInfo f in e.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                object v = f.GetValue(copy), m;
+                if (v != null && map.TryGetValue(v, out m)) f.SetValue(copy, m);
+            }
+            return copy;
         }
 
         public override string ToString() { return name; }

@@ -158,11 +158,20 @@ namespace UnityEngine
             Bounds b = cc.bounds;
             foreach (Collider c in All())
             {
-                if (c.isTrigger || c.transform.root == cc.transform.root || c is CharacterController) continue;
+                if (c.isTrigger || SameBody(c, cc) || c is CharacterController) continue;
                 if (Ignored(c.gameObject.layer, cc.gameObject.layer)) continue;
-                if (c.bounds.Intersects(b)) return true;
+                if (Overlaps(c.bounds, b)) return true;
             }
             return false;
+        }
+
+        static bool SameBody(Collider a, Collider b) { return a.transform.IsChildOf(b.transform) || b.transform.IsChildOf(a.transform); }
+
+        /// <summary>Bounds that share more than their faces.</summary>
+        static bool Overlaps(Bounds a, Bounds b)
+        {
+            const float e = 1e-3f;
+            return a.min.x < b.max.x - e && a.max.x > b.min.x + e && a.min.y < b.max.y - e && a.max.y > b.min.y + e && a.min.z < b.max.z - e && a.max.z > b.min.z + e;
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
@@ -248,7 +257,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (a.transform.root == b.transform.root || Ignored(a.gameObject.layer, b.gameObject.layer)) continue;
+                    if (SameBody(a, b) || Ignored(a.gameObject.layer, b.gameObject.layer)) continue;
                     bool moving = a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null || a is CharacterController || b is CharacterController;
                     if (!moving || !a.bounds.Intersects(b.bounds)) continue;
                     string key = a.GetHashCode() + ":" + b.GetHashCode();

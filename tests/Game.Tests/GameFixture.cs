@@ -73,7 +73,9 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            System.Collections.Generic.List<Exception> errors = new System.Collections.Generic.List<Exception>(Engine.Errors);
             Engine.Reset();
+            Assert.Empty(errors);
             try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
         }
     }
