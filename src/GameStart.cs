@@ -27,6 +27,7 @@ public class GameStart : MonoBehaviour
 		CSVManager.GetInstance().Load<TemplateDefense>();
 		CSVManager.GetInstance().Load<TemplateBullet>();
 		CSVManager.GetInstance().Load<TemplateMissile>();
+		CSVManager.GetInstance().Load<TemplateShop>();
 
 		LevelManager levelManager = ToolSingleton<LevelManager>.Instance;
 		ManagerGameState gameState = ToolSingleton<ManagerGameState>.Instance;

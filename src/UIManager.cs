@@ -21,6 +21,7 @@ public class UIManager : MonoBehaviour
 		{ WindowID.WindowID_MainMenu, "UIMainMenu" },
 		{ WindowID.WindowID_TopBar, "UITopbar" },
 		{ WindowID.WindowID_MessageBox, "UIMessageBox" },
+		{ WindowID.WindowID_Shop, "UIShop" },
 		{ WindowID.WindowID_Set, "UISet" },
 		{ WindowID.WindowID_StaminaExchange, "UIExchangeStamina" },
 		{ WindowID.WindowID_LevelLock, "UILevelLock" },

@@ -99,13 +99,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TooFewDiamondsLeaveStaminaAndDiamondsAsTheyAre()
+        public void TooFewDiamondsOpenTheShopAndLeaveStaminaAndDiamondsAsTheyAre()
         {
             Save("55001", 5); Save("50000", 29);
             EnterLevel(1);
             Run("click MilitoryList/Item1", "click StartGame", "wait 0.5", "click BtnSure", "wait 0.5");
             Assert.Equal(5, PlayerPrefs.GetInt("55001"));
             Assert.Equal(29, PlayerPrefs.GetInt("50000"));
+            Assert.Contains("[UIShop]", Screen());
+            Assert.Contains("Center/explain: \"钻石\"", Screen());
         }
 
         [Fact]
