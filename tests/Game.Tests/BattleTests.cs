@@ -1,3 +1,4 @@
+using Core.Asset;
 using Core.MVC;
 using UnityEngine;
 using Xunit;
@@ -140,6 +141,38 @@ namespace Game.Tests
             Assert.Null(ModelBattlefield.Instance.modelCastle);
             NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 40001);
             Assert.NotEqual(40001, ModelBattlefield.Instance.AttackID);
+        }
+
+        [Fact]
+        public void GameOverEndsTheBattleAndTheUnitsCheer()
+        {
+            EnterLevel(0);
+            Run("click MilitoryList/Item1", "click StartGame");
+            ToolSingleton<ManagerGameState>.Instance.NextState = GameState.GS_Game_Over;
+            Assert.True(ManagerBattlefield.Instance.IsGameOver);
+            ViewUnit unit = Object.FindObjectOfType<ViewUnit>();
+            Assert.Equal("win", unit.myAnimation.state.GetCurrent(0).animation.name);
+        }
+
+        [Fact]
+        public void ThePoolHandsBackReclaimedInstancesAndCleanDestroysThem()
+        {
+            Boot();
+            AssetPrefabFactory pool = ToolSingleton<AssetPrefabFactory>.Instance;
+            GameObject a = pool.GetAsset("Military/Prefab/HpBar");
+            Assert.True(a.activeSelf);
+            pool.ReclaimAsset("Military/Prefab/HpBar", a, 1f);
+            Run("wait 0.5");
+            Assert.True(a.activeSelf);
+            Run("wait 0.6");
+            Assert.False(a.activeSelf);
+            Assert.Same(a, pool.GetInvisibleAsset("Military/Prefab/HpBar"));
+            Assert.False(a.activeSelf);
+            GameObject b = pool.GetAsset("Military/Prefab/HpBar");
+            Assert.NotSame(a, b);
+            pool.Clean();
+            Run("wait 0.1");
+            Assert.True(a == null && b == null);
         }
 
         [Fact]
