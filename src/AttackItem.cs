@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// One slot of the battle bar: a troop or a missile with its stock. Pressing it shows its tooltip;
-/// letting go hands its id to the release action.
+/// One slot of the battle bar: a troop or a missile with its stock. Letting go of it hands its id
+/// to the release action.
 /// </summary>
 public class AttackItem : MonoBehaviour
 {
@@ -14,7 +14,6 @@ public class AttackItem : MonoBehaviour
 	private int _id;
 	private int _count;
 	private string _icon;
-	private Action _tooltipAc;
 	private Action<int> _releaseAc;
 
 	public void Init(int id, int count, string icon, bool enable)
@@ -42,11 +41,6 @@ public class AttackItem : MonoBehaviour
 		return _icon;
 	}
 
-	public void AddTooltipAc(Action ac)
-	{
-		_tooltipAc = ac;
-	}
-
 	public void AddReleaseAc(Action<int> ac)
 	{
 		_releaseAc = ac;
@@ -59,14 +53,7 @@ public class AttackItem : MonoBehaviour
 
 	void OnPress(bool isPressed)
 	{
-		if (isPressed)
-		{
-			if (_tooltipAc != null)
-			{
-				_tooltipAc();
-			}
-		}
-		else if (_releaseAc != null)
+		if (!isPressed && _releaseAc != null)
 		{
 			_releaseAc(_id);
 		}

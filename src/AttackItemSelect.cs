@@ -72,15 +72,6 @@ public class AttackItemSelect : MonoBehaviour
 		describe.text = _inventory.GetDiscription(param);
 	}
 
-	public void SelectItem(int id)
-	{
-		AttackSelect item = Find(id);
-		if (item != null)
-		{
-			item.Selected(ItemTable.HasItem(id));
-		}
-	}
-
 	public void CancenlSelect(int id)
 	{
 		AttackSelect item = Find(id);
@@ -93,17 +84,6 @@ public class AttackItemSelect : MonoBehaviour
 	public void Hide()
 	{
 		gameObject.SetActive(false);
-	}
-
-	/// <summary>
-	/// After a VIP purchase the stock is larger: the counts are shown anew.
-	/// </summary>
-	public void UpdateVip()
-	{
-		foreach (AttackSelect item in _items)
-		{
-			item.count.text = _inventory.GetCount(item.GetId()).ToString();
-		}
 	}
 
 	private AttackSelect Find(int id)

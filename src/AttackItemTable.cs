@@ -143,15 +143,6 @@ public class AttackItemTable : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// After a VIP purchase every troop's stock grows.
-	/// </summary>
-	public void AddAttackItem()
-	{
-		_inventory.UpdateInventoryCount();
-		Refresh();
-	}
-
 	public bool AddItem(int id)
 	{
 		if (_selected.Contains(id))
@@ -171,11 +162,6 @@ public class AttackItemTable : MonoBehaviour
 	{
 		_selected.Remove(id);
 		Refresh();
-	}
-
-	public bool HasItem(int id)
-	{
-		return _selected.Contains(id);
 	}
 
 	private void Refresh()

@@ -10,8 +10,6 @@ public class ManagerAudio : ToolSingleton<ManagerAudio>
 
 	private AudioSource _sound;
 
-	private bool _playBG;
-
 	public override void Awake()
 	{
 		base.Awake();
@@ -26,7 +24,7 @@ public class ManagerAudio : ToolSingleton<ManagerAudio>
 	void Update()
 	{
 		bool musicOn = PlayerPrefs.GetInt("MusicSet", 1) > 0;
-		if (musicOn && !_bg.isPlaying && _bg.clip != null && _playBG)
+		if (musicOn && !_bg.isPlaying && _bg.clip != null)
 		{
 			_bg.Play();
 		}
@@ -47,7 +45,6 @@ public class ManagerAudio : ToolSingleton<ManagerAudio>
 	public void PlayBG(string bgName)
 	{
 		_bg.clip = Resources.Load<AudioClip>("Audio/" + bgName);
-		_playBG = true;
 		if (PlayerPrefs.GetInt("MusicSet", 1) > 0)
 		{
 			_bg.Play();
@@ -56,11 +53,5 @@ public class ManagerAudio : ToolSingleton<ManagerAudio>
 		{
 			_bg.Stop();
 		}
-	}
-
-	public void StopBG()
-	{
-		_playBG = false;
-		_bg.Stop();
 	}
 }

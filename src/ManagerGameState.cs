@@ -8,17 +8,9 @@ public class ManagerGameState : ToolSingleton<ManagerGameState>
 {
 	private GameState _state = GameState.GS_NONE;
 
-	private string _activityMapID = string.Empty;
-
 	public int LevelType { get; set; }
 
 	public int DifficultType { get; set; }
-
-	public string ActivityMapID
-	{
-		get { return _activityMapID; }
-		set { _activityMapID = value; }
-	}
 
 	public GameState GetState
 	{
@@ -27,7 +19,6 @@ public class ManagerGameState : ToolSingleton<ManagerGameState>
 
 	public GameState NextState
 	{
-		get { return _state; }
 		set
 		{
 			_state = value;

@@ -135,11 +135,6 @@ public class UIManager : MonoBehaviour
 		return null;
 	}
 
-	public T GetGameWindowScript<T>(WindowID id) where T : UIBaseWindow
-	{
-		return GetGameWindow(id) as T;
-	}
-
 	/// <summary>
 	/// Back from the top window that is not fixed.
 	/// </summary>

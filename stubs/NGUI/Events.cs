@@ -9,7 +9,6 @@ public class EventDelegate
     readonly Callback callback;
     readonly MonoBehaviour target;
     readonly string methodName;
-    public bool oneShot;
 
     public EventDelegate(Callback call) { callback = call; }
     /// <summary>A call of a script's method by name, as a prefab wires it.</summary>
@@ -26,7 +25,6 @@ public class EventDelegate
         if (list == null) return;
         foreach (EventDelegate d in list.ToArray())
         {
-            if (d.oneShot) list.Remove(d);
             d.Invoke();
         }
     }
@@ -37,11 +35,9 @@ public class EventDelegate
         list.Add(new EventDelegate(callback));
     }
 
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         EventDelegate d = new EventDelegate(callback);
-        d.oneShot = oneShot;
         list.Add(d);
         return d;
     }

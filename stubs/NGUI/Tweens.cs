@@ -14,7 +14,6 @@ public abstract class UITweener : MonoBehaviour
     float direction = 1f;
     float waited;
 
-    public float tweenFactor { get { return factor; } set { factor = Mathf.Clamp01(value); Sample(factor); } }
 
     public void Play(bool forward)
     {

@@ -7,8 +7,6 @@ public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
     public int depth;
-    public int width = 100;
-    public int height = 100;
     public float alpha { get { return color.a; } set { color.a = value; } }
 }
 
@@ -89,7 +87,6 @@ public class UIPanel : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
     public UILabel label;
-    public string value { get { return label != null ? label.text : ""; } set { if (label != null) label.text = value; } }
 }
 
 /// <summary>Lays its active children out in rows of maxPerLine (0: one row), in child order.</summary>

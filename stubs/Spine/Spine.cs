@@ -62,8 +62,6 @@ namespace Spine
             return tracks.TryGetValue(trackIndex, out e) ? e : null;
         }
 
-        public void ClearTracks() { tracks.Clear(); }
-
         internal void Update(float delta)
         {
             foreach (int k in new List<int>(tracks.Keys))
@@ -82,8 +80,8 @@ namespace Spine
     }
 
     public class Skeleton { }
-    public class Event { public string name; }
-    public class AtlasPage { public string name; public object rendererObject; }
+    public class Event { }
+    public class AtlasPage { }
 }
 
 public class SkeletonDataAsset : Object { }
@@ -110,7 +108,7 @@ public class SkeletonAnimation : SkeletonRenderer
     public string AnimationName
     {
         get { Spine.TrackEntry e = state.GetCurrent(0); return e == null ? null : e.animation.name; }
-        set { if (string.IsNullOrEmpty(value)) state.ClearTracks(); else state.SetAnimation(0, value, loop); }
+        set { state.SetAnimation(0, value, loop); }
     }
 
     public override void Reset() { _state = null; }

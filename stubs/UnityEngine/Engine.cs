@@ -238,11 +238,7 @@ namespace UnityEngine
         }
         internal static void CancelInvoke(MonoBehaviour m, string method)
         {
-            invokes.RemoveAll(delegate(Pending p) { return p.target == (object)m && (method == null || p.method == method); });
-        }
-        internal static bool IsInvoking(MonoBehaviour m, string method)
-        {
-            return invokes.Exists(delegate(Pending p) { return p.target == (object)m && p.method == method; });
+            invokes.RemoveAll(delegate(Pending p) { return p.target == (object)m && p.method == method; });
         }
         static void RunInvokes()
         {

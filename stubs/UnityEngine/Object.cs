@@ -34,7 +34,6 @@ namespace UnityEngine
         }
         public static void DestroyObject(Object obj) { Destroy(obj); }
         public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject;
@@ -58,7 +57,6 @@ namespace UnityEngine
             t.rotation = rotation;
             return o;
         }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
 
         internal static Object Clone(Object original, Transform parent)
         {
@@ -146,7 +144,7 @@ namespace UnityEngine
     public class YieldInstruction { }
     public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public class WaitForEndOfFrame : YieldInstruction { }
-    public class AsyncOperation : YieldInstruction { public bool isDone { get; internal set; } public float progress { get { return isDone ? 1f : 0f; } } }
+    public class AsyncOperation : YieldInstruction { public bool isDone { get; internal set; } }
     public class TextAsset : Object { public string text { get; internal set; } }
     public class Texture : Object { }
     public class Texture2D : Texture { }
@@ -156,11 +154,8 @@ namespace UnityEngine
     {
         public Texture mainTexture;
         public Color color = Color.white;
-        public Vector2 mainTextureScale = Vector2.one;
-        public Material() { }
+        public Vector2 mainTextureScale = new Vector2(1, 1);
         public Material(Shader shader) { }
-        public Material(Material source) { }
     }
     public sealed class HideInInspector : Attribute { }
-    public sealed class SerializeField : Attribute { }
 }

@@ -29,7 +29,6 @@ namespace UnityEngine
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float d) { return origin + direction * d; }
     }
 
     public struct RaycastHit
@@ -40,12 +39,7 @@ namespace UnityEngine
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
-    public class Collision
-    {
-        public Collider collider { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-    }
+    public class Collision { }
 
     public class Collider : Component
     {
@@ -131,18 +125,13 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true;
-        public bool isKinematic;
     }
 
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        /// <summary>Pairs of layers whose colliders pass through each other, as Unity's collision matrix sets them.</summary>
-        public static readonly HashSet<int> IgnoredLayerPairs = new HashSet<int>();
         static readonly HashSet<string> touching = new HashSet<string>();
 
-        public static void IgnoreLayerCollision(int a, int b) { IgnoredLayerPairs.Add(Math.Min(a, b) * 64 + Math.Max(a, b)); }
-        static bool Ignored(int a, int b) { return IgnoredLayerPairs.Contains(Math.Min(a, b) * 64 + Math.Max(a, b)); }
 
         internal static IEnumerable<Collider> All()
         {
@@ -159,7 +148,6 @@ namespace UnityEngine
             foreach (Collider c in All())
             {
                 if (c.isTrigger || SameBody(c, cc) || c is CharacterController) continue;
-                if (Ignored(c.gameObject.layer, cc.gameObject.layer)) continue;
                 if (Overlaps(c.bounds, b)) return true;
             }
             return false;
@@ -180,16 +168,10 @@ namespace UnityEngine
             hit = hits.Length > 0 ? hits[0] : new RaycastHit();
             return hits.Length > 0;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
-        {
-            return Raycast(origin, direction, out hit, maxDistance, -1);
-        }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {
             return Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask);
         }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, -1); }
-        public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, -1); }
 
         /// <summary>Every collider on the ray within maxDistance, nearest first.</summary>
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
@@ -208,7 +190,6 @@ namespace UnityEngine
             hits.Sort(delegate(RaycastHit a, RaycastHit b) { return a.distance.CompareTo(b.distance); });
             return hits.ToArray();
         }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) { return RaycastAll(origin, direction, maxDistance, -1); }
 
         static bool Slab(Bounds b, Vector3 o, Vector3 d, out float t)
         {
@@ -238,7 +219,6 @@ namespace UnityEngine
                 if ((layerMask & (1 << c.gameObject.layer)) != 0 && Vector3.Distance(c.bounds.ClosestPoint(position), position) <= radius) l.Add(c);
             return l.ToArray();
         }
-        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, -1); }
 
         /// <summary>One physics step: bodies move, then new contacts send their messages.</summary>
         internal static void Step()
@@ -248,7 +228,7 @@ namespace UnityEngine
             foreach (Component c in Engine.LiveComponents())
             {
                 Rigidbody rb = c as Rigidbody;
-                if (rb == null || rb.isKinematic || !rb.gameObject.activeInHierarchy) continue;
+                if (rb == null || !rb.gameObject.activeInHierarchy) continue;
                 if (rb.useGravity) rb.velocity += gravity * dt;
                 rb.transform.position += rb.velocity * dt;
             }
@@ -257,7 +237,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (SameBody(a, b) || Ignored(a.gameObject.layer, b.gameObject.layer)) continue;
+                    if (SameBody(a, b)) continue;
                     bool moving = a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null || a is CharacterController || b is CharacterController;
                     if (!moving || !a.bounds.Intersects(b.bounds)) continue;
                     string key = a.GetHashCode() + ":" + b.GetHashCode();
@@ -270,10 +250,8 @@ namespace UnityEngine
                     }
                     else
                     {
-                        Collision ca = new Collision(); ca.collider = b;
-                        Collision cb = new Collision(); cb.collider = a;
-                        a.gameObject.SendMessage("OnCollisionEnter", ca);
-                        b.gameObject.SendMessage("OnCollisionEnter", cb);
+                        a.gameObject.SendMessage("OnCollisionEnter", new Collision());
+                        b.gameObject.SendMessage("OnCollisionEnter", new Collision());
                     }
                 }
             touching.Clear();
@@ -314,12 +292,6 @@ namespace UnityEngine
         }
         public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + transform.rotation * (LocalDirection(position) * position.z); }
         public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.rotation * LocalDirection(position)); }
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 l = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            if (l.z == 0) return new Vector3(0, 0, 0);
-            return new Vector3((l.x / (l.z * TanHalf * Aspect) + 1) / 2 * Screen.width, (l.y / (l.z * TanHalf) + 1) / 2 * Screen.height, l.z);
-        }
     }
 
     public class ParticleSystem : Component
@@ -333,7 +305,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
     }
 
     public class Renderer : Component

@@ -28,11 +28,9 @@ namespace UnityEngine
                 if (!File.Exists(FilePath)) return values;
                 foreach (string line in File.ReadAllLines(FilePath))
                 {
-                    string[] p = line.Split('\t');
-                    if (p.Length < 3) continue;
-                    string v = p[2].Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\");
+                    string[] p = line.Split(new char[] { '\t' }, 3);
+                    string v = p[2];
                     if (p[1] == "i") values[p[0]] = int.Parse(v, CultureInfo.InvariantCulture);
-                    else if (p[1] == "f") values[p[0]] = float.Parse(v, CultureInfo.InvariantCulture);
                     else values[p[0]] = v;
                 }
                 return values;
@@ -41,15 +39,9 @@ namespace UnityEngine
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { Values[key] = value; Save(); }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
@@ -58,8 +50,8 @@ namespace UnityEngine
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, object> kv in Values)
             {
-                string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-                string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture).Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\t", "\\t");
+                string t = kv.Value is int ? "i" : "s";
+                string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
                 lines.Add(kv.Key + "\t" + t + "\t" + v);
             }
             File.WriteAllLines(FilePath, lines);

@@ -10,20 +10,16 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get; private set; }
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            realtimeSinceStartup += dt;
-            frameCount++;
         }
-        internal static void Reset() { timeScale = 1f; time = 0; deltaTime = 0; realtimeSinceStartup = 0; frameCount = 0; }
+        internal static void Reset() { timeScale = 1f; time = 0; deltaTime = 0; }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Home = 278, Menu = 319, LeftControl = 306 }
+    public enum KeyCode { None = 0, Escape = 27, LeftControl = 306 }
 
     public static class Input
     {
@@ -32,7 +28,6 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { down.Add(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         internal static void EndFrame() { down.Clear(); }
         internal static void Reset() { down.Clear(); }
     }
@@ -41,10 +36,8 @@ namespace UnityEngine
     {
         public static bool enabled = Environment.GetEnvironmentVariable("GAME_LOG") != null;
         public static void Log(object message) { if (enabled) Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
         public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public static class Application
@@ -71,16 +64,15 @@ namespace UnityEngine
         public static int height = 640;
     }
 
-    /// <summary>Plays no sound: it keeps the clip asked for, whether it plays, and the last one-shot.</summary>
+    /// <summary>Plays no sound: it keeps the clip asked for and whether it plays.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { lastOneShot = c; }
+        public void PlayOneShot(AudioClip c) { }
     }
 
     public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }

@@ -55,8 +55,6 @@ namespace UnityEngine
             get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
             set { localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
         }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -66,12 +64,6 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
         }
-        public void Translate(Vector3 v) { position += rotation * v; }
-        public void Translate(Vector3 v, Space space) { if (space == Space.World) position += v; else Translate(v); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position); }
 
         /// <summary>A descendant by its path of child names ("a/b"), or null.</summary>
@@ -87,7 +79,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) { return Find(path); }
 
         public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 
@@ -130,5 +121,4 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
 }

@@ -83,62 +83,18 @@ namespace Core.CSV
 		}
 
 		/// <summary>
-		/// Splits the text into rows of cells; a cell in double quotes may hold commas and line
-		/// breaks, and "" stands for one quote.
+		/// Splits the text into rows of comma-separated cells, leaving out empty lines.
 		/// </summary>
 		private static List<string[]> ParseRows(string text)
 		{
 			List<string[]> rows = new List<string[]>();
-			List<string> cells = new List<string>();
-			System.Text.StringBuilder cell = new System.Text.StringBuilder();
-			bool quoted = false;
-			for (int i = 0; i < text.Length; i++)
+			foreach (string line in text.Split('\n'))
 			{
-				char ch = text[i];
-				if (quoted)
+				string row = line.TrimEnd('\r');
+				if (row.Length > 0)
 				{
-					if (ch == '"' && i + 1 < text.Length && text[i + 1] == '"')
-					{
-						cell.Append('"');
-						i++;
-					}
-					else if (ch == '"')
-					{
-						quoted = false;
-					}
-					else
-					{
-						cell.Append(ch);
-					}
+					rows.Add(row.Split(','));
 				}
-				else if (ch == '"')
-				{
-					quoted = true;
-				}
-				else if (ch == ',')
-				{
-					cells.Add(cell.ToString());
-					cell.Length = 0;
-				}
-				else if (ch == '\n')
-				{
-					cells.Add(cell.ToString());
-					cell.Length = 0;
-					if (cells.Count > 1 || cells[0].Length > 0)
-					{
-						rows.Add(cells.ToArray());
-					}
-					cells.Clear();
-				}
-				else if (ch != '\r')
-				{
-					cell.Append(ch);
-				}
-			}
-			cells.Add(cell.ToString());
-			if (cells.Count > 1 || cells[0].Length > 0)
-			{
-				rows.Add(cells.ToArray());
 			}
 			return rows;
 		}
