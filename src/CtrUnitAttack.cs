@@ -45,7 +45,7 @@ public class CtrUnitAttack : Core.MVC.Controller
 
     void UnitAttackUnit(params object[] objs)
     {
-        // This path hits the unit directly, not through modelMilitary, then refreshes the HP bar.
+        // This path hits the unit directly, not through modelMilitary, then refreshes the boss's HP bar.
         ModelUnit unit = objs[0] as ModelUnit;
         
         if (unit == null)
@@ -55,7 +55,8 @@ public class CtrUnitAttack : Core.MVC.Controller
         unit.GetAttack(demage);
 		
 		UIGame uigame = (UIGame)UIManager.GetInstance().GetGameWindow (WindowID.WindowID_Game);
-		uigame.UpdateHPBar (unit._life, unit._maxLife);
+		if (ConstantFun.IsBoss(int.Parse(unit.UnitID)))
+			uigame.UpdateHPBar (unit._life, unit._maxLife);
     }
 
 	/// <summary>

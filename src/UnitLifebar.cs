@@ -1,21 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// The bar over a unit: it shows the last damage taken, and goes when the unit dies.
+/// The bar over a unit: full on Init, it follows the unit's life after each hit (the unit's model
+/// sends its life and its full life), and goes when the unit dies.
 /// </summary>
 public class UnitLifebar : MonoBehaviour
 {
-	public UILabel damage;
+	public UIProgressBar bar;
 
 	public void Init()
 	{
 		gameObject.SetActive(true);
-		damage.text = string.Empty;
+		bar.value = 1;
 	}
 
-	public void GetAttack(int damage, int uid)
+	public void GetAttack(int life, int maxLife)
 	{
-		this.damage.text = "-" + damage;
+		bar.value = (float)life / maxLife;
 	}
 
 	public void Hide()

@@ -39,7 +39,7 @@ public class ViewUnitBullet : View
 			OnHitTarget();
 		}
 		else if (Physics.Raycast(_myTransform.position, _myTransform.forward, out _hitWall,
-		                         1, 1 << Layers.Block))
+		                         1, (int)(Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle | Layers.Ceiling)))
 		{
 			// Remembers colliders already hit so a block crossed over several frames is damaged
 			// once. The list is reset in SetTarget.

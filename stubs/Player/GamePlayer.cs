@@ -28,6 +28,8 @@ public static class GamePlayer
             switch (p[0])
             {
                 case "click": return Click(line.Trim().Substring(6).Trim());
+                case "tap": return Touch(p[1], p[2], 0);
+                case "press": return Touch(p[1], p[2], float.Parse(p[3], CultureInfo.InvariantCulture));
                 case "back": Input.PressKey(KeyCode.Escape); Engine.Frame(); return "";
                 case "wait": Engine.Run(float.Parse(p[1], CultureInfo.InvariantCulture)); return "";
                 case "screen": return Screen();
@@ -37,6 +39,17 @@ public static class GamePlayer
         }
         catch (IndexOutOfRangeException) { return "missing argument: " + line; }
         catch (FormatException) { return "bad number: " + line; }
+    }
+
+    /// <summary>A touch at screen point x, y held for the given seconds (a tap holds it one frame).</summary>
+    public static string Touch(string x, string y, float seconds)
+    {
+        Input.Touch(new Vector3(float.Parse(x, CultureInfo.InvariantCulture), float.Parse(y, CultureInfo.InvariantCulture), 0));
+        Engine.Frame();
+        if (seconds > 0) Engine.Run(seconds);
+        Input.Release();
+        Engine.Frame();
+        return "";
     }
 
     /// <summary>An NGUI click on the active object whose path ends with path (press, release, click); it needs an enabled collider.</summary>

@@ -28,6 +28,7 @@ public static class Scenes
         indicators.rangeIndicatorCone = ((GameObject)Resources.Load("Indicator/Prefab/RangeIndicatorCone")).transform;
         indicators.rangeIndicatorRect = ((GameObject)Resources.Load("Indicator/Prefab/RangeIndicatorRect")).transform;
         manager.AddComponent<ObjectShake>();
+        manager.AddComponent<ManagerInput>();
         return manager;
     }
 

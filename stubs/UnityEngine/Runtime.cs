@@ -10,13 +10,15 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;
+            realtimeSinceStartup += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
         }
-        internal static void Reset() { timeScale = 1f; time = 0; deltaTime = 0; }
+        internal static void Reset() { timeScale = 1f; time = 0; deltaTime = 0; realtimeSinceStartup = 0; }
     }
 
     public enum KeyCode { None = 0, Escape = 27, LeftControl = 306 }
@@ -28,8 +30,16 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { down.Add(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
-        internal static void EndFrame() { down.Clear(); }
-        internal static void Reset() { down.Clear(); }
+        /// <summary>The player's touch: where it is, and whether it began, lasts or ended this frame.</summary>
+        public static Vector3 mousePosition;
+        static bool mouseHeld, mouseDown, mouseUp;
+        public static void Touch(Vector3 position) { mousePosition = position; mouseHeld = mouseDown = true; }
+        public static void Release() { mouseHeld = false; mouseUp = true; }
+        public static bool GetMouseButtonDown(int button) { return mouseDown; }
+        public static bool GetMouseButton(int button) { return mouseHeld; }
+        public static bool GetMouseButtonUp(int button) { return mouseUp; }
+        internal static void EndFrame() { down.Clear(); mouseDown = mouseUp = false; }
+        internal static void Reset() { EndFrame(); mouseHeld = false; }
     }
 
     public static class Debug

@@ -14,7 +14,7 @@ namespace Core.MVC
 		public void Refresh(Enum eventType, params object[] objs)
 		{
 			NotifyManager.StandardDelegate handler;
-			if (_handlers.TryGetValue(eventType, out handler))
+			if (_handlers.TryGetValue(eventType, out handler) && handler != null)
 			{
 				handler(objs);
 			}
