@@ -13,7 +13,7 @@ public class ManagerController
 	private static Dictionary<int, Type[]> _groups = new Dictionary<int, Type[]>
 	{
 		{ 0, new Type[] { typeof(CtrScreenChange), typeof(CtrEnterLevel), typeof(CtrUILogic), typeof(CtrExitGame) } },
-		{ 1, new Type[] { typeof(CtrAttackIDChange), typeof(CtrScreenBeClick), typeof(CtrGameOver), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack) } },
+		{ 1, new Type[] { typeof(CtrAttackIDChange), typeof(CtrScreenBeClick), typeof(CtrGameOver), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack), typeof(CtrMissileExplode) } },
 	};
 
 	private Dictionary<int, List<Controller>> _live = new Dictionary<int, List<Controller>>();

@@ -44,7 +44,7 @@ public class UnitAIMeleeAttack : UnitAIAttack
 
 	protected override bool CheckTargetAvailable()
 	{
-		return IsTargetAlive(_target) && Vector3.Distance(_target.GetComponentInChildren<Collider>().bounds.ClosestPoint(_controller.bounds.center), _controller.bounds.center) <= _distance + 1;
+		return IsTargetAlive(_target) && Vector3.Distance(_target.GetComponentInChildren<Collider>().bounds.ClosestPoint(_controller.bounds.center), _controller.bounds.center) <= _distance + _controller.radius;
 	}
 
 	protected override void AttackTarget()

@@ -35,7 +35,7 @@ public class UnitAISuslikMove : UnitAIBase
 		Vector3 middle = _self.position + Vector3.up;
 		RaycastHit hit;
 		if (Physics.Raycast(middle, Vector3.down, out hit, _range + 1, _layerMask)
-			|| Physics.Raycast(middle, Vector3.right * _direction, out hit, _range + 0.5f, _layerMask))
+			|| Physics.Raycast(middle, Vector3.right * _direction, out hit, _range + _controller.radius, _layerMask))
 		{
 			target = UnitAIMove.TargetOf(hit.collider);
 			JobFinished(1);

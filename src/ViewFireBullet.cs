@@ -57,7 +57,7 @@ public class ViewFireBullet : View
 		// Rays start from the fixed launch points, not the bullet, so each frame re-checks the
 		// whole swept length.
 		RaycastHit[] hits = Physics.RaycastAll(_endPos, Vector3.right * _direction,
-		                                       distance, 1 << Layers.Unit);
+		                                       distance, (int)Layers.Military);
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
@@ -68,7 +68,7 @@ public class ViewFireBullet : View
 			                         beAttackedModel, (_myModel as ModelBullet).damage);
 		}
 		hits = Physics.RaycastAll(_startPos, Vector3.right * _direction,
-		                          distance, 1 << Layers.Unit);
+		                          distance, (int)Layers.Military);
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
@@ -79,7 +79,7 @@ public class ViewFireBullet : View
 			                         beAttackedModel, (_myModel as ModelBullet).damage);
 		}
 		hits = Physics.RaycastAll(_middlePos, Vector3.right * _direction,
-		                          distance, 1 << Layers.Unit);
+		                          distance, (int)Layers.Military);
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
@@ -123,7 +123,7 @@ public class ViewFireBullet : View
 		// A wall or block in the way shortens the flight so the bullet stops at it and sweeps no
 		// further.
 		if (Physics.Raycast(transform.position, Vector3.right * _direction,
-		                    out hit, _distance, 1 << Layers.Wall | 1 << Layers.Block))
+		                    out hit, _distance, (int)(Layers.RoomWall | Layers.Obstacle)))
 		{
 			_targetPos.x = hit.transform.position.x;
 			_distance = Vector3.Distance (transform.position, _targetPos);

@@ -18,7 +18,7 @@ public class ViewTimboBullet : ViewFireBullet
 			return;
 
 		RaycastHit[] hits = Physics.RaycastAll(_endPos, Vector3.right * _direction,
-		                                       distance, 1 << Layers.Unit);
+		                                       distance, (int)Layers.Military);
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
@@ -29,7 +29,7 @@ public class ViewTimboBullet : ViewFireBullet
 			                         beAttackedModel, (_myModel as ModelBullet).param2);
 		}
 		hits = Physics.RaycastAll(_middlePos, Vector3.right * _direction,
-		                          distance, 1 << Layers.Unit);
+		                          distance, (int)Layers.Military);
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();

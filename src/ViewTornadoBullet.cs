@@ -15,7 +15,7 @@ public class ViewTornadoBullet : ViewFireBullet
 			return;
 		
 		RaycastHit[] hits = Physics.RaycastAll(_endPos, Vector3.right * _direction,
-		                                       distance, 1 << Layers.Unit);
+		                                       distance, (int)Layers.Military);
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
@@ -27,7 +27,7 @@ public class ViewTornadoBullet : ViewFireBullet
 			Vector3 endPos = hits[i].transform.position + Vector3.right * _direction * range;
 			RaycastHit hitWall;
 			if (Physics.Raycast(hits[i].transform.position, Vector3.right * _direction,
-			                    out hitWall, _distance, 1 << Layers.Wall | 1 << Layers.Block))
+			                    out hitWall, _distance, (int)(Layers.RoomWall | Layers.Obstacle)))
 			{
 				// Stops 1 unit short of the wall. With the wall 5 away the push is 4.
 				range = Vector3.Distance(hitWall.point, hits[i].transform.position) - 1;
@@ -54,7 +54,7 @@ public class ViewTornadoBullet : ViewFireBullet
 			                         beAttackedModel, range, _direction);
 		}
 		hits = Physics.RaycastAll(_middlePos, Vector3.right * _direction,
-		                          distance, 1 << Layers.Unit);
+		                          distance, (int)Layers.Military);
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
@@ -65,7 +65,7 @@ public class ViewTornadoBullet : ViewFireBullet
 			Vector3 endPos = hits[i].transform.position + Vector3.right * _direction * range;
 			RaycastHit hitWall;
 			if (Physics.Raycast(hits[i].transform.position, Vector3.right * _direction,
-			                    out hitWall, _distance, 1 << Layers.Wall | 1 << Layers.Block))
+			                    out hitWall, _distance, (int)(Layers.RoomWall | Layers.Obstacle)))
 			{
 				range = Vector3.Distance(hitWall.point, hits[i].transform.position) - 1;
 				endPos = hits[i].transform.position + Vector3.right * _direction * range;

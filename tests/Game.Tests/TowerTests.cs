@@ -1,0 +1,124 @@
+using System.Linq;
+using Core.MVC;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The castle's side. From map 1010 on the tower at x 63 changes with the map: levels 11-19 hold
+    /// (as level 4) the archer, archibald, artillery, boxer, tornado, cannon, hailstone, timbo and bomb room.
+    /// "tap 850 250" drops a troop at about x 70, right of the tower; "tap 850 250" at x 56, in the
+    /// gap between the rooms, on the line the fixed-direction towers fire along.
+    /// </summary>
+    public class TowerTests : GameTest
+    {
+        void Fight(int level, params string[] commands)
+        {
+            Save("AC_Small_Level", level - 1);
+            Save("55001", 60); Save("40000", 1); Save("40001", 2);
+            for (int i = 0; i < level - 1; i++) Save(i.ToString(), 3);
+            Boot();
+            Run("click Start", "click Level" + level, "wait 1", "click MilitoryList/Item1", "click StartGame", "wait 0.5");
+            foreach (ModelUnit goblin in ModelBattlefield.Instance.modelCastle.modelMilitoryList.ToArray())
+                NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, goblin, 5000);
+            Run(commands);
+        }
+
+        static ViewUnit Troop()
+        {
+            return Engine.LiveObjects().Where(o => o.activeInHierarchy && o.layer == 10).Select(o => o.GetComponent<ViewUnit>()).Single();
+        }
+
+        static GameObject Active(string name)
+        {
+            return Engine.LiveObjects().SingleOrDefault(o => o.name == name && o.activeInHierarchy);
+        }
+
+        [Theory]
+        [InlineData(4, "tap 850 250", "hit")]
+        [InlineData(12, "tap 850 250", "hit")]
+        [InlineData(13, "tap 850 250", "hit")]
+        [InlineData(14, "tap 850 250", "repel")]
+        [InlineData(15, "tap 850 250", "hit")]
+        [InlineData(16, "tap 850 250", "hit")]
+        [InlineData(17, "tap 850 250", "slow")]
+        [InlineData(18, "tap 850 250", "stop")]
+        public void EveryTowerKindShootsTheTroopsInItsReachWithItsBullet(int level, string tap, string effect)
+        {
+            Fight(level, tap, "wait 0.1");
+            ViewUnit troop = Troop();
+            float x = troop.transform.position.x;
+            Run("wait 4");
+            ModelUnit model = (ModelUnit)troop.MyModel;
+            if (effect != "stop") Assert.True(model._life < model._maxLife);
+            if (effect == "repel") Assert.True(troop.transform.position.x > x + 2);
+            if (effect == "slow") Assert.True(troop.isSubAttackSpeed());
+            if (effect == "stop") Assert.Contains(Engine.LiveObjects(), o => o.name == "effect_duyepao(Clone)");
+        }
+
+        [Fact]
+        public void TowersIgnoreTroopsBeyondTheirRadius()
+        {
+            Fight(4, "tap 200 250", "wait 4");
+            ModelUnit model = (ModelUnit)Troop().MyModel;
+            Assert.Equal(model._maxLife, model._life);
+        }
+
+        [Fact]
+        public void AHitOnTheBombRoomsCoreArmsItAndItBlowsUpWithTheTroopsNearby()
+        {
+            Fight(19, "tap 850 250", "wait 2");
+            ModelDefense bomb = (ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single();
+            ModelUnit troop = (ModelUnit)Troop().MyModel;
+            int life = troop._life;
+            NotifyManager.RaiseEvent(EventTypes.UnitAttack, bomb.theCore, 1);
+            Run("wait 3");
+            Assert.Equal(0, bomb.theCore.crtLife);
+            Assert.Equal(0, bomb.leftWall.crtLife);
+            Assert.True(troop._life < life);
+        }
+
+        [Fact]
+        public void TappingATowerShowsItsRangeAndTappingElsewhereClearsIt()
+        {
+            Fight(4, "tap 739 126");
+            GameObject circle = Active("RangeIndicator(Clone)");
+            Assert.NotNull(circle);
+            Assert.Equal(new Vector3(30, 30, 1), circle.transform.localScale);
+            Assert.DoesNotContain(Engine.LiveObjects(), o => o.activeInHierarchy && o.layer == 10);
+            Run("tap 200 250", "wait 1.1");
+            Assert.Null(Active("RangeIndicator(Clone)"));
+
+            Fight(13, "tap 739 126");
+            Assert.NotNull(Active("RangeIndicatorRect(Clone)"));
+            Fight(14, "tap 739 126");
+            Assert.NotNull(Active("RangeIndicatorCone(Clone)"));
+        }
+
+        [Fact]
+        public void AMissileFliesFromTheLauncherAndBurstsOnTheCastle()
+        {
+            Fight(4, "click Table/missile1", "wait 1.2", "tap 522 133");
+            Assert.Equal("attack", Engine.LiveObjects().Single(o => o.name == "zhujue(Clone)").GetComponentInChildren<SkeletonAnimation>().state.GetCurrent(0).animation.name);
+            Assert.Equal(0, PlayerPrefs.GetInt("40000"));
+            Run("wait 3");
+            ModelBuilding room = ModelBattlefield.Instance.modelCastle.modelRoomList.First(r => r.InitPos.x == 51);
+            Assert.True(room.leftWall.crtLife < room.leftWall.maxLife);
+            Assert.True(room.rightWall.crtLife == room.rightWall.maxLife);
+
+            Run("tap 522 133", "wait 0.5");
+            Assert.Contains("[UIShop]", Screen());
+        }
+
+        [Fact]
+        public void TheIceMissileFreezesAndATargetOutOfReachIsRefused()
+        {
+            Fight(4, "click Table/missile2", "wait 1.2", "tap 960 640");
+            Assert.Contains("\"超出投射范围\"", Screen());
+
+            Run("tap 674 133", "wait 3");
+            Assert.Contains(Engine.LiveObjects(), o => o.name == "FrozenEffect(Clone)" && o.activeInHierarchy);
+        }
+    }
+}
