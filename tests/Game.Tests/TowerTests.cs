@@ -120,5 +120,23 @@ namespace Game.Tests
             Run("tap 674 133", "wait 3");
             Assert.Contains(Engine.LiveObjects(), o => o.name == "FrozenEffect(Clone)" && o.activeInHierarchy);
         }
+
+        [Fact]
+        public void AMissileWithARadiusHitsAllAroundAndOneWithoutHitsOnlyItsNarrowBox()
+        {
+            Fight(4);
+            ModelBuilding room = ModelBattlefield.Instance.modelCastle.modelRoomList.First(r => r.InitPos.x == 51);
+            ModelMissile missile = new ModelMissile();
+            missile.Init("40000", new Vector3(52.5f, 1.5f));
+            missile.radius = 0; missile.width = 1; missile.height = 1;
+            NotifyManager.RaiseEvent(EventTypes.MissileExplode, new Vector3(52.5f, 1.5f), missile);
+            Assert.True(room.leftWall.crtLife < room.leftWall.maxLife && room.theCore.crtLife < room.theCore.maxLife);
+            Assert.Equal(room.rightWall.maxLife, room.rightWall.crtLife);
+            Assert.Equal(room.theCeiling.maxLife, room.theCeiling.crtLife);
+
+            missile.radius = 3;
+            NotifyManager.RaiseEvent(EventTypes.MissileExplode, new Vector3(52.5f, 1.5f), missile);
+            Assert.True(room.rightWall.crtLife < room.rightWall.maxLife && room.theCeiling.crtLife < room.theCeiling.maxLife);
+        }
     }
 }
