@@ -10,7 +10,6 @@ using Core.MVC;
 public class UnitAIMeleeAttack : UnitAIAttack
 {
 	protected GameObject _target;
-	protected int _direction;
 	int _lowDamage;
 	int _highDamage;
 
@@ -28,7 +27,6 @@ public class UnitAIMeleeAttack : UnitAIAttack
 	public void Active(GameObject target, int direction)
 	{
 		_target = target;
-		_direction = direction;
 		base.Active();
 	}
 

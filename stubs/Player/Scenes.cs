@@ -6,7 +6,7 @@ public static class Scenes
 {
     public const string First = "SceneBattlePre";
 
-    /// <summary>The battle scenes' camera, ground and battle manager object (the caller adds its manager and switches it on).</summary>
+    /// <summary>The battle scenes' camera, ground and battle manager object with the input handler (the caller adds its manager and switches it on).</summary>
     static GameObject Battlefield()
     {
         GameObject cam = new GameObject("Main Camera");
