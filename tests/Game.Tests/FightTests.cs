@@ -11,23 +11,6 @@ namespace Game.Tests
     /// </summary>
     public class FightTests : GameTest
     {
-        /// <summary>Enters the level (1-based) with stamina, stars for its conditions, picks the items and starts.</summary>
-        void Fight(int level, params int[] items)
-        {
-            Save("AC_Small_Level", level - 1);
-            Save("55001", 60);
-            for (int i = 0; i < level - 1; i++) Save(i.ToString(), 3);
-            Boot();
-            Run("click Start", "click Level" + level, "wait 1");
-            foreach (int item in items) Run("click MilitoryList/Item" + item);
-            Run("click StartGame", "wait 0.5");
-        }
-
-        static ViewUnit[] Troops()
-        {
-            return Engine.LiveObjects().Where(o => o.activeInHierarchy && o.layer == 10).Select(o => o.GetComponent<ViewUnit>()).ToArray();
-        }
-
         static ModelBuilding Room(float x)
         {
             return ModelBattlefield.Instance.modelCastle.modelRoomList.First(r => r.InitPos.x == x);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -44,6 +45,24 @@ namespace Game.Tests
         }
 
         protected string Screen() { return GamePlayer.Screen(); }
+
+        /// <summary>Enters the level (1-based) with stamina and stars for its conditions, picks the listed troops and starts.</summary>
+        protected void Fight(int level, params int[] items)
+        {
+            Save("AC_Small_Level", level - 1);
+            Save("55001", 60);
+            for (int i = 0; i < level - 1; i++) Save(i.ToString(), 3);
+            Boot();
+            Run("click Start", "click Level" + level, "wait 1");
+            foreach (int item in items) Run("click MilitoryList/Item" + item);
+            Run("click StartGame", "wait 0.5");
+        }
+
+        /// <summary>The dropped troops that are on the field.</summary>
+        protected static ViewUnit[] Troops()
+        {
+            return Engine.LiveObjects().Where(o => o.activeInHierarchy && o.layer == 10).Select(o => o.GetComponent<ViewUnit>()).ToArray();
+        }
 
         static List<KeyValuePair<FieldInfo, object>> initial;
 

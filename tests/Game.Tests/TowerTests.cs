@@ -13,21 +13,14 @@ namespace Game.Tests
     /// </summary>
     public class TowerTests : GameTest
     {
-        void Fight(int level, params string[] commands)
+        /// <summary>Starts the level with the first troop and a missile of each kind, the castle's goblins gone, then runs the commands.</summary>
+        void Battle(int level, params string[] commands)
         {
-            Save("AC_Small_Level", level - 1);
-            Save("55001", 60); Save("40000", 1); Save("40001", 2);
-            for (int i = 0; i < level - 1; i++) Save(i.ToString(), 3);
-            Boot();
-            Run("click Start", "click Level" + level, "wait 1", "click MilitoryList/Item1", "click StartGame", "wait 0.5");
+            Save("40000", 1); Save("40001", 2);
+            Fight(level, 1);
             foreach (ModelUnit goblin in ModelBattlefield.Instance.modelCastle.modelMilitoryList.ToArray())
                 NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, goblin, 5000);
             Run(commands);
-        }
-
-        static ViewUnit Troop()
-        {
-            return Engine.LiveObjects().Where(o => o.activeInHierarchy && o.layer == 10).Select(o => o.GetComponent<ViewUnit>()).Single();
         }
 
         static GameObject Active(string name)
@@ -46,8 +39,8 @@ namespace Game.Tests
         [InlineData(18, "tap 850 250", "stop")]
         public void EveryTowerKindShootsTheTroopsInItsReachWithItsBullet(int level, string tap, string effect)
         {
-            Fight(level, tap, "wait 0.1");
-            ViewUnit troop = Troop();
+            Battle(level, tap, "wait 0.1");
+            ViewUnit troop = Troops().Single();
             float x = troop.transform.position.x;
             Run("wait 4");
             ModelUnit model = (ModelUnit)troop.MyModel;
@@ -60,17 +53,17 @@ namespace Game.Tests
         [Fact]
         public void TowersIgnoreTroopsBeyondTheirRadius()
         {
-            Fight(4, "tap 200 250", "wait 4");
-            ModelUnit model = (ModelUnit)Troop().MyModel;
+            Battle(4, "tap 200 250", "wait 4");
+            ModelUnit model = (ModelUnit)Troops().Single().MyModel;
             Assert.Equal(model._maxLife, model._life);
         }
 
         [Fact]
         public void AHitOnTheBombRoomsCoreArmsItAndItBlowsUpWithTheTroopsNearby()
         {
-            Fight(19, "tap 850 250", "wait 2");
+            Battle(19, "tap 850 250", "wait 2");
             ModelDefense bomb = (ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single();
-            ModelUnit troop = (ModelUnit)Troop().MyModel;
+            ModelUnit troop = (ModelUnit)Troops().Single().MyModel;
             int life = troop._life;
             NotifyManager.RaiseEvent(EventTypes.UnitAttack, bomb.theCore, 1);
             Run("wait 3");
@@ -82,7 +75,7 @@ namespace Game.Tests
         [Fact]
         public void TappingATowerShowsItsRangeAndTappingElsewhereClearsIt()
         {
-            Fight(4, "tap 739 126");
+            Battle(4, "tap 739 126");
             GameObject circle = Active("RangeIndicator(Clone)");
             Assert.NotNull(circle);
             Assert.Equal(new Vector3(30, 30, 1), circle.transform.localScale);
@@ -90,16 +83,16 @@ namespace Game.Tests
             Run("tap 200 250", "wait 1.1");
             Assert.Null(Active("RangeIndicator(Clone)"));
 
-            Fight(13, "tap 739 126");
+            Battle(13, "tap 739 126");
             Assert.NotNull(Active("RangeIndicatorRect(Clone)"));
-            Fight(14, "tap 739 126");
+            Battle(14, "tap 739 126");
             Assert.NotNull(Active("RangeIndicatorCone(Clone)"));
         }
 
         [Fact]
         public void AMissileFliesFromTheLauncherAndBurstsOnTheCastle()
         {
-            Fight(4, "click Table/missile1", "wait 1.2", "tap 522 133");
+            Battle(4, "click Table/missile1", "wait 1.2", "tap 522 133");
             Assert.Equal("attack", Engine.LiveObjects().Single(o => o.name == "zhujue(Clone)").GetComponentInChildren<SkeletonAnimation>().state.GetCurrent(0).animation.name);
             Assert.Equal(0, PlayerPrefs.GetInt("40000"));
             Run("wait 3");
@@ -114,7 +107,7 @@ namespace Game.Tests
         [Fact]
         public void TheIceMissileFreezesAndATargetOutOfReachIsRefused()
         {
-            Fight(4, "click Table/missile2", "wait 1.2", "tap 960 640");
+            Battle(4, "click Table/missile2", "wait 1.2", "tap 960 640");
             Assert.Contains("\"超出投射范围\"", Screen());
 
             Run("tap 674 133", "wait 3");
@@ -124,7 +117,7 @@ namespace Game.Tests
         [Fact]
         public void AMissileWithARadiusHitsAllAroundAndOneWithoutHitsOnlyItsNarrowBox()
         {
-            Fight(4);
+            Battle(4);
             ModelBuilding room = ModelBattlefield.Instance.modelCastle.modelRoomList.First(r => r.InitPos.x == 51);
             ModelMissile missile = new ModelMissile();
             missile.Init("40000", new Vector3(52.5f, 1.5f));
