@@ -81,6 +81,18 @@ public class AttackItemSelect : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// VIP bought before the battle: the stock gains its bonus and the entries show it.
+	/// </summary>
+	public void UpdateVip()
+	{
+		_inventory.UpdateInventoryCount();
+		foreach (AttackSelect item in _items)
+		{
+			item.count.text = _inventory.GetCount(item.GetId()).ToString();
+		}
+	}
+
 	public void Hide()
 	{
 		gameObject.SetActive(false);

@@ -164,6 +164,14 @@ public class AttackItemTable : MonoBehaviour
 		Refresh();
 	}
 
+	/// <summary>
+	/// The troops on the bar show their stock again, after VIP added to it.
+	/// </summary>
+	public void AddAttackItem()
+	{
+		Refresh();
+	}
+
 	private void Refresh()
 	{
 		for (int i = 0; i < militaryItems.Length; i++)

@@ -37,7 +37,7 @@ public class CtrMissileExplode:Core.MVC.Controller
                     continue;
                 if (theMissile._type == ModelMissile.MissileType.MT_Attack)
                 {
-                    ModelBattlefield.Instance.modelMilitary.UnitGetAttack(theUnit, theMissile.damage);
+                    theUnit.GetAttack(theMissile.damage);
 					// Boss units also refresh the game window's HP bar, so the bar follows every
 					// missile hit.
 					if (ConstantFun.IsBoss(int.Parse(theUnit.UnitID))) {

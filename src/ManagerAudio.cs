@@ -54,4 +54,13 @@ public class ManagerAudio : ToolSingleton<ManagerAudio>
 			_bg.Stop();
 		}
 	}
+
+	/// <summary>
+	/// The music stops and stays off until the next PlayBG.
+	/// </summary>
+	public void StopBG()
+	{
+		_bg.Stop();
+		_bg.clip = null;
+	}
 }

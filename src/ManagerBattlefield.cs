@@ -36,4 +36,45 @@ public class ManagerBattlefield : BattleBase
 		ManagerController.Instance.InitCTR(1);
 		NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.SceneBattlefield, string.Empty);
 	}
+
+	/// <summary>
+	/// The battle ends; two seconds on, a won map that unlocks a troop announces it, else the
+	/// result shows.
+	/// </summary>
+	override public void GameOver()
+	{
+		base.GameOver();
+		Invoke("ShowResult", 2f);
+	}
+
+	void ShowResult()
+	{
+		string unlock = ModelBattlefield.Instance.modelCastle.UnlockMilitary();
+		if (unlock == string.Empty || !ModelBattlefield.Instance.modelCastle.RoomCoreDestory)
+		{
+			UIManager.GetInstance().ShowWindow(WindowID.WindowID_Result);
+			return;
+		}
+		UIUnlock window = (UIUnlock)UIManager.GetInstance().ShowWindow(WindowID.WindowID_Unlock);
+		window.SetIcon(unlock);
+	}
+
+	/// <summary>
+	/// Leaves this level and enters the next one.
+	/// </summary>
+	public void NextLevel()
+	{
+		base.Restart();
+		ManagerController.Instance.ReleaseCTR(1);
+		ToolSingleton<LevelManager>.Instance.SelSmallLevel++;
+		NotifyManager.RaiseEvent(EventTypes.EnterLevel, ToolSingleton<LevelManager>.Instance.SelSmallLevel + 1000);
+	}
+
+	/// <summary>
+	/// Leaves the battle for the level map.
+	/// </summary>
+	public void ReturnUILevel()
+	{
+		NotifyManager.RaiseEvent(EventTypes.ReturnMap);
+	}
 }

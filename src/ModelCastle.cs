@@ -178,9 +178,9 @@ public class ModelCastle:Model
     }
 
     /// <summary>
-    /// Cash and Gold add to player storage under their resource key, and Item and Stuff under
-    /// param1 with amount param2. RewardGold is only recorded in rewardInfo. Other types are
-    /// ignored.
+    /// Cash adds to player storage under its resource key, and Item and Stuff under param1 with
+    /// amount param2. Gold and RewardGold are only recorded in rewardInfo; the result pays them
+    /// with the spoils. Other types are ignored.
     /// </summary>
     private void GetReward(int type, int param1, int param2)
     {
@@ -209,9 +209,7 @@ public class ModelCastle:Model
                 rewardInfo.gold += param1;
                 break;
             case (int)ConstEnum.RewardType.Gold:
-                int goldKey = (int)ConstEnum.SpecialResourceMap.Gold;
                 rewardInfo.gold += param1;
-                PlayerPrefs.SetInt(goldKey.ToString(), PlayerPrefs.GetInt(goldKey.ToString(), 0) + param1);
                 break;
         }
     }

@@ -26,6 +26,9 @@ public class UIManager : MonoBehaviour
 		{ WindowID.WindowID_StaminaExchange, "UIExchangeStamina" },
 		{ WindowID.WindowID_LevelLock, "UILevelLock" },
 		{ WindowID.WindowID_Service, "UIService" },
+		{ WindowID.WindowID_Result, "UIResult" },
+		{ WindowID.WindowID_Unlock, "UIUnlock" },
+		{ WindowID.WindowID_VipPanel, "UIVipPanel" },
 	};
 
 	private Dictionary<WindowID, UIBaseWindow> _allWindows = new Dictionary<WindowID, UIBaseWindow>();

@@ -129,7 +129,7 @@ namespace Game.Tests
         public void TheCastlesGoblinsFightTheTroopsAndTheBossBarFollowsTheBoss()
         {
             Fight(4, 1);
-            Run("tap 200 250", "wait 8");
+            Run("tap 200 250", "wait 5");
             ViewUnit troop = Assert.Single(Troops());
             ModelUnit goblin = ModelBattlefield.Instance.modelCastle.modelMilitoryList.First(u => u.UnitID == "10020011");
             ModelUnit boss = ModelBattlefield.Instance.modelCastle.modelMilitoryList.First(u => u.UnitID == "10020004");
