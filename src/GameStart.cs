@@ -28,6 +28,7 @@ public class GameStart : MonoBehaviour
 		CSVManager.GetInstance().Load<TemplateBullet>();
 		CSVManager.GetInstance().Load<TemplateMissile>();
 		CSVManager.GetInstance().Load<TemplateShop>();
+		CSVManager.GetInstance().Load<TemplateMoney>();
 
 		LevelManager levelManager = ToolSingleton<LevelManager>.Instance;
 		ManagerGameState gameState = ToolSingleton<ManagerGameState>.Instance;

@@ -5,8 +5,9 @@ using UnityEngine;
 /// <summary>
 /// Makes, shows and hides the windows. Each window is made once from its prefab under
 /// UserInterface/Prefab/ and put under the root of its window type. A HideOther window hides the
-/// others and remembers them, so that going back shows them again. The back key goes to the top
-/// window: its own back logic first, else it closes (a popup) or returns to what it hid.
+/// others but the fixed ones (the top bar) and remembers them, so that going back shows them
+/// again. The back key goes to the top window: its own back logic first, else it closes (a popup)
+/// or returns to what it hid.
 /// </summary>
 public class UIManager : MonoBehaviour
 {
@@ -29,6 +30,9 @@ public class UIManager : MonoBehaviour
 		{ WindowID.WindowID_Result, "UIResult" },
 		{ WindowID.WindowID_Unlock, "UIUnlock" },
 		{ WindowID.WindowID_VipPanel, "UIVipPanel" },
+		{ WindowID.WindowID_MilitaryUpgrade, "UIMilitaryUpgrade" },
+		{ WindowID.WindowID_DiamondExchange, "UIDiamondExchange" },
+		{ WindowID.WindowID_MoneyExchange, "UIMoneyExchange" },
 	};
 
 	private Dictionary<WindowID, UIBaseWindow> _allWindows = new Dictionary<WindowID, UIBaseWindow>();
@@ -94,7 +98,7 @@ public class UIManager : MonoBehaviour
 			back.backShowTargets = new List<WindowID>();
 			foreach (WindowID shown in _shownWindows.ToArray())
 			{
-				if (shown != id)
+				if (shown != id && _allWindows[shown].windowData.windowType != UIWindowType.Fixed)
 				{
 					back.backShowTargets.Add(shown);
 					HideWindow(shown);
@@ -186,7 +190,8 @@ public class UIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes the loading window down and shows the first window of the scene that came in.
+	/// Takes the loading window down and shows the first window of the scene that came in; the
+	/// level scene opens on the upgrade window when it was asked for.
 	/// </summary>
 	public void SceneChangeFinish(SceneNames scene, string param)
 	{
@@ -203,6 +208,10 @@ public class UIManager : MonoBehaviour
 		{
 			ShowWindow(WindowID.WindowID_Level);
 			ShowWindow(WindowID.WindowID_TopBar);
+			if (param == "MilitaryUpgrade" || param == "MilitaryUpgrade2")
+			{
+				ShowWindow(WindowID.WindowID_MilitaryUpgrade);
+			}
 		}
 	}
 

@@ -57,8 +57,11 @@ public static class GamePlayer
     {
         GameObject target = null;
         foreach (GameObject go in Engine.LiveObjects())
-            if (go.activeInHierarchy && go.transform.Path().EndsWith(path) && (go.transform.Path() == path || go.transform.Path().EndsWith("/" + path)))
+        {
+            string shown = ShownPath(go.transform);
+            if (go.activeInHierarchy && (shown == path || shown.EndsWith("/" + path)))
                 target = go;
+        }
         if (target == null) return "no active object " + path;
         Collider c = target.GetComponent<Collider>();
         if (c == null || !c.enabled) return path + " takes no click";
@@ -130,7 +133,7 @@ public static class GamePlayer
         foreach (Transform ch in t)
         {
             if (!ch.gameObject.activeSelf) continue;
-            string p = path.Length == 0 ? ch.gameObject.name : path + "/" + ch.gameObject.name;
+            string p = path.Length == 0 ? Name(ch) : path + "/" + Name(ch);
             List<string> parts = new List<string>();
             Collider c = ch.GetComponent<Collider>();
             if (c != null && c.enabled) parts.Add("button");
@@ -143,6 +146,25 @@ public static class GamePlayer
             if (parts.Count > 0) sb.AppendLine("  " + p + ": " + string.Join(" ", parts));
             Widgets(ch, p, sb);
         }
+    }
+
+    /// <summary>An object's name, with "#N" (from 1) when siblings share it, as the screen prints it and click takes it.</summary>
+    static string Name(Transform t)
+    {
+        if (t.parent == null) return t.gameObject.name;
+        int same = 0, index = 0;
+        foreach (Transform s in t.parent)
+        {
+            if (s.gameObject.name != t.gameObject.name) continue;
+            same++;
+            if (s == t) index = same;
+        }
+        return same > 1 ? t.gameObject.name + "#" + index : t.gameObject.name;
+    }
+
+    static string ShownPath(Transform t)
+    {
+        return t.parent == null ? Name(t) : ShownPath(t.parent) + "/" + Name(t);
     }
 
     public static string Prefs()

@@ -99,6 +99,7 @@ public class SkeletonAnimation : SkeletonRenderer
     public float defaultDuration = 1f;
     public string[] durations = new string[0];
     Spine.AnimationState _state;
+    string _animationName;
 
     public Spine.AnimationState state
     {
@@ -108,10 +109,15 @@ public class SkeletonAnimation : SkeletonRenderer
     public string AnimationName
     {
         get { Spine.TrackEntry e = state.GetCurrent(0); return e == null ? null : e.animation.name; }
-        set { state.SetAnimation(0, value, loop); }
+        set { _animationName = value; state.SetAnimation(0, value, loop); }
     }
 
-    public override void Reset() { _state = null; }
+    /// <summary>A new state that starts the named animation again with the current loop.</summary>
+    public override void Reset()
+    {
+        _state = null;
+        if (!string.IsNullOrEmpty(_animationName)) state.SetAnimation(0, _animationName, loop);
+    }
 
     internal float Duration(string name)
     {

@@ -107,7 +107,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFrontierTileWithUnmetConditionsOpensTheLockWindowAndGoUpgradeChangesScene()
+        public void TheFrontierTileWithUnmetConditionsOpensTheLockWindowAndGoOpensTheUpgrade()
         {
             Save("AC_Small_Level", 10);
             for (int i = 0; i < 4; i++) Save(i.ToString(), 3);
@@ -125,7 +125,7 @@ namespace Game.Tests
             Run("wait 0.5");
             Assert.Equal("SceneLevel", Application.loadedLevelName);
             Assert.DoesNotContain("[UILoading]", Screen());
-            Assert.Contains("[UILevelWindow]", Screen());
+            Assert.Contains("[UIMilitaryUpgrade]", Screen());
             Assert.Contains("[UITopbar]", Screen());
         }
 

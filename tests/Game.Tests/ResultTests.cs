@@ -136,6 +136,7 @@ namespace Game.Tests
             Run("click UIVipPanel/close", "wait 0.5", "click Fail/goButton", "wait 1");
             Assert.Equal("SceneLevel", Application.loadedLevelName);
             Assert.True(ManagerBattlefield.Instance == null);
+            Assert.Contains("[UIMilitaryUpgrade]", Screen());
         }
 
         [Fact]
