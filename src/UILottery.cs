@@ -31,8 +31,8 @@ public class UILottery : UIBaseWindow, IWindowAnimation
 		_needle = GameUtility.FindDeepChild(gameObject, "Animal/Needle").gameObject;
 		_btnClose2 = GameUtility.FindDeepChild(gameObject, "Animal/Close").gameObject;
 
-		// Keys are reward ids; OnFinish looks up the label by rewardId, so every reward id in the
-		// config needs an entry here.
+		// Keys are reward ids; OnFinish updates the counter of a prize that has one here (the
+		// bombs and diamonds have none on this window).
 		_numList = new Dictionary<int, UpdateNum>();
 		_numList.Add(50001, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Gold"));
 		_numList.Add(55001, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stamina"));
@@ -81,6 +81,8 @@ public class UILottery : UIBaseWindow, IWindowAnimation
 		_itemList.ApplyAllItem(item => {
 			item.UpdateCount();
 		});
+		// The level map opens the wheel only once the cool-down is over, so a spin is allowed again.
+		_btnStart.GetComponent<UIButton>().isEnabled = true;
 
 		UIManager.GetInstance().HideWindow(WindowID.WindowID_TopBar);
 		foreach (var kv in _numList)
@@ -178,7 +180,8 @@ public class UILottery : UIBaseWindow, IWindowAnimation
 			// Only gold notifies other screens; other rewards update only this window's counters.
 			NotifyManager.RaiseEvent(EventTypes.GoldUpdate);
 		}
-		_numList[id].SetCount(PlayerPrefs.GetInt(id.ToString(), 0));
+		if (_numList.ContainsKey(id))
+			_numList[id].SetCount(PlayerPrefs.GetInt(id.ToString(), 0));
 
 		var showWindow = (UIManager.GetInstance().ShowWindow(WindowID.WindowID_UIShowPrizes)) as UIShowPrizes;
 		showWindow.Init(((int)curCount).ToString(), LotteryConfig.Instance().get(_index, "icon"));

@@ -33,6 +33,9 @@ public class UIManager : MonoBehaviour
 		{ WindowID.WindowID_MilitaryUpgrade, "UIMilitaryUpgrade" },
 		{ WindowID.WindowID_DiamondExchange, "UIDiamondExchange" },
 		{ WindowID.WindowID_MoneyExchange, "UIMoneyExchange" },
+		{ WindowID.WindowID_FirstRecharge, "UIFirstRecharge" },
+		{ WindowID.WindowID_Lottery, "UILottery" },
+		{ WindowID.WindowID_UIShowPrizes, "UIShowPrizes" },
 	};
 
 	private Dictionary<WindowID, UIBaseWindow> _allWindows = new Dictionary<WindowID, UIBaseWindow>();

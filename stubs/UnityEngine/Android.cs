@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.AndroidJavaClass/AndroidJavaObject. The Unity player class's
-// "currentActivity" is a stand-in activity that keeps each Call; there is no Java side.
+// "currentActivity" is a stand-in activity that keeps each Call; there is no Java side. There is
+// no payment service either: PayMoney answers unpaid ("1") to the game's receiver object "Msg",
+// as the Android side answers through a message; only a test may set AnswerPaid to get "0".
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,11 +11,19 @@ namespace UnityEngine
         /// <summary>Every call made on the stand-in activity, as "Method arg1 arg2".</summary>
         public static readonly List<string> Calls = new List<string>();
 
+        /// <summary>What PayMoney answers: false (unpaid) unless a test sets it; Engine.Reset clears it.</summary>
+        public static bool AnswerPaid;
+
         public void Call(string methodName, params object[] args)
         {
             string line = methodName;
             if (args != null) foreach (object a in args) line += " " + a;
             Calls.Add(line);
+            if (methodName == "PayMoney")
+            {
+                GameObject receiver = GameObject.Find("Msg");
+                if (receiver != null) receiver.SendMessage("OnPayResult", AnswerPaid ? "0" : "1");
+            }
         }
     }
 

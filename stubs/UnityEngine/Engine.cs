@@ -39,6 +39,7 @@ namespace UnityEngine
             Input.Reset();
             Physics.Reset();
             Application.Reset();
+            AndroidJavaObject.AnswerPaid = false;
         }
 
         internal static void Register(GameObject go)
