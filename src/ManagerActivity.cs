@@ -83,7 +83,7 @@ public class ManagerActivity : BattleBase
     
     void ShowResult()
     {
-        ManagerController.Instance.ReleaseCTR(1);
+        ManagerController.Instance.ReleaseCTR(5);
         UIManager.GetInstance().ShowWindow(WindowID.WindowID_ActivityResult);
     }
 

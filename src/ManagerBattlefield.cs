@@ -38,8 +38,8 @@ public class ManagerBattlefield : BattleBase
 	}
 
 	/// <summary>
-	/// The battle ends; two seconds on, a won map that unlocks a troop announces it, else the
-	/// result shows.
+	/// The battle ends; two seconds on, its controllers stop and a won map that unlocks a troop
+	/// announces it, else the result shows.
 	/// </summary>
 	override public void GameOver()
 	{
@@ -49,6 +49,7 @@ public class ManagerBattlefield : BattleBase
 
 	void ShowResult()
 	{
+		ManagerController.Instance.ReleaseCTR(1);
 		string unlock = ModelBattlefield.Instance.modelCastle.UnlockMilitary();
 		if (unlock == string.Empty || !ModelBattlefield.Instance.modelCastle.RoomCoreDestory)
 		{

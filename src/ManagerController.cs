@@ -4,16 +4,20 @@ using Core.MVC;
 
 /// <summary>
 /// Starts and releases the controllers by group. Group 0 holds the controllers that are live
-/// the whole time; the others are started for a battle and released after it.
+/// the whole time; the others are started for a battle and released after it: group 1 for a
+/// story level, group 5 for an activity, with the same controllers.
 /// </summary>
 public class ManagerController
 {
 	private static ManagerController _instance;
 
+	private static Type[] _battle = new Type[] { typeof(CtrAttackIDChange), typeof(CtrScreenBeClick), typeof(CtrGameOver), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack), typeof(CtrMissileExplode) };
+
 	private static Dictionary<int, Type[]> _groups = new Dictionary<int, Type[]>
 	{
 		{ 0, new Type[] { typeof(CtrScreenChange), typeof(CtrEnterLevel), typeof(CtrUILogic), typeof(CtrExitGame) } },
-		{ 1, new Type[] { typeof(CtrAttackIDChange), typeof(CtrScreenBeClick), typeof(CtrGameOver), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack), typeof(CtrMissileExplode) } },
+		{ 1, _battle },
+		{ 5, _battle },
 	};
 
 	private Dictionary<int, List<Controller>> _live = new Dictionary<int, List<Controller>>();

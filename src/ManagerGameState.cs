@@ -8,9 +8,19 @@ public class ManagerGameState : ToolSingleton<ManagerGameState>
 {
 	private GameState _state = GameState.GS_NONE;
 
+	private string _activityMapID = string.Empty;
+
 	public int LevelType { get; set; }
 
 	public int DifficultType { get; set; }
+
+	/// <summary>
+	/// A map that an activity difficulty enters instead of a random one of its list; empty for none.
+	/// </summary>
+	public string ActivityMapID
+	{
+		get { return _activityMapID; }
+	}
 
 	public GameState GetState
 	{

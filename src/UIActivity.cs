@@ -40,7 +40,7 @@ public class UIActivity : UIBaseWindow {
 		_typeList = new List<TypeItem>();
 
 		_jinzhan = GameUtility.FindDeepChild<TypeItem>(gameObject, "SelectLevel/JinZhan");
-		_jinzhan.Init((int)LevelType.LT_Copy);
+		_jinzhan.Init((int)ActivityLevelType.ALT_JinZhan);
 
 		UIBtnListener btnListener = UIBtnListener.Get(_jinzhan.gameObject);
 		// The close-range tab passes its own id while the other two pass the enum directly; all
@@ -49,17 +49,17 @@ public class UIActivity : UIBaseWindow {
 		_typeList.Add(_jinzhan);
 
 		_yuancheng = GameUtility.FindDeepChild<TypeItem>(gameObject, "SelectLevel/YuanCheng");
-		_yuancheng.Init((int)LevelType.LT_Distance);
+		_yuancheng.Init((int)ActivityLevelType.ALT_YuanCheng);
 
 		btnListener = UIBtnListener.Get(_yuancheng.gameObject);
-		btnListener.SetClickListener(BtnClick,(int)LevelType.LT_Distance);
+		btnListener.SetClickListener(BtnClick,(int)ActivityLevelType.ALT_YuanCheng);
 		_typeList.Add(_yuancheng);
 
 		_fangyu = GameUtility.FindDeepChild<TypeItem>(gameObject, "SelectLevel/FangYu");
-		_fangyu.Init((int)LevelType.LT_Defense);
+		_fangyu.Init((int)ActivityLevelType.ALT_FangYu);
 
 		btnListener = UIBtnListener.Get(_fangyu.gameObject);
-		btnListener.SetClickListener(BtnClick,(int)LevelType.LT_Defense);
+		btnListener.SetClickListener(BtnClick,(int)ActivityLevelType.ALT_FangYu);
 		_typeList.Add(_fangyu);
 
 		_itemGrid = GameUtility.FindDeepChild<UIGrid>(gameObject,"SelectDifficulty/ItemGrid");
@@ -75,7 +75,7 @@ public class UIActivity : UIBaseWindow {
 		_allStuff2 = GameUtility.FindDeepChild<UpdateNum>(gameObject,"Top/Stuff2");
 		_allStuff3 = GameUtility.FindDeepChild<UpdateNum>(gameObject,"Top/Stuff3");
 
-        _levelType = (int)LevelType.LT_Copy;
+        _levelType = (int)ActivityLevelType.ALT_JinZhan;
 	}
 
 	public override void InitWindowData ()
@@ -103,9 +103,9 @@ public class UIActivity : UIBaseWindow {
 			   item.SetSelect(false);
 		});
 
-		_allStuff1.SetCount(PlayerPrefs.GetInt(((int)MaterialType.MT_Vip).ToString(),0));
-		_allStuff2.SetCount(PlayerPrefs.GetInt(((int)MaterialType.MT_HotResource).ToString(),0));
-		_allStuff3.SetCount(PlayerPrefs.GetInt(((int)MaterialType.MT_Stamina).ToString(),0));
+		_allStuff1.SetCount(PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Stuff1).ToString(),0));
+		_allStuff2.SetCount(PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Stuff2).ToString(),0));
+		_allStuff3.SetCount(PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Stuff3).ToString(),0));
 
 		NotifyManager.RaiseEvent(EventTypes.ActivityGuidance,(int)ActivityGuidanceType.ST_BeginGuidance);
 	}
@@ -155,7 +155,7 @@ public class UIActivity : UIBaseWindow {
 	// 活动指引
 	public void ClickJinZhan()
 	{
-		LevelClick((int)LevelType.LT_Copy);
+		LevelClick((int)ActivityLevelType.ALT_JinZhan);
 		NotifyManager.RaiseEvent(EventTypes.ActivityGuidance,(int)ActivityGuidanceType.ST_Select);
 	}
 

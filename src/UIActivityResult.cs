@@ -170,13 +170,13 @@ public class UIActivityResult : UIBaseWindow,IWindowAnimation
 		float resultGold = goldReward * resultPercent;
 		_goldCount.text = ((int)resultGold).ToString();
 
-		string materelId1 = ((int)MaterialType.MT_Gold).ToString();
+		string materelId1 = ((int)ShopItemID.ShopItem_Money).ToString();
 		int allGold = PlayerPrefs.GetInt(materelId1,0);
 		PlayerPrefs.SetInt(materelId1,allGold + (int)resultGold);
 
 		string[] stuffReward = ActivityConfig.Instance().get(type,difficultId,"stuffReward").Split('<');
 		// The stuff table is indexed by the material id minus the gold id.
-		_stuffIcon.spriteName = StuffExchange.Instance().get(int.Parse(stuffReward[0]) -(int)MaterialType.MT_Gold,
+		_stuffIcon.spriteName = StuffExchange.Instance().get(int.Parse(stuffReward[0]) -(int)ShopItemID.ShopItem_Money,
 		                                                     "icon");
 		float resultCount = int.Parse(stuffReward[1]) * resultPercent;
 		_stuffCount.text = ((int)resultCount).ToString();

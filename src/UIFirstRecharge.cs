@@ -47,7 +47,7 @@ public class UIFirstRecharge : UIBaseWindow,IWindowAnimation
 		UIEventListener.Get(_btnRecharge).onClick = (GameObject a) =>{
             UIManager.GetInstance().HideWindow(windowID);
 			ShowWindowData showData = new ShowWindowData();
-			showData.data = PopUpType.PUT_Diamonds;
+			showData.data = ShopItemID.ShopItem_Diamond;
 			UIManager.GetInstance().ShowWindow(WindowID.WindowID_Shop,showData);
 		};
 
@@ -60,7 +60,7 @@ public class UIFirstRecharge : UIBaseWindow,IWindowAnimation
 				UIManager.GetInstance().ShowMessageBox("充值购买任意金额的钻石后即可领取奖励，是否要去购买钻石？", "是", (GameObject b) =>
 				{
 					ShowWindowData showData = new ShowWindowData();
-					showData.data = PopUpType.PUT_Diamonds;
+					showData.data = ShopItemID.ShopItem_Diamond;
 					UIManager.GetInstance().ShowWindow(WindowID.WindowID_Shop, showData);
 					UIManager.GetInstance().HideWindow(windowID);
 					UIManager.GetInstance().CloseMessageBox(null);

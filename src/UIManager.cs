@@ -36,6 +36,8 @@ public class UIManager : MonoBehaviour
 		{ WindowID.WindowID_FirstRecharge, "UIFirstRecharge" },
 		{ WindowID.WindowID_Lottery, "UILottery" },
 		{ WindowID.WindowID_UIShowPrizes, "UIShowPrizes" },
+		{ WindowID.WindowID_Activity, "UIActivity" },
+		{ WindowID.WindowID_ActivityResult, "UIActivityResult" },
 	};
 
 	private Dictionary<WindowID, UIBaseWindow> _allWindows = new Dictionary<WindowID, UIBaseWindow>();
@@ -194,7 +196,7 @@ public class UIManager : MonoBehaviour
 
 	/// <summary>
 	/// Takes the loading window down and shows the first window of the scene that came in; the
-	/// level scene opens on the upgrade window when it was asked for.
+	/// level scene opens on the upgrade or the activity window when it was asked for.
 	/// </summary>
 	public void SceneChangeFinish(SceneNames scene, string param)
 	{
@@ -214,6 +216,10 @@ public class UIManager : MonoBehaviour
 			if (param == "MilitaryUpgrade" || param == "MilitaryUpgrade2")
 			{
 				ShowWindow(WindowID.WindowID_MilitaryUpgrade);
+			}
+			else if (param == "Activity")
+			{
+				ShowWindow(WindowID.WindowID_Activity);
 			}
 		}
 	}

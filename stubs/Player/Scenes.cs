@@ -44,6 +44,11 @@ public static class Scenes
                 battle.AddComponent<ManagerBattlefield>();
                 battle.SetActive(true);
                 break;
+            case "SceneActivity":
+                GameObject activity = Battlefield();
+                activity.AddComponent<ManagerActivity>();
+                activity.SetActive(true);
+                break;
         }
     }
 }

@@ -58,6 +58,23 @@ namespace Game.Tests
             Run("click StartGame", "wait 0.5");
         }
 
+        /// <summary>A blow that destroys the core of the castle's core room: the battle is won.</summary>
+        protected static void DestroyTheCore()
+        {
+            ModelRoom room = ModelBattlefield.Instance.modelCastle.modelRoomList.First(r => r.BuildType == BuildingTypes.RoomCore);
+            Core.MVC.NotifyManager.RaiseEvent(EventTypes.UnitAttack, room.theCore, 10000);
+        }
+
+        /// <summary>Every other room and tower destroyed, then the core: a map's three goals are met.</summary>
+        protected static void DestroyTheCastle()
+        {
+            foreach (ModelRoom room in ModelBattlefield.Instance.modelCastle.modelRoomList.Where(r => r.BuildType != BuildingTypes.RoomCore))
+                Core.MVC.NotifyManager.RaiseEvent(EventTypes.UnitAttack, room.theCore, 10000);
+            foreach (ModelDefense tower in ModelBattlefield.Instance.modelCastle.modelDefenseList)
+                Core.MVC.NotifyManager.RaiseEvent(EventTypes.UnitAttack, tower.theCore, 10000);
+            DestroyTheCore();
+        }
+
         /// <summary>The dropped troops that are on the field.</summary>
         protected static ViewUnit[] Troops()
         {

@@ -13,12 +13,6 @@ namespace Game.Tests
     /// </summary>
     public class ResultTests : GameTest
     {
-        /// <summary>A blow that destroys the core of the castle's core room, then the two seconds before the result.</summary>
-        static void DestroyTheCore()
-        {
-            ModelRoom room = ModelBattlefield.Instance.modelCastle.modelRoomList.First(r => r.BuildType == BuildingTypes.RoomCore);
-            NotifyManager.RaiseEvent(EventTypes.UnitAttack, room.theCore, 10000);
-        }
 
         void Win(int level)
         {
@@ -187,11 +181,7 @@ namespace Game.Tests
         {
             Fight(1, 1);
             Run("tap 200 250", "wait 0.5");
-            foreach (ModelRoom room in ModelBattlefield.Instance.modelCastle.modelRoomList.Where(r => r.BuildType != BuildingTypes.RoomCore))
-                NotifyManager.RaiseEvent(EventTypes.UnitAttack, room.theCore, 10000);
-            foreach (ModelDefense tower in ModelBattlefield.Instance.modelCastle.modelDefenseList)
-                NotifyManager.RaiseEvent(EventTypes.UnitAttack, tower.theCore, 10000);
-            DestroyTheCore();
+            DestroyTheCastle();
             Run("wait 2.5");
             Assert.Contains("StarWin/Star3", Screen());
             Assert.Contains("jiangli/diamondIcon/diamondText: \"+2\"", Screen());

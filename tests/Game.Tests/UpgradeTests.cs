@@ -49,6 +49,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GotoOpensTheActivityWindow()
+        {
+            OpenUpgrade(0, 0, 0);
+            Run("click Center/goto", "wait 0.5");
+            Assert.Contains("[UIActivity]", Screen());
+            Assert.DoesNotContain("[UIMilitaryUpgrade]", Screen());
+        }
+
+        [Fact]
         public void EnoughMaterialAndGoldPayForTheNextLevelAndTheTopBarFollows()
         {
             OpenUpgrade(0, 500, 100);
