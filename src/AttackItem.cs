@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// One slot of the battle bar: a troop or a missile with its stock. Letting go of it hands its id
-/// to the release action.
+/// One slot of the battle bar: a troop or a missile with its stock. Pressing it runs the tooltip
+/// action; letting go of it hands its id to the release action.
 /// </summary>
 public class AttackItem : MonoBehaviour
 {
@@ -15,7 +15,11 @@ public class AttackItem : MonoBehaviour
 	private int _count;
 	private string _icon;
 	private Action<int> _releaseAc;
+	private Action _tooltipAc;
 
+	/// <summary>
+	/// A slot that is not enabled shows its icon dimmed.
+	/// </summary>
 	public void Init(int id, int count, string icon, bool enable)
 	{
 		_id = id;
@@ -23,7 +27,7 @@ public class AttackItem : MonoBehaviour
 		_icon = icon;
 		this.icon.spriteName = icon;
 		this.count.text = count.ToString();
-		GetComponent<Collider>().enabled = enable;
+		this.icon.alpha = enable ? 1f : 0.5f;
 	}
 
 	public int GetId()
@@ -46,6 +50,11 @@ public class AttackItem : MonoBehaviour
 		_releaseAc = ac;
 	}
 
+	public void AddTooltipAc(Action ac)
+	{
+		_tooltipAc = ac;
+	}
+
 	public void Selected(bool selected)
 	{
 		selectFlag.SetActive(selected);
@@ -53,6 +62,10 @@ public class AttackItem : MonoBehaviour
 
 	void OnPress(bool isPressed)
 	{
+		if (isPressed && _tooltipAc != null)
+		{
+			_tooltipAc();
+		}
 		if (!isPressed && _releaseAc != null)
 		{
 			_releaseAc(_id);

@@ -28,6 +28,11 @@ public class AttackSelect : MonoBehaviour
 		return _id;
 	}
 
+	public void SetId(int id)
+	{
+		_id = id;
+	}
+
 	public bool IsSelect()
 	{
 		return _isSelect;

@@ -81,9 +81,9 @@ public class CtrGamePreview : Controller
 
     private void CameraMoveToLeft(params object[] objs)
     {
-        // The first left move after a talk pans the camera; later ones wait for a beat. The
-        // counter goes 0, 1, 2 and so on.
-        PreviewManager.GetInstance().Next_Step = (this.moveToLeftStep <= 0) ? PreviewManager.STEP.MOVE_TO_LEFT : PreviewManager.STEP.WAIT_BEAT;
+        // The first left move after a talk starts the script; later ones go on to its next row.
+        // The counter goes 0, 1, 2 and so on.
+        PreviewManager.GetInstance().Next_Step = (this.moveToLeftStep <= 0) ? PreviewManager.STEP.START : PreviewManager.STEP.NEXT;
         this.moveToLeftStep++;
     }
 

@@ -1,15 +1,22 @@
 using Core.Asset;
 using Core.CSV;
+using Core.MVC;
 using UnityEngine;
 
 /// <summary>
 /// The start of the game, in the first scene: it makes the window manager and the controllers
 /// that are always live, loads the tables, makes the managers and the payment receiver, starts
-/// the device SDK and shows the main menu. When the first scene is entered again, the game is
-/// already running and this does nothing.
+/// the device SDK and shows the main menu, or on a new save (no level unlocked yet) plays the
+/// intro. When the first scene is entered again, the game is already running and this does
+/// nothing.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
+	/// <summary>
+	/// The castle of the intro.
+	/// </summary>
+	public const string PreviewMapID = "100";
+
 	void Awake()
 	{
 		if (UIManager.GetInstance() != null)
@@ -42,6 +49,13 @@ public class GameStart : MonoBehaviour
 		CallDeviceAPI.GetInStance().Initialization();
 		CallDeviceAPI.GetInStance().LoginGame();
 
-		UIManager.GetInstance().ShowWindow(WindowID.WindowID_MainMenu);
+		if (PlayerPrefs.HasKey("AC_Small_Level"))
+		{
+			UIManager.GetInstance().ShowWindow(WindowID.WindowID_MainMenu);
+			return;
+		}
+		ModelBattlefield.Instance.Init(PreviewMapID);
+		ManagerController.Instance.InitCTR(4);
+		NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.ScenePreview, string.Empty);
 	}
 }

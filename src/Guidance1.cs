@@ -136,7 +136,7 @@ public class Guidance1 : UIBaseWindow {
 		//克隆一份view对象，这样当克隆的对象操作报错时不会影响原对象
 		labelCopy = (Transform)GameObject.Instantiate(describe);
         
-		militoryListCopy.parent = describe.parent;
+		labelCopy.parent = describe.parent;
 		labelCopy.localPosition = describe.localPosition;
 		labelCopy.localRotation = describe.localRotation;
 		labelCopy.localScale =  describe.localScale;

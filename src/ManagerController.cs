@@ -5,7 +5,8 @@ using Core.MVC;
 /// <summary>
 /// Starts and releases the controllers by group. Group 0 holds the controllers that are live
 /// the whole time; the others are started for a battle and released after it: group 1 for a
-/// story level, group 5 for an activity, with the same controllers.
+/// story level, group 5 for an activity, with the same controllers, and group 4 for the intro,
+/// whose script drops the troops.
 /// </summary>
 public class ManagerController
 {
@@ -15,8 +16,9 @@ public class ManagerController
 
 	private static Dictionary<int, Type[]> _groups = new Dictionary<int, Type[]>
 	{
-		{ 0, new Type[] { typeof(CtrScreenChange), typeof(CtrEnterLevel), typeof(CtrUILogic), typeof(CtrExitGame) } },
+		{ 0, new Type[] { typeof(CtrScreenChange), typeof(CtrEnterLevel), typeof(CtrUILogic), typeof(CtrExitGame), typeof(CtrGuidance) } },
 		{ 1, _battle },
+		{ 4, new Type[] { typeof(CtrGamePreview), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack), typeof(CtrMissileExplode) } },
 		{ 5, _battle },
 	};
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the windows. UIManager makes a window from its prefab; Awake runs InitWindowOnAwake,
-/// where the window names its id and fills its window data.
+/// where the window names its id and fills its window data (the base fills it too).
 /// </summary>
 public class UIBaseWindow : MonoBehaviour
 {
@@ -29,6 +29,7 @@ public class UIBaseWindow : MonoBehaviour
 
 	public virtual void InitWindowOnAwake()
 	{
+		InitWindowData();
 	}
 
 	public virtual void InitWindowData()

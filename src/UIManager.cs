@@ -38,6 +38,23 @@ public class UIManager : MonoBehaviour
 		{ WindowID.WindowID_UIShowPrizes, "UIShowPrizes" },
 		{ WindowID.WindowID_Activity, "UIActivity" },
 		{ WindowID.WindowID_ActivityResult, "UIActivityResult" },
+		{ WindowID.WindowID_Preview, "UIPreview" },
+		{ WindowID.WindowID_PreviewEnd, "UIPreviewEnd" },
+		{ WindowID.WindowID_Guidance1, "Guidance1" },
+		{ WindowID.WindowID_Guidance2, "UIGuidance2" },
+		{ WindowID.WindowID_Guidance3, "UIGuidance3" },
+		{ WindowID.WindowID_Guidance4, "UIGuidance4" },
+		{ WindowID.WindowID_Guidance5, "UIGuidance5" },
+		{ WindowID.WindowID_Guidance6, "UIGuidance6" },
+		{ WindowID.WindowID_Guidance7, "UIGuidance7" },
+		{ WindowID.WindowID_Guidance8, "UIGuidance8" },
+		{ WindowID.WindowID_Guidance9, "UIGuidance9" },
+		{ WindowID.WindowID_Guidance10, "UIGuidance10" },
+		{ WindowID.WindowID_Guidance11, "UIGuidance11" },
+		{ WindowID.WindowID_Guidance12, "UIGridance12" },
+		{ WindowID.WindowID_Guidance13, "UIGuidance13" },
+		{ WindowID.WindowID_Guidance14, "UIGuidance14" },
+		{ WindowID.WindowID_Guidance15, "UIGuidance15" },
 	};
 
 	private Dictionary<WindowID, UIBaseWindow> _allWindows = new Dictionary<WindowID, UIBaseWindow>();
@@ -148,6 +165,14 @@ public class UIManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The shown window as its own script, or null when it is hidden or was never made.
+	/// </summary>
+	public T GetGameWindowScript<T>(WindowID id) where T : UIBaseWindow
+	{
+		return GetGameWindow(id) as T;
+	}
+
+	/// <summary>
 	/// Back from the top window that is not fixed.
 	/// </summary>
 	public void ReturnWindow()
@@ -208,6 +233,10 @@ public class UIManager : MonoBehaviour
 		else if (scene == SceneNames.SceneBattlefield || scene == SceneNames.SceneActivity)
 		{
 			ShowWindow(WindowID.WindowID_Game);
+		}
+		else if (scene == SceneNames.ScenePreview)
+		{
+			ShowWindow(WindowID.WindowID_Preview);
 		}
 		else if (scene == SceneNames.SceneLevel)
 		{

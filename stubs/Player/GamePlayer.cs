@@ -1,4 +1,4 @@
-// The stand-in player's commands: click, tap, press, back, wait, screen, prefs. The program reads
+// The stand-in player's commands: click, tap, press, drag, back, wait, screen, prefs. The program reads
 // them from standard input; the tests call them directly.
 using System;
 using System.Collections.Generic;
@@ -30,6 +30,7 @@ public static class GamePlayer
                 case "click": return Click(line.Trim().Substring(6).Trim());
                 case "tap": return Touch(p[1], p[2], 0);
                 case "press": return Touch(p[1], p[2], float.Parse(p[3], CultureInfo.InvariantCulture));
+                case "drag": return Drag(Point(p[1], p[2]), Point(p[3], p[4]));
                 case "back": Input.PressKey(KeyCode.Escape); Engine.Frame(); return "";
                 case "wait": Engine.Run(float.Parse(p[1], CultureInfo.InvariantCulture)); return "";
                 case "screen": return Screen();
@@ -47,6 +48,26 @@ public static class GamePlayer
         Input.Touch(new Vector3(float.Parse(x, CultureInfo.InvariantCulture), float.Parse(y, CultureInfo.InvariantCulture), 0));
         Engine.Frame();
         if (seconds > 0) Engine.Run(seconds);
+        Input.Release();
+        Engine.Frame();
+        return "";
+    }
+
+    static Vector3 Point(string x, string y)
+    {
+        return new Vector3(float.Parse(x, CultureInfo.InvariantCulture), float.Parse(y, CultureInfo.InvariantCulture), 0);
+    }
+
+    /// <summary>A touch at from that moves to to over ten frames, then lets go.</summary>
+    public static string Drag(Vector3 from, Vector3 to)
+    {
+        Input.Touch(from);
+        Engine.Frame();
+        for (int i = 1; i <= 10; i++)
+        {
+            Input.mousePosition = Vector3.Lerp(from, to, i / 10f);
+            Engine.Frame();
+        }
         Input.Release();
         Engine.Frame();
         return "";

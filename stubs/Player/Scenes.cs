@@ -44,6 +44,13 @@ public static class Scenes
                 battle.AddComponent<ManagerBattlefield>();
                 battle.SetActive(true);
                 break;
+            case "ScenePreview":
+                GameObject preview = Battlefield();
+                preview.AddComponent<ManagerBattlefield>();
+                preview.AddComponent<PreviewManager>();
+                preview.AddComponent<TextManager>();
+                preview.SetActive(true);
+                break;
             case "SceneActivity":
                 GameObject activity = Battlefield();
                 activity.AddComponent<ManagerActivity>();

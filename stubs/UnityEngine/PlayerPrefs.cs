@@ -43,6 +43,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Values[key] = value; Save(); }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
         public static void Save()
         {

@@ -29,7 +29,15 @@ namespace Game.Tests
         /// <summary>Sets PlayerPrefs before the boot, as a save that already holds them.</summary>
         protected void Save(string key, int value) { PlayerPrefs.SetInt(key, value); }
 
+        /// <summary>Boots a returning player's save (a level open), which starts on the main menu.</summary>
         protected void Boot(string scene = null)
+        {
+            if (!PlayerPrefs.HasKey("AC_Small_Level")) Save("AC_Small_Level", 0);
+            BootNew(scene);
+        }
+
+        /// <summary>Boots the save as it is: without progress it is a new save, which plays the intro.</summary>
+        protected void BootNew(string scene = null)
         {
             Engine.Reset();
             ResetStatics(typeof(GameStart).Assembly);
@@ -46,10 +54,10 @@ namespace Game.Tests
 
         protected string Screen() { return GamePlayer.Screen(); }
 
-        /// <summary>Enters the level (1-based) with stamina and stars for its conditions, picks the listed troops and starts.</summary>
+        /// <summary>Enters the level (1-based), with the levels up to it open (no tutorial on it), stamina and stars for its conditions, picks the listed troops and starts.</summary>
         protected void Fight(int level, params int[] items)
         {
-            Save("AC_Small_Level", level - 1);
+            Save("AC_Small_Level", level);
             Save("55001", 60);
             for (int i = 0; i < level - 1; i++) Save(i.ToString(), 3);
             Boot();
@@ -111,7 +119,7 @@ namespace Game.Tests
         {
             System.Collections.Generic.List<Exception> errors = new System.Collections.Generic.List<Exception>(Engine.Errors);
             Engine.Reset();
-            Assert.Empty(errors);
+            Assert.True(errors.Count == 0, string.Join("\n", errors));
             try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
         }
     }

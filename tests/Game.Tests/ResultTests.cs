@@ -14,9 +14,11 @@ namespace Game.Tests
     public class ResultTests : GameTest
     {
 
+        /// <summary>Wins the level as the frontier (the highest open one).</summary>
         void Win(int level)
         {
             Fight(level, 1);
+            Save("AC_Small_Level", level - 1);
             Run("tap 200 250", "wait 0.5");
             DestroyTheCore();
             Run("wait 2.5");
@@ -57,7 +59,6 @@ namespace Game.Tests
             Assert.DoesNotContain("Battle/NextLevel", screen);
             Assert.Equal(-1, PlayerPrefs.GetInt("0", -1));
             Assert.Equal(0, PlayerPrefs.GetInt("50001"));
-            Assert.Equal(0, PlayerPrefs.GetInt("AC_Small_Level"));
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace Game.Tests
         public void EnoughMaterialAndGoldPayForTheNextLevelAndTheTopBarFollows()
         {
             OpenUpgrade(0, 500, 100);
-            Run("click upgradeBtn", "wait 1");
+            Run("click right/first/Button", "click upgradeBtn(Clone)", "wait 1");
             Assert.Equal(2, PlayerPrefs.GetInt("10010001level"));
             Assert.Equal(10, PlayerPrefs.GetInt("50002"));
             Assert.Equal(140, PlayerPrefs.GetInt("50001"));
@@ -70,6 +70,8 @@ namespace Game.Tests
             Assert.Contains("Top/Stuff1/Count: \"10\"", screen);
             Assert.Contains("topRight/Gold/Count: \"140\"", screen);
             Assert.Equal("win", Preview());
+            Run("click left/third/Button");
+            Assert.DoesNotContain("[UIGuidance10]", Screen());
         }
 
         [Fact]
@@ -85,7 +87,7 @@ namespace Game.Tests
         public void AShortfallIsPricedInDiamondsWhichPayForItOrOpenTheShop()
         {
             OpenUpgrade(15, 140, 10);
-            Run("click upgradeBtn", "wait 0.5");
+            Run("click right/first/Button", "click upgradeBtn(Clone)", "wait 0.5");
             string screen = Screen();
             Assert.Contains("Center/Stuff/count: \"80\"", screen);
             Assert.Contains("Center/Gold/count: \"220\"", screen);
