@@ -24,6 +24,23 @@ public class GameStart : MonoBehaviour
 			Destroy(gameObject);
 			return;
 		}
+		InitGame();
+		if (PlayerPrefs.HasKey("AC_Small_Level"))
+		{
+			UIManager.GetInstance().ShowWindow(WindowID.WindowID_MainMenu);
+			return;
+		}
+		ModelBattlefield.Instance.Init(PreviewMapID);
+		ManagerController.Instance.InitCTR(4);
+		NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.ScenePreview, string.Empty);
+	}
+
+	/// <summary>
+	/// What every scene needs of the running game; a scene that is started by itself (the castle
+	/// editor, in the engine's editor) calls it too.
+	/// </summary>
+	public static void InitGame()
+	{
 		GameObject uiRoot = new GameObject("UI Root");
 		uiRoot.layer = 5;
 		uiRoot.AddComponent<UIManager>();
@@ -36,6 +53,7 @@ public class GameStart : MonoBehaviour
 		CSVManager.GetInstance().Load<TemplateMissile>();
 		CSVManager.GetInstance().Load<TemplateShop>();
 		CSVManager.GetInstance().Load<TemplateMoney>();
+		CSVManager.GetInstance().Load<TemplateEditRoom>();
 
 		LevelManager levelManager = ToolSingleton<LevelManager>.Instance;
 		ManagerGameState gameState = ToolSingleton<ManagerGameState>.Instance;
@@ -48,14 +66,5 @@ public class GameStart : MonoBehaviour
 
 		CallDeviceAPI.GetInStance().Initialization();
 		CallDeviceAPI.GetInStance().LoginGame();
-
-		if (PlayerPrefs.HasKey("AC_Small_Level"))
-		{
-			UIManager.GetInstance().ShowWindow(WindowID.WindowID_MainMenu);
-			return;
-		}
-		ModelBattlefield.Instance.Init(PreviewMapID);
-		ManagerController.Instance.InitCTR(4);
-		NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.ScenePreview, string.Empty);
 	}
 }

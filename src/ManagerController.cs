@@ -6,7 +6,7 @@ using Core.MVC;
 /// Starts and releases the controllers by group. Group 0 holds the controllers that are live
 /// the whole time; the others are started for a battle and released after it: group 1 for a
 /// story level, group 5 for an activity, with the same controllers, and group 4 for the intro,
-/// whose script drops the troops.
+/// whose script drops the troops; group 3 is the castle editor's.
 /// </summary>
 public class ManagerController
 {
@@ -18,6 +18,7 @@ public class ManagerController
 	{
 		{ 0, new Type[] { typeof(CtrScreenChange), typeof(CtrEnterLevel), typeof(CtrUILogic), typeof(CtrExitGame), typeof(CtrGuidance) } },
 		{ 1, _battle },
+		{ 3, new Type[] { typeof(CtrEdit) } },
 		{ 4, new Type[] { typeof(CtrGamePreview), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack), typeof(CtrMissileExplode) } },
 		{ 5, _battle },
 	};

@@ -1,4 +1,4 @@
-// The stand-in player's commands: click, tap, press, drag, back, wait, screen, prefs. The program reads
+// The stand-in player's commands: click, tap, press, drag, type, back, wait, screen, prefs. The program reads
 // them from standard input; the tests call them directly.
 using System;
 using System.Collections.Generic;
@@ -31,6 +31,7 @@ public static class GamePlayer
                 case "tap": return Touch(p[1], p[2], 0);
                 case "press": return Touch(p[1], p[2], float.Parse(p[3], CultureInfo.InvariantCulture));
                 case "drag": return Drag(Point(p[1], p[2]), Point(p[3], p[4]));
+                case "type": return Type(p[1], line.Trim().Substring(5 + p[1].Length).Trim());
                 case "back": Input.PressKey(KeyCode.Escape); Engine.Frame(); return "";
                 case "wait": Engine.Run(float.Parse(p[1], CultureInfo.InvariantCulture)); return "";
                 case "screen": return Screen();
@@ -51,6 +52,22 @@ public static class GamePlayer
         Input.Release();
         Engine.Frame();
         return "";
+    }
+
+    /// <summary>Typing into the text input whose path ends with path: its label takes the text.</summary>
+    public static string Type(string path, string text)
+    {
+        foreach (GameObject go in Engine.LiveObjects())
+        {
+            UIInput input = go.GetComponent<UIInput>();
+            string shown = ShownPath(go.transform);
+            if (input != null && go.activeInHierarchy && (shown == path || shown.EndsWith("/" + path)))
+            {
+                input.label.text = text;
+                return "";
+            }
+        }
+        return "no text input " + path;
     }
 
     static Vector3 Point(string x, string y)
@@ -111,6 +128,7 @@ public static class GamePlayer
                 }
         }
         Battle(sb);
+        Editor(sb);
         return sb.ToString().TrimEnd();
     }
 
@@ -137,6 +155,24 @@ public static class GamePlayer
                 sb.AppendLine("  unit " + m.UnitID + " " + go.name.Replace("(Clone)", "") + " at " + Cell(go.transform.position) + ": life " + m._life + "/" + m._maxLife);
             }
         }
+    }
+
+    /// <summary>In the castle editor: each building on its grid cell, and whether it is shown red (placed where it does not fit).</summary>
+    static void Editor(StringBuilder sb)
+    {
+        List<string> rooms = new List<string>();
+        foreach (GameObject go in Engine.LiveObjects())
+        {
+            ViewEditRoom view = go.GetComponent<ViewEditRoom>();
+            if (view == null || !go.activeInHierarchy) continue;
+            ModelEditRoom m = (ModelEditRoom)view.MyModel;
+            MeshRenderer r = go.GetComponent<MeshRenderer>();
+            bool red = r != null && r.sharedMaterial != null && r.sharedMaterial.color.Equals(Color.red);
+            rooms.Add("  building " + m.RoomId + " at (" + m.gridX + ", " + m.gridY + ")" + (red ? " red" : ""));
+        }
+        if (rooms.Count == 0) return;
+        sb.AppendLine("[Editor]");
+        foreach (string line in rooms) sb.AppendLine(line);
     }
 
     static void Block(StringBuilder sb, string name, ModelBlock block)

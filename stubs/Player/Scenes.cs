@@ -51,6 +51,13 @@ public static class Scenes
                 preview.AddComponent<TextManager>();
                 preview.SetActive(true);
                 break;
+            case "SceneCastleEdit":
+                GameObject cam = new GameObject("Main Camera");
+                cam.tag = "MainCamera";
+                cam.transform.position = new Vector3(50, 12, -30);
+                cam.AddComponent<Camera>();
+                new GameObject("CastleEdit").AddComponent<ManagerCastleEdit>();
+                break;
             case "SceneActivity":
                 GameObject activity = Battlefield();
                 activity.AddComponent<ManagerActivity>();

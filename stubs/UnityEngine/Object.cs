@@ -156,6 +156,7 @@ namespace UnityEngine
         public Color color = Color.white;
         public Vector2 mainTextureScale = new Vector2(1, 1);
         public Material(Shader shader) { }
+        Material() { }
     }
     public sealed class HideInInspector : Attribute { }
 }
