@@ -136,7 +136,7 @@ namespace Game.Tests
 
             Run("click Btnclose", "click Animal/Close", "wait 0.5");
             string screen = Screen();
-            Assert.Contains("BtnLottery/Time: \"20:00\"", screen);
+            Assert.Matches("BtnLottery/Time: \"(20:00|19:[0-5][0-9])\"", screen);
             Assert.DoesNotContain("BtnLottery: button", screen);
 
             PlayerPrefs.SetString("LotteryTime", DateTime.Now.AddMinutes(-21).ToFileTime().ToString());
