@@ -1,11 +1,10 @@
 using System.Collections.Generic;
-using Core.MVC;
 using UnityEngine;
 
 /// <summary>
-/// The troop picker shown before a battle: one entry a troop of the level's stock; once filled it
-/// raises SelectMilitary with the level, for the tutorial. Picking an entry puts the troop on the
-/// battle bar (while it has room) and shows its description; picking it again takes it off.
+/// The troop picker shown before a battle: one entry a troop of the level's stock. Picking an
+/// entry puts the troop on the battle bar (while it has room) and shows its description; picking
+/// it again takes it off.
 /// </summary>
 public class AttackItemSelect : MonoBehaviour
 {
@@ -43,7 +42,6 @@ public class AttackItemSelect : MonoBehaviour
 		}
 		militoryList.Reposition();
 		describe.text = string.Empty;
-		NotifyManager.RaiseEvent(EventTypes.SelectMilitary, ToolSingleton<LevelManager>.Instance.SelSmallLevel);
 	}
 
 	private void ItemClick(GameObject obj, int param)

@@ -109,8 +109,8 @@ public class BattleResult : MonoBehaviour
 		_fail.SetActive(false);
 		_victory.SetActive(true);
 
-        // The win reward is granted only on the first clear, and the star reward for the tiers
-        // beyond the best before; both fill rewardInfo, which is read below.
+        // The win reward is granted only on the first clear, and the star reward on every clear;
+        // both fill rewardInfo, which is read below.
         if (battleLastScore == -1)
         {
             //首次通关奖励 必须在通关之后
@@ -118,7 +118,7 @@ public class BattleResult : MonoBehaviour
             ModelBattlefield.Instance.modelCastle.GetWinReward();
         }
         else
-            ModelBattlefield.Instance.modelCastle.GetStarReward(battleLastScore, star);
+            ModelBattlefield.Instance.modelCastle.GetStarReward(0, star);
 
 		//保存本关最高成绩
 		if (star > battleLastScore)

@@ -30,6 +30,9 @@ public class GameStart : MonoBehaviour
 			UIManager.GetInstance().ShowWindow(WindowID.WindowID_MainMenu);
 			return;
 		}
+		// The intro ends on the level map, past the main menu's Start that fills the stamina on a
+		// first entry, so a new save is given it here.
+		PlayerPrefs.SetInt(55001.ToString(), StaminaConfig.Instance().getInt("max"));
 		ModelBattlefield.Instance.Init(PreviewMapID);
 		ManagerController.Instance.InitCTR(4);
 		NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.ScenePreview, string.Empty);

@@ -31,12 +31,14 @@ public class ManagerGameState : ToolSingleton<ManagerGameState>
 	{
 		set
 		{
+			// A battle ends once: a second end (the core falls as the time runs out) is not passed on.
+			bool wasOver = _state == GameState.GS_Game_Over;
 			_state = value;
 			if (value == GameState.GS_Game_Pause)
 			{
 				Time.timeScale = 0;
 			}
-			else if (value == GameState.GS_Game_Over)
+			else if (value == GameState.GS_Game_Over && !wasOver)
 			{
 				if (ManagerBattlefield.Instance)
 				{

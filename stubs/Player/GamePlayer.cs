@@ -1,5 +1,5 @@
 // The stand-in player's commands: click, tap, press, drag, type, back, wait, screen, prefs. The program reads
-// them from standard input; the tests call them directly.
+// them from standard input; the tests call them directly. After each it tells what the game asked the device.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,18 +8,43 @@ using UnityEngine;
 
 public static class GamePlayer
 {
+    static int callsShown, moviesShown;
+
     /// <summary>Starts the game afresh: no objects, PlayerPrefs in saveFolder, the named (or first) scene built.</summary>
     public static void Boot(string saveFolder, string scene)
     {
         Engine.Reset();
+        callsShown = 0;
+        moviesShown = 0;
         PlayerPrefs.Folder = saveFolder;
         Engine.SceneBuilder = Scenes.Build;
         Engine.LoadFirstScene(scene ?? Scenes.First);
         Engine.Frame();
     }
 
-    /// <summary>Runs one command line and returns what it prints.</summary>
+    /// <summary>Runs one command line and returns what it prints, then what the game asked the device meanwhile.</summary>
     public static string Execute(string line)
+    {
+        string output = Command(line);
+        string device = Device();
+        return output.Length > 0 && device.Length > 0 ? output + "\n" + device : output + device;
+    }
+
+    /// <summary>A line for each call to the stand-in Android activity and each movie played since the last look.</summary>
+    public static string Device()
+    {
+        List<string> lines = new List<string>();
+        for (; callsShown < AndroidJavaObject.Calls.Count; callsShown++)
+        {
+            string call = AndroidJavaObject.Calls[callsShown];
+            if (call.StartsWith("PayMoney ")) call += ", answered " + (AndroidJavaObject.AnswerPaid ? "paid" : "unpaid");
+            lines.Add("[Device] " + call);
+        }
+        for (; moviesShown < Handheld.Movies.Count; moviesShown++) lines.Add("[Device] movie " + Handheld.Movies[moviesShown]);
+        return string.Join("\n", lines);
+    }
+
+    static string Command(string line)
     {
         string[] p = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (p.Length == 0) return "";
@@ -137,6 +162,13 @@ public static class GamePlayer
     {
         if (ManagerBattlefield.Instance == null && ManagerActivity.Instance == null) return;
         sb.AppendLine("[Battle] " + ToolSingleton<ManagerGameState>.Instance.GetState + ", time scale " + Time.timeScale + ", attack " + ModelBattlefield.Instance.AttackID);
+        IndicatorManager indicators = IndicatorManager.GetInstance();
+        if (indicators != null)
+        {
+            Range(sb, "circle", indicators.rangeIndicator);
+            Range(sb, "cone", indicators.rangeIndicatorCone);
+            Range(sb, "rectangle", indicators.rangeIndicatorRect);
+        }
         foreach (GameObject go in Engine.LiveObjects())
         {
             if (!go.activeInHierarchy) continue;
@@ -173,6 +205,14 @@ public static class GamePlayer
         if (rooms.Count == 0) return;
         sb.AppendLine("[Editor]");
         foreach (string line in rooms) sb.AppendLine(line);
+    }
+
+    /// <summary>A tower's range as IndicatorManager draws it: the shape, its centre and its width by height.</summary>
+    static void Range(StringBuilder sb, string shape, Transform indicator)
+    {
+        if (indicator == null || !indicator.gameObject.activeInHierarchy) return;
+        Vector3 size = indicator.localScale;
+        sb.AppendLine("  range " + shape + " at " + Cell(indicator.position) + ", " + size.x.ToString("0.#", CultureInfo.InvariantCulture) + " by " + size.y.ToString("0.#", CultureInfo.InvariantCulture));
     }
 
     static void Block(StringBuilder sb, string name, ModelBlock block)

@@ -14,6 +14,8 @@ public static class Program
             else if (args[i] == "--scene") scene = args[++i];
         }
         GamePlayer.Boot(save, scene);
+        string device = GamePlayer.Device();
+        if (device.Length > 0) Console.WriteLine(device);
         string line;
         while (!Application.isQuitting && (line = Console.ReadLine()) != null)
         {

@@ -40,6 +40,8 @@ namespace UnityEngine
             Physics.Reset();
             Application.Reset();
             AndroidJavaObject.AnswerPaid = false;
+            AndroidJavaObject.Calls.Clear();
+            Handheld.Movies.Clear();
         }
 
         internal static void Register(GameObject go)

@@ -87,13 +87,13 @@ namespace UnityEngine
 
     public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
 
-    /// <summary>Plays no movie: it keeps the name of the last one asked for.</summary>
+    /// <summary>Plays no movie: it keeps the name of each one asked for.</summary>
     public static class Handheld
     {
-        public static string lastMovie;
+        public static readonly List<string> Movies = new List<string>();
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode mode)
         {
-            lastMovie = path;
+            Movies.Add(path);
             return true;
         }
     }

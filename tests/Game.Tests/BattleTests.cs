@@ -7,18 +7,17 @@ namespace Game.Tests
 {
     public class BattleTests : GameTest
     {
-        void EnterLevel(int level)
+        string EnterLevel(int level)
         {
             Save("AC_Small_Level", level);
             Boot();
-            Run("click Start", "click Level" + (level + 1), "wait 1");
+            return Run("click Start", "click Level" + (level + 1), "wait 1");
         }
 
         [Fact]
         public void APlayableTileEntersTheBattlefieldBuiltFromTheMapRow()
         {
-            EnterLevel(0);
-            Assert.Equal("manhua1.mp4", Handheld.lastMovie);
+            Assert.Contains("[Device] movie manhua1.mp4", EnterLevel(0));
             Assert.Equal("SceneBattlefield", Application.loadedLevelName);
             string screen = Screen();
             Assert.Contains("[UIGame]", screen);

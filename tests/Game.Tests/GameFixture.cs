@@ -41,7 +41,6 @@ namespace Game.Tests
         {
             Engine.Reset();
             ResetStatics(typeof(GameStart).Assembly);
-            AndroidJavaObject.Calls.Clear();
             GamePlayer.Boot(SaveFolder, scene);
         }
 

@@ -27,7 +27,12 @@ namespace Game.Tests
         [Fact]
         public void DestroyingTheCoreWinsStopsTheUnitsAndPaysTheMapsRewardsOnce()
         {
-            Win(1);
+            Fight(1, 1);
+            Save("AC_Small_Level", 0);
+            Run("tap 200 250", "wait 0.5");
+            DestroyTheCore();
+            NotifyManager.RaiseEvent(EventTypes.TimeOut);
+            Run("wait 2.5");
             Assert.All(Troops(), t => Assert.True(t.GetComponent<UnitAIGameOver>().enabled));
             string screen = Screen();
             Assert.Contains("Battle/Victory", screen);
@@ -162,7 +167,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AReplayPaysOnlyTheStarTiersBeyondTheBestAndLeavesTheFrontier()
+        public void AReplayPaysEachStarTierItReachesAndLeavesTheFrontier()
         {
             Fight(1, 1);
             Save("0", 1);
@@ -170,7 +175,7 @@ namespace Game.Tests
             Run("tap 200 250", "wait 0.5");
             DestroyTheCore();
             Run("wait 2.5");
-            Assert.Equal(0, PlayerPrefs.GetInt("50001"));
+            Assert.Equal(100, PlayerPrefs.GetInt("50001"));
             Assert.Equal(5, PlayerPrefs.GetInt("50002"));
             Assert.Equal(0, PlayerPrefs.GetInt("40000"));
             Assert.Equal(2, PlayerPrefs.GetInt("0"));

@@ -62,8 +62,8 @@ namespace Game.Tests
         [Fact]
         public void MoneyPricedDiamondsAreUnpaidHereAndCreditedOnlyWhenTheDeviceAnswersPaid()
         {
-            LevelMap("click topRight/Diamond/button", "wait 0.5", "click ShopItem(Clone)#1");
-            Assert.Contains("PayMoney 001 6", AndroidJavaObject.Calls);
+            LevelMap("click topRight/Diamond/button", "wait 0.5");
+            Assert.Contains("[Device] PayMoney 001 6, answered unpaid", Run("click ShopItem(Clone)#1"));
             Assert.Equal(0, PlayerPrefs.GetInt("50000"));
             Assert.Equal(0, PlayerPrefs.GetInt("FirstRecharge"));
             Assert.DoesNotContain("[UIFirstRecharge]", Screen());

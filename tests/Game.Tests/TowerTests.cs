@@ -23,11 +23,6 @@ namespace Game.Tests
             Run(commands);
         }
 
-        static GameObject Active(string name)
-        {
-            return Engine.LiveObjects().SingleOrDefault(o => o.name == name && o.activeInHierarchy);
-        }
-
         [Theory]
         [InlineData(4, "tap 850 250", "hit")]
         [InlineData(12, "tap 850 250", "hit")]
@@ -76,17 +71,15 @@ namespace Game.Tests
         public void TappingATowerShowsItsRangeAndTappingElsewhereClearsIt()
         {
             Battle(4, "tap 739 126");
-            GameObject circle = Active("RangeIndicator(Clone)");
-            Assert.NotNull(circle);
-            Assert.Equal(new Vector3(30, 30, 1), circle.transform.localScale);
+            Assert.Contains("range circle at (64, 3), 30 by 30", Screen());
             Assert.DoesNotContain(Engine.LiveObjects(), o => o.activeInHierarchy && o.layer == 10);
             Run("tap 200 250", "wait 1.1");
-            Assert.Null(Active("RangeIndicator(Clone)"));
+            Assert.DoesNotContain("range ", Screen());
 
             Battle(13, "tap 739 126");
-            Assert.NotNull(Active("RangeIndicatorRect(Clone)"));
+            Assert.Contains("range rectangle at (71.5, 0), 15 by 3", Screen());
             Battle(14, "tap 739 126");
-            Assert.NotNull(Active("RangeIndicatorCone(Clone)"));
+            Assert.Contains("range cone at (64, 3), 30 by 30", Screen());
         }
 
         [Fact]

@@ -45,6 +45,7 @@ namespace Game.Tests
             Assert.Equal("SceneLevel", Application.loadedLevelName);
             Assert.Contains("[UILevelWindow]", Screen());
             Assert.DoesNotContain("[Dialog]", Screen());
+            Assert.Contains("topRight/Stamina/Count: \"60/60\"", Screen());
         }
 
         [Fact]
@@ -75,6 +76,7 @@ namespace Game.Tests
             Frontier(level);
             string[] picking = Shown().Where(w => w.StartsWith("[UIGu") || w.StartsWith("[UIGr")).ToArray();
             Assert.Equal(onPicking == null ? new string[0] : new[] { onPicking }, picking);
+            Assert.DoesNotContain("MilitoryList(Clone)#2", Screen());
             Run("click SelectUI/MilitoryList/Item1", "click SelectUI/MilitoryList/Item2", "click BottomRight/StartGame", "wait 0.5");
             string[] starting = Shown().Where(w => (w.StartsWith("[UIGu") || w.StartsWith("[UIGr")) && !picking.Contains(w)).ToArray();
             Assert.Equal(onStarting == null ? new string[0] : new[] { onStarting }, starting);
