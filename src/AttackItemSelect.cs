@@ -15,7 +15,13 @@ public class AttackItemSelect : MonoBehaviour
 	private ModelInventory _inventory;
 	private List<AttackSelect> _items = new List<AttackSelect>();
 
-	public AttackItemTable ItemTable { get; set; }
+	private AttackItemTable _itemTable;
+
+	public AttackItemTable ItemTable
+	{
+		get { return _itemTable; }
+		set { _itemTable = value; }
+	}
 
 	public void InitOnAwake()
 	{

@@ -24,7 +24,7 @@ public class CtrGameOver : Controller
 		ModelBattlefield.Instance.modelCastle.CoreDestory((string)objs[0], (BuildingTypes)((int)objs[1]));
 		UIGame gameWindowScript = (UIGame)(object)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
 		gameWindowScript.GameTarget.UpdateCastleInfo();
-		// Only a City (1) core ends the battle, and the HP bar is drawn as 0 of 1.
+		// Only the core of the core room (RoomCore, 1) ends the battle, and the HP bar is drawn as 0 of 1.
 		if ((int)objs[1] == 1)
 		{
 			gameWindowScript.UpdateHPBar(0, 1);

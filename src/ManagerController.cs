@@ -14,16 +14,18 @@ public class ManagerController
 
 	private static Type[] _battle = new Type[] { typeof(CtrAttackIDChange), typeof(CtrScreenBeClick), typeof(CtrGameOver), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack), typeof(CtrMissileExplode) };
 
-	private static Dictionary<int, Type[]> _groups = new Dictionary<int, Type[]>
-	{
-		{ 0, new Type[] { typeof(CtrScreenChange), typeof(CtrEnterLevel), typeof(CtrUILogic), typeof(CtrExitGame), typeof(CtrGuidance) } },
-		{ 1, _battle },
-		{ 3, new Type[] { typeof(CtrEdit) } },
-		{ 4, new Type[] { typeof(CtrGamePreview), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack), typeof(CtrMissileExplode) } },
-		{ 5, _battle },
-	};
+	private Dictionary<int, Type[]> _groups = new Dictionary<int, Type[]>();
 
 	private Dictionary<int, List<Controller>> _live = new Dictionary<int, List<Controller>>();
+
+	private ManagerController()
+	{
+		_groups.Add(0, new Type[] { typeof(CtrScreenChange), typeof(CtrEnterLevel), typeof(CtrUILogic), typeof(CtrExitGame), typeof(CtrGuidance) });
+		_groups.Add(1, _battle);
+		_groups.Add(3, new Type[] { typeof(CtrEdit) });
+		_groups.Add(4, new Type[] { typeof(CtrGamePreview), typeof(CtrSpoilsChange), typeof(CtrUnitAttack), typeof(CtrUnitBeAttacked), typeof(CtrUnitPunchAttack), typeof(CtrMissileExplode) });
+		_groups.Add(5, _battle);
+	}
 
 	public static ManagerController Instance
 	{

@@ -10,9 +10,21 @@ public class ManagerGameState : ToolSingleton<ManagerGameState>
 
 	private string _activityMapID = string.Empty;
 
-	public int LevelType { get; set; }
+	private int _levelType;
 
-	public int DifficultType { get; set; }
+	private int _difficultType;
+
+	public int LevelType
+	{
+		get { return _levelType; }
+		set { _levelType = value; }
+	}
+
+	public int DifficultType
+	{
+		get { return _difficultType; }
+		set { _difficultType = value; }
+	}
 
 	/// <summary>
 	/// A map that an activity difficulty enters instead of a random one of its list; empty for none.

@@ -13,10 +13,16 @@ public class UIBaseWindow : MonoBehaviour
 
 	private Func<bool> _returnLogic;
 
+	private bool _isLock;
+
 	/// <summary>
 	/// Set while the window plays its enter or quit animation; the back key waits for it.
 	/// </summary>
-	public bool IsLock { get; set; }
+	public bool IsLock
+	{
+		get { return _isLock; }
+		set { _isLock = value; }
+	}
 
 	public UIBaseWindow()
 	{

@@ -13,49 +13,7 @@ public class UIManager : MonoBehaviour
 {
 	private static UIManager _instance;
 
-	private static Dictionary<WindowID, string> _prefabs = new Dictionary<WindowID, string>
-	{
-		{ WindowID.WindowID_Loading, "UILoading" },
-		{ WindowID.WindowID_Level, "UILevelWindow" },
-		{ WindowID.WindowID_Game, "UIGame" },
-		{ WindowID.WindowID_Pause, "UIPause" },
-		{ WindowID.WindowID_MainMenu, "UIMainMenu" },
-		{ WindowID.WindowID_TopBar, "UITopbar" },
-		{ WindowID.WindowID_MessageBox, "UIMessageBox" },
-		{ WindowID.WindowID_Shop, "UIShop" },
-		{ WindowID.WindowID_Set, "UISet" },
-		{ WindowID.WindowID_StaminaExchange, "UIExchangeStamina" },
-		{ WindowID.WindowID_LevelLock, "UILevelLock" },
-		{ WindowID.WindowID_Service, "UIService" },
-		{ WindowID.WindowID_Result, "UIResult" },
-		{ WindowID.WindowID_Unlock, "UIUnlock" },
-		{ WindowID.WindowID_VipPanel, "UIVipPanel" },
-		{ WindowID.WindowID_MilitaryUpgrade, "UIMilitaryUpgrade" },
-		{ WindowID.WindowID_DiamondExchange, "UIDiamondExchange" },
-		{ WindowID.WindowID_MoneyExchange, "UIMoneyExchange" },
-		{ WindowID.WindowID_FirstRecharge, "UIFirstRecharge" },
-		{ WindowID.WindowID_Lottery, "UILottery" },
-		{ WindowID.WindowID_UIShowPrizes, "UIShowPrizes" },
-		{ WindowID.WindowID_Activity, "UIActivity" },
-		{ WindowID.WindowID_ActivityResult, "UIActivityResult" },
-		{ WindowID.WindowID_Preview, "UIPreview" },
-		{ WindowID.WindowID_PreviewEnd, "UIPreviewEnd" },
-		{ WindowID.WindowID_Guidance1, "Guidance1" },
-		{ WindowID.WindowID_Guidance2, "UIGuidance2" },
-		{ WindowID.WindowID_Guidance3, "UIGuidance3" },
-		{ WindowID.WindowID_Guidance4, "UIGuidance4" },
-		{ WindowID.WindowID_Guidance5, "UIGuidance5" },
-		{ WindowID.WindowID_Guidance6, "UIGuidance6" },
-		{ WindowID.WindowID_Guidance7, "UIGuidance7" },
-		{ WindowID.WindowID_Guidance8, "UIGuidance8" },
-		{ WindowID.WindowID_Guidance9, "UIGuidance9" },
-		{ WindowID.WindowID_Guidance10, "UIGuidance10" },
-		{ WindowID.WindowID_Guidance11, "UIGuidance11" },
-		{ WindowID.WindowID_Guidance12, "UIGridance12" },
-		{ WindowID.WindowID_Guidance13, "UIGuidance13" },
-		{ WindowID.WindowID_Guidance14, "UIGuidance14" },
-		{ WindowID.WindowID_Guidance15, "UIGuidance15" },
-	};
+	private Dictionary<WindowID, string> _prefabs = new Dictionary<WindowID, string>();
 
 	private Dictionary<WindowID, UIBaseWindow> _allWindows = new Dictionary<WindowID, UIBaseWindow>();
 
@@ -87,6 +45,54 @@ public class UIManager : MonoBehaviour
 		error.transform.SetParent(_roots[UIWindowType.PopUp], false);
 		_errorMessage = error.AddComponent<UILabel>();
 		error.SetActive(false);
+		AddPrefabs();
+	}
+
+	/// <summary>
+	/// The prefab of each window, by its id.
+	/// </summary>
+	private void AddPrefabs()
+	{
+		_prefabs.Add(WindowID.WindowID_Loading, "UILoading");
+		_prefabs.Add(WindowID.WindowID_Level, "UILevelWindow");
+		_prefabs.Add(WindowID.WindowID_Game, "UIGame");
+		_prefabs.Add(WindowID.WindowID_Pause, "UIPause");
+		_prefabs.Add(WindowID.WindowID_MainMenu, "UIMainMenu");
+		_prefabs.Add(WindowID.WindowID_TopBar, "UITopbar");
+		_prefabs.Add(WindowID.WindowID_MessageBox, "UIMessageBox");
+		_prefabs.Add(WindowID.WindowID_Shop, "UIShop");
+		_prefabs.Add(WindowID.WindowID_Set, "UISet");
+		_prefabs.Add(WindowID.WindowID_StaminaExchange, "UIExchangeStamina");
+		_prefabs.Add(WindowID.WindowID_LevelLock, "UILevelLock");
+		_prefabs.Add(WindowID.WindowID_Service, "UIService");
+		_prefabs.Add(WindowID.WindowID_Result, "UIResult");
+		_prefabs.Add(WindowID.WindowID_Unlock, "UIUnlock");
+		_prefabs.Add(WindowID.WindowID_VipPanel, "UIVipPanel");
+		_prefabs.Add(WindowID.WindowID_MilitaryUpgrade, "UIMilitaryUpgrade");
+		_prefabs.Add(WindowID.WindowID_DiamondExchange, "UIDiamondExchange");
+		_prefabs.Add(WindowID.WindowID_MoneyExchange, "UIMoneyExchange");
+		_prefabs.Add(WindowID.WindowID_FirstRecharge, "UIFirstRecharge");
+		_prefabs.Add(WindowID.WindowID_Lottery, "UILottery");
+		_prefabs.Add(WindowID.WindowID_UIShowPrizes, "UIShowPrizes");
+		_prefabs.Add(WindowID.WindowID_Activity, "UIActivity");
+		_prefabs.Add(WindowID.WindowID_ActivityResult, "UIActivityResult");
+		_prefabs.Add(WindowID.WindowID_Preview, "UIPreview");
+		_prefabs.Add(WindowID.WindowID_PreviewEnd, "UIPreviewEnd");
+		_prefabs.Add(WindowID.WindowID_Guidance1, "Guidance1");
+		_prefabs.Add(WindowID.WindowID_Guidance2, "UIGuidance2");
+		_prefabs.Add(WindowID.WindowID_Guidance3, "UIGuidance3");
+		_prefabs.Add(WindowID.WindowID_Guidance4, "UIGuidance4");
+		_prefabs.Add(WindowID.WindowID_Guidance5, "UIGuidance5");
+		_prefabs.Add(WindowID.WindowID_Guidance6, "UIGuidance6");
+		_prefabs.Add(WindowID.WindowID_Guidance7, "UIGuidance7");
+		_prefabs.Add(WindowID.WindowID_Guidance8, "UIGuidance8");
+		_prefabs.Add(WindowID.WindowID_Guidance9, "UIGuidance9");
+		_prefabs.Add(WindowID.WindowID_Guidance10, "UIGuidance10");
+		_prefabs.Add(WindowID.WindowID_Guidance11, "UIGuidance11");
+		_prefabs.Add(WindowID.WindowID_Guidance12, "UIGridance12");
+		_prefabs.Add(WindowID.WindowID_Guidance13, "UIGuidance13");
+		_prefabs.Add(WindowID.WindowID_Guidance14, "UIGuidance14");
+		_prefabs.Add(WindowID.WindowID_Guidance15, "UIGuidance15");
 	}
 
 	void Update()

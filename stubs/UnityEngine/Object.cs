@@ -41,13 +41,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (Component c in Engine.LiveComponents())
-                if (c is T && c.gameObject.activeInHierarchy) return (T)(Object)c;
-            return null;
-        }
-
         public static Object Instantiate(Object original) { return Clone(original, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {

@@ -1,7 +1,8 @@
-// Stand-ins for Unity's physics: colliders as axis-aligned bounds from the transform, raycasts and
-// sphere overlaps with layer masks, a CharacterController that stops at solid colliders, a
-// Rigidbody moved by velocity and gravity, and OnTriggerEnter/OnCollisionEnter when two colliders
-// start to touch.
+// Stand-ins for Unity's physics: colliders (box, sphere, capsule) as axis-aligned bounds from the
+// transform, raycasts and sphere overlaps with layer masks, a CharacterController that stops at
+// colliders, a Rigidbody moved by velocity and gravity, and OnCollisionEnter when two colliders
+// start to touch; and for the Camera, LayerMask, Renderer, Animator, ParticleSystem and Gizmos
+// that the game's objects carry (nothing is drawn).
 using System;
 using System.Collections.Generic;
 
@@ -44,7 +45,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
         internal virtual Vector3 LocalSize { get { return Vector3.one; } }
         public Bounds bounds
@@ -147,7 +147,7 @@ namespace UnityEngine
             Bounds b = cc.bounds;
             foreach (Collider c in All())
             {
-                if (c.isTrigger || SameBody(c, cc) || c is CharacterController) continue;
+                if (SameBody(c, cc) || c is CharacterController) continue;
                 if (Overlaps(c.bounds, b)) return true;
             }
             return false;
@@ -243,16 +243,8 @@ namespace UnityEngine
                     string key = a.GetHashCode() + ":" + b.GetHashCode();
                     now.Add(key);
                     if (touching.Contains(key)) continue;
-                    if (a.isTrigger || b.isTrigger)
-                    {
-                        a.gameObject.SendMessage("OnTriggerEnter", b);
-                        b.gameObject.SendMessage("OnTriggerEnter", a);
-                    }
-                    else
-                    {
-                        a.gameObject.SendMessage("OnCollisionEnter", new Collision());
-                        b.gameObject.SendMessage("OnCollisionEnter", new Collision());
-                    }
+                    a.gameObject.SendMessage("OnCollisionEnter", new Collision());
+                    b.gameObject.SendMessage("OnCollisionEnter", new Collision());
                 }
             touching.Clear();
             touching.UnionWith(now);

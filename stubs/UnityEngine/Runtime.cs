@@ -1,4 +1,4 @@
-// Stand-ins for Time, Input, Debug, Application, Screen and Handheld.
+// Stand-ins for Time, Input (with KeyCode), Debug, Application, Screen, AudioSource and Handheld.
 using System;
 using System.Collections.Generic;
 

@@ -94,8 +94,6 @@ namespace UnityEngine
             return true;
         }
 
-        public string Path() { return _parent == null ? gameObject.name : _parent.Path() + "/" + gameObject.name; }
-
         public new T GetComponentInChildren<T>()
         {
             T c = gameObject.GetComponent<T>();

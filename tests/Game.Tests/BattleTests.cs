@@ -1,3 +1,4 @@
+using System.Linq;
 using Core.Asset;
 using Core.MVC;
 using UnityEngine;
@@ -149,7 +150,7 @@ namespace Game.Tests
             Run("click MilitoryList/Item1", "click StartGame");
             ToolSingleton<ManagerGameState>.Instance.NextState = GameState.GS_Game_Over;
             Assert.True(ManagerBattlefield.Instance.IsGameOver);
-            ViewUnit unit = Object.FindObjectOfType<ViewUnit>();
+            ViewUnit unit = Engine.LiveObjects().First(o => o.activeInHierarchy && o.layer == 11).GetComponent<ViewUnit>();
             Assert.Equal("win", unit.myAnimation.state.GetCurrent(0).animation.name);
         }
 

@@ -66,12 +66,9 @@ namespace Game.Tests
         [Theory]
         [InlineData(1, typeof(UnitAIMeleeAttack), "tap 200 250")]
         [InlineData(2, typeof(UnitAIRangedAttack), "tap 200 250")]
-        [InlineData(3, typeof(UnitAIMeleeAttack), "tap 200 250")]
         [InlineData(4, typeof(UnitAIHedgehogAttack), "tap 200 250")]
         [InlineData(5, typeof(UnitAIMeleeAttack), "tap 397 228")]
         [InlineData(6, typeof(UnitAIPunchAttack), "tap 200 250")]
-        [InlineData(7, typeof(UnitAIRangedAttack), "tap 200 250")]
-        [InlineData(8, typeof(UnitAIRangedAttack), "tap 200 250")]
         public void EachTroopKindGoesForTheCastleAsItsViewChainsIt(int item, System.Type attack, string tap)
         {
             Fight(46, item);

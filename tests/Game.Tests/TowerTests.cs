@@ -8,8 +8,8 @@ namespace Game.Tests
     /// <summary>
     /// The castle's side. From map 1010 on the tower at x 63 changes with the map: levels 11-19 hold
     /// (as level 4) the archer, archibald, artillery, boxer, tornado, cannon, hailstone, timbo and bomb room.
-    /// "tap 850 250" drops a troop at about x 70, right of the tower; "tap 850 250" at x 56, in the
-    /// gap between the rooms, on the line the fixed-direction towers fire along.
+    /// "tap 850 250" drops a troop at about x 70, right of the tower, where each of them reaches it (a
+    /// fixed-direction tower fires to the right, over x 64 to 79).
     /// </summary>
     public class TowerTests : GameTest
     {
