@@ -14,25 +14,21 @@ namespace Game.Tests
     public class ResultTests : GameTest
     {
 
-        /// <summary>Wins the level as the frontier (the highest open one).</summary>
-        void Win(int level)
+        /// <summary>Wins the level as the frontier (the highest open one); with timeOut the countdown also runs out as the core falls.</summary>
+        void Win(int level, bool timeOut = false)
         {
             Fight(level, 1);
             Save("AC_Small_Level", level - 1);
             Run("tap 200 250", "wait 0.5");
             DestroyTheCore();
+            if (timeOut) NotifyManager.RaiseEvent(EventTypes.TimeOut);
             Run("wait 2.5");
         }
 
         [Fact]
         public void DestroyingTheCoreWinsStopsTheUnitsAndPaysTheMapsRewardsOnce()
         {
-            Fight(1, 1);
-            Save("AC_Small_Level", 0);
-            Run("tap 200 250", "wait 0.5");
-            DestroyTheCore();
-            NotifyManager.RaiseEvent(EventTypes.TimeOut);
-            Run("wait 2.5");
+            Win(1, true);
             Assert.All(Troops(), t => Assert.True(t.GetComponent<UnitAIGameOver>().enabled));
             string screen = Screen();
             Assert.Contains("Battle/Victory", screen);
