@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -164,13 +165,13 @@ public class ActivityConfig : csvDataParent
     public override float getFloat(int num, string typeName)
     {
         string result = get(num, typeName);
-        return float.Parse(result);
+        return float.Parse(result, CultureInfo.InvariantCulture);
     }
 
     public float getFloat(int levelType, int difficultId, string typeName)
     {
         string result = get(levelType, difficultId, typeName);
-        return float.Parse(result);
+        return float.Parse(result, CultureInfo.InvariantCulture);
     }
 
     /// <summary>

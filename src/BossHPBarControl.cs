@@ -158,8 +158,10 @@ public class BossHPBarControl : MonoBehaviour
 	{
 		//更新实际值
 		var hpValue = 1.0f * (curHP % OneInBarHPQuantity) / OneInBarHPQuantity;
-		HPBar.value = hpValue;
-		atHPQuantity = curHP / OneInBarHPQuantity;
+		// A life on a bar boundary shows a full lower bar, as InitBoosBar does.
+		bool onBoundary = curHP > 0 && hpValue == 0;
+		HPBar.value = onBoundary ? 1 : hpValue;
+		atHPQuantity = curHP / OneInBarHPQuantity - (onBoundary ? 1 : 0);
 	}
 
     public void InitBoosBar(int curHP, int maxHP, string headIcon)

@@ -27,15 +27,14 @@ public class DefenseAIBombAttack : DefenseAITargetsAttack
             dis.Normalize();
 
             float range = _radius;
+            // Example: _radius 5 with a target 2 away moves the target 3 further, or up to a wall
+            // nearer than that; a target already beyond _radius is not moved.
+            range -= Vector3.Distance(go.transform.position, transform.position);
             RaycastHit hit;
             if (Physics.Raycast(go.transform.position, dis, out hit, range, 1 << 16 | 1 << 17))
             {
                 range = Vector3.Distance(hit.point, go.transform.position);
             }
-
-            // Example: _radius 5 with a target 2 away moves the target 3 further; a target already
-            // beyond _radius is not moved.
-            range -= Vector3.Distance(go.transform.position, transform.position);
 
             if (range > 0)
             {

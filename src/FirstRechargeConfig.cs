@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -135,6 +136,6 @@ public class FirstRechargeConfig : csvDataParent
     public override float getFloat(int num, string typeName)
     {
         string result = get(num, typeName);
-        return float.Parse(result);
+        return float.Parse(result, CultureInfo.InvariantCulture);
     }
 }

@@ -72,7 +72,7 @@ public class GridDebugView : MonoBehaviour
         Gizmos.color = Color.red;
         // The two lines are the diagonals of the unit square from pos to pos + (1,1), moved
         // offsetZ along z.
-        Gizmos.DrawLine(pos, pos + new Vector3(1, 1, offsetZ));
+        Gizmos.DrawLine(pos + new Vector3(0, 0, offsetZ), pos + new Vector3(1, 1, offsetZ));
         Gizmos.DrawLine(pos + new Vector3(0, 1, offsetZ), pos + new Vector3(1, 0, offsetZ));
     }
 }

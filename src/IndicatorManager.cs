@@ -70,6 +70,10 @@ public class IndicatorManager : MonoBehaviour
     public void _SelectTower(ViewBlock tower)
     {
         _ClearSelectedTower();
+        // The last tower's indicator goes, whatever its shape.
+        rangeIndicatorObj.SetActive(false);
+        rangeIndicatorConeObj.SetActive(false);
+        rangeIndicatorRectObj.SetActive(false);
         if (tower == null)
         {
             return;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -146,7 +147,7 @@ public class LotteryConfig : csvDataParent
     public override float getFloat(int num, string typeName)
     {
         string result = get(num, typeName);
-        return float.Parse(result);
+        return float.Parse(result, CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -159,7 +160,7 @@ public class LotteryConfig : csvDataParent
         float sum = 0f;
         for (int i = 0; i < _DataArray.Length; i++)
         {
-            sum += float.Parse(_DataArray[i][type]);
+            sum += float.Parse(_DataArray[i][type], CultureInfo.InvariantCulture);
         }
 
         return sum;
@@ -173,7 +174,7 @@ public class LotteryConfig : csvDataParent
         float sum = 0f;
         for (int i = 0; i < num; i++)
         {
-            sum += float.Parse(_DataArray[i][type]);
+            sum += float.Parse(_DataArray[i][type], CultureInfo.InvariantCulture);
         }
 
         return sum;

@@ -174,9 +174,9 @@ public class ModelGrid : Core.MVC.Model
         List<SingleGridInfo> gridInfoList = new List<SingleGridInfo>();
         if (!IsPointLegal(point))
             return gridInfoList;
-        // Half-open range: radius 1 checks x-1..x and y-1..y only, and the centre cell is skipped.
-        for (int i = point.x - radius; i < point.x + radius; i++)
-            for (int j = point.y - radius; j < point.y + radius; j++)
+        // Radius 1 checks x-1..x+1 and y-1..y+1, and the centre cell is skipped.
+        for (int i = point.x - radius; i <= point.x + radius; i++)
+            for (int j = point.y - radius; j <= point.y + radius; j++)
             {
                 if (IsPoingLegal(i, j))
                 {
@@ -197,10 +197,9 @@ public class ModelGrid : Core.MVC.Model
         List<SingleGridInfo> gridInfoList = new List<SingleGridInfo>();
         if (!IsPointLegal(point))
             return gridInfoList;
-        // Spans 2*width columns and 2*height rows, starting width and height cells before the
-        // centre.
-        for (int i = point.x - width; i < point.x + width; i++)
-            for (int j = point.y - height; j < point.y + height; j++)
+        // Spans width columns and height rows on each side of the centre.
+        for (int i = point.x - width; i <= point.x + width; i++)
+            for (int j = point.y - height; j <= point.y + height; j++)
             {
                 if (IsPoingLegal(i, j))
                 {

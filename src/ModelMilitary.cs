@@ -37,9 +37,9 @@ public class ModelMilitary : Model
             {
                 CreateUnit(id, pos);
             }
-            else
+            else if (!CreateMissile(id, pos))
             {
-                CreateMissile(id, pos);
+                return false;
             }
             ModelBattlefield.Instance.modelInventory.UseInventory(id);
             return true;
@@ -65,7 +65,7 @@ public class ModelMilitary : Model
     /***
      * 创建导弹
      * ***/
-    public void CreateMissile(int id, Vector3 pos)
+    public bool CreateMissile(int id, Vector3 pos)
     {
         ModelMissile missile = new ModelMissile();
         missile.Init(id.ToString(), pos);
@@ -80,11 +80,12 @@ public class ModelMilitary : Model
         if (tanAng.ToString() == float.NaN.ToString())
         {
             UIManager.GetInstance().ShowErrorMessage("超出投射范围");  
-            return;
+            return false;
         }
         // Counted only when launched, so each CreateMissile event needs one MissileExplode.
         _missileCount++;
         Refresh((Enum)MilitaryEvents.CreateMissile, new object[] { missile });
+        return true;
     }
 
     private void CreateMagic(int id, Vector3 pos)

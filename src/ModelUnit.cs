@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Core.MVC;
 using UnityEngine;
 
@@ -35,11 +36,11 @@ public class ModelUnit : Model
         _prefabName = temp[TemplateMilitary.Instance().getTypeNum("prefab")];
         lowDamage = int.Parse(temp[TemplateMilitary.Instance().getTypeNum("ATKMin")]);
         highDamage = int.Parse(temp[TemplateMilitary.Instance().getTypeNum("ATKMax")]);
-        attackRange = float.Parse(temp[TemplateMilitary.Instance().getTypeNum("range")]);
+        attackRange = float.Parse(temp[TemplateMilitary.Instance().getTypeNum("range")], CultureInfo.InvariantCulture);
         isAlive = true;
         _life = _maxLife = int.Parse(temp[TemplateMilitary.Instance().getTypeNum("life")]);
-        attackInterval = float.Parse(temp[TemplateMilitary.Instance().getTypeNum("attackInterval")]);
-        moveSpeed = float.Parse(temp[TemplateMilitary.Instance().getTypeNum("moveSpeed")]);
+        attackInterval = float.Parse(temp[TemplateMilitary.Instance().getTypeNum("attackInterval")], CultureInfo.InvariantCulture);
+        moveSpeed = float.Parse(temp[TemplateMilitary.Instance().getTypeNum("moveSpeed")], CultureInfo.InvariantCulture);
         defens = int.Parse(temp[TemplateMilitary.Instance().getTypeNum("defens")]);
         string bulletID = temp[TemplateMilitary.Instance().getTypeNum("bulletID")];
         // "0" means no bullet, and modelBullet stays null.

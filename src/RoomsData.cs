@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 /// <summary>
 /// Built-in room table, parsed once by the private constructor into a single shared instance. Rows
@@ -231,7 +232,7 @@ private string[] _csvDataArray = new string[] {	"1|10000|200|200|dabengying<dabe
 	"101|20100|120|120|silver|120|silver|0|120|bombRoom<silver|2|1|31001|-1",
 	"101|20101|90|90|silver|90|silver|0|90|bombRoom<silver|2|1|31101|-1",
 	"102|10000|250|250|dabengying02<dabenying01|250|dabengying02|0|250|dabenying01<dabengying02|3|-1|-1|-1",
-	"102|10001|250|250|silver02|250|silver02|0|250|diamond<silver02|3|-1| |-1",
+	"102|10001|250|250|silver02|250|silver02|0|250|diamond<silver02|3|-1|-1|-1",
 	"102|10002|250|250|silver02|250|silver02|0|250|silver|3|-1|-1|-1",
 	"102|10003|250|250|silver02|250|silver02|0|250|diamond<silver02|3|-1|-1|-1",
 	"102|10004|250|250|silver02|250|silver02|0|250|diamond<silver|3|-1|-1|-1",
@@ -440,12 +441,12 @@ public static RoomsData Instance() {
 		// Reads through get(num, typeName), which always returns an empty string, so float.Parse
 		// receives "" here.
 		string intstring = this.get(num, typeName);
-		return float.Parse(intstring);
+		return float.Parse(intstring, CultureInfo.InvariantCulture);
 	}
 	public float getFloat(int group, int roomId, string typeName){
-		// Example: getFloat(1, 20007, "attackInterval") reads "1.5" and returns 1.5. float.Parse
-		// takes the decimal separator from the current culture.
+		// Example: getFloat(1, 20007, "attackInterval") reads "1.5" and returns 1.5, whatever
+		// the device's culture.
 		string intstring = this.get(group, roomId, typeName);
-		return float.Parse(intstring);
+		return float.Parse(intstring, CultureInfo.InvariantCulture);
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 public class StaminaConfig : csvDataParent
 {
     #region csv文件全部字段
@@ -209,7 +210,7 @@ private string[] _csvDataArray = new string[]{"60|6|1|20|30"};  //CSV 文件中�
 		public override float getFloat(int num, string typeName)
 		{
 			string s = get(num,typeName);
-			return float.Parse(s);
+			return float.Parse(s, CultureInfo.InvariantCulture);
 		}
         #endregion
 

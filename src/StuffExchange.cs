@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 public class StuffExchange : csvDataParent
 {
@@ -170,9 +171,9 @@ private string[] _csvDataArray = new string[]{"50001|0.0189|icon_jinbi|-1|金币
 		public override float getFloat(int num, string typeName)
 		{
 			string s = get(num,typeName);
-			// float.Parse follows the current culture, so under a culture with a comma decimal
-			// separator "0.0189" may not parse as intended.
-			return float.Parse(s);
+			// The point is the decimal separator whatever the device's culture, so "0.0189" reads
+			// the same everywhere.
+			return float.Parse(s, CultureInfo.InvariantCulture);
 		}
         #endregion
 }

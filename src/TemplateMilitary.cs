@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -385,7 +386,7 @@ public class TemplateMilitary : csvDataParent
 	public override float getFloat(int num,string typeName)
 	{
 		string re = get (num, typeName);
-		return float.Parse(re);
+		return float.Parse(re, CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>

@@ -34,6 +34,7 @@ public class UITargetItem : MonoBehaviour
 		finish.SetActive(false);
 		timeEnd = false;
 		bFailed = false;
+		time = 0;
 		
 		// An empty target keeps GT_Begin, so no update type ever matches and the row stays blank.
 		mTargetType = GameTarget.GT_Begin;
@@ -48,7 +49,6 @@ public class UITargetItem : MonoBehaviour
 		{
 			proBar = this.gameObject.GetComponentInChildren<UIProgressBar>();
 		}
-		// A time value left over from an earlier target is not reset when the new target is empty.
 		proBar.foregroundWidget.enabled = (time > 0);
 		proBar.value = 1;
 	}

@@ -29,9 +29,9 @@ public abstract class UnitAIAttack : UnitAIBase
 		_subStartTime = Time.time;
 		_subAttackSpeed = true;
 		_subContinueTime = time;
-		// The extra delay is interval × percent. With interval 2 and percent 0.5, 3 is added, so
-		// the wait becomes 2 + 3 = 5. The animation runs at half speed.
-		_subValue = _interval + _interval * percent;
+		// The extra delay is interval × percent. With interval 2 and percent 0.5, 1 is added, so
+		// the wait becomes 2 + 1 = 3. The animation runs at half speed.
+		_subValue = _interval * percent;
 		_animation.timeScale = 1 - percent;
 	}
 

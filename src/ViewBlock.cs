@@ -33,8 +33,8 @@ public class ViewBlock : View
     public override void Init(Model model)
     {
         _coreDestory = null;
-        // One shared material per block; the hit flash swaps every renderer onto it, so changing
-        // its colour tints the whole block at once.
+        // The hit flash swaps each renderer onto its own copy of this material, keeping the
+        // renderer's texture, and tints every copy.
         mat = new Material(Shader.Find("Diffuse"));
         mat.color = Color.white;
         base.Init(model);
@@ -170,8 +170,8 @@ public class ViewBlock : View
 
         if (Time.time - _showTime > _existTime)
         {
-            // Ends the hit flash by putting the shared material back to white while keeping each
-            // renderer's texture.
+            // Ends the hit flash by putting each renderer's copy back to white while keeping its
+            // texture.
             _showTime = 268435456f;
             MeshRenderer[] list = GetComponentsInChildren<MeshRenderer>();
 
@@ -182,7 +182,8 @@ public class ViewBlock : View
                     continue;
                 }
                 Texture temp = list[index].sharedMaterial.mainTexture;
-                list[index].sharedMaterial = mat;
+                if (list[index].sharedMaterial.shader != mat.shader)
+                    list[index].sharedMaterial = new Material(mat);
                 list[index].sharedMaterial.color = Color.white;
                 list[index].sharedMaterial.mainTexture = temp;
             }
@@ -210,7 +211,8 @@ public class ViewBlock : View
                 continue;
             }
             Texture temp = list[index].sharedMaterial.mainTexture;
-            list[index].sharedMaterial = mat;
+            if (list[index].sharedMaterial.shader != mat.shader)
+                list[index].sharedMaterial = new Material(mat);
             list[index].sharedMaterial.color=Color.red;
             list[index].sharedMaterial.mainTexture = temp;
         }

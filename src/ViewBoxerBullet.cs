@@ -119,6 +119,7 @@ public class ViewBoxerBullet : Core.MVC.View
 		_target = target;
 		_distance = distance;
 		_targetView = target.GetComponent<ViewUnit>();
+		_startPos = transform.position;
 		isTrack = true;
 		transform.LookAt(_target.transform.position);
 		ball.SetActive (true);

@@ -40,6 +40,7 @@ public class ViewCoreDefense : ViewBlock
         (_aiAttack as DefenseAIAttack).Active((_aiSearch as DefenseAISearch).target);
         if(_myAni)
         {
+            _myAni.SetBool("idle", false);
             _myAni.SetBool("attack", true);
         }
     }
@@ -49,6 +50,7 @@ public class ViewCoreDefense : ViewBlock
         _aiSearch.Active();
         if (_myAni)
         {
+            _myAni.SetBool("attack", false);
             _myAni.SetBool("idle", true);
         }
     }

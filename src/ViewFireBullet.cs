@@ -21,6 +21,8 @@ public class ViewFireBullet : View
 	protected int _direction;
 	protected float _distance;
 	protected float _height;
+	// Units hit on this flight; each takes the damage once.
+	List<Model> _hitModels = new List<Model>();
 
 
 	void Start()
@@ -36,8 +38,7 @@ public class ViewFireBullet : View
 		// Length of path covered so far: distance from the start minus what is left to the target.
 		// At distance 10 with 4 left, rays reach 6 units.
 		float range = _distance - Vector3.Distance(_myTransform.position, _targetPos);
-		// Runs every frame, so a unit inside the swept length is hit again on each frame until the
-		// bullet stops.
+		// Runs every frame; a unit inside the swept length is hit on the first frame that reaches it.
 		OnHitTarget(range);
 		if (Vector3.Distance(_myTransform.position, _targetPos) <= 1)
 		{
@@ -61,9 +62,10 @@ public class ViewFireBullet : View
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (beAttacked == null)
+			if (beAttacked == null || _hitModels.Contains(beAttacked.MyModel))
 				continue;
 			Model beAttackedModel = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;
+			_hitModels.Add(beAttackedModel);
 			NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked,
 			                         beAttackedModel, (_myModel as ModelBullet).damage);
 		}
@@ -72,9 +74,10 @@ public class ViewFireBullet : View
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (beAttacked == null)
+			if (beAttacked == null || _hitModels.Contains(beAttacked.MyModel))
 				continue;
 			Model beAttackedModel = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;
+			_hitModels.Add(beAttackedModel);
 			NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked,
 			                         beAttackedModel, (_myModel as ModelBullet).damage);
 		}
@@ -83,9 +86,10 @@ public class ViewFireBullet : View
 		for (int i = 0; i < hits.Length; i++)
 		{
 			View beAttacked = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (beAttacked == null)
+			if (beAttacked == null || _hitModels.Contains(beAttacked.MyModel))
 				continue;
 			Model beAttackedModel = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;
+			_hitModels.Add(beAttackedModel);
 			NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked,
 			                         beAttackedModel, (_myModel as ModelBullet).damage);
 		}
@@ -119,6 +123,7 @@ public class ViewFireBullet : View
 		_direction = direction;
 		_targetPos = targetPos;
 		_height = height;
+		_hitModels.Clear();
 		RaycastHit hit;
 		// A wall or block in the way shortens the flight so the bullet stops at it and sweeps no
 		// further.

@@ -74,12 +74,11 @@ public class ViewPenguinWarrior : ViewUnit
     protected override void DieHandle(params object[] obj)
     {
         base.DieHandle (obj);
-        // _aiFlee is not disabled here or in GameOver, so a flee that is running keeps going after
-        // death or game over.
         _aiFall.Disabled();
         _aiDirection.Disabled();
         _aiMove.Disabled();
         _aiAttack.Disabled();
+        _aiFlee.Disabled();
     }
 
     public override void GameOver ()
@@ -89,6 +88,7 @@ public class ViewPenguinWarrior : ViewUnit
         _aiDirection.Disabled();
         _aiMove.Disabled();
         _aiAttack.Disabled();
+        _aiFlee.Disabled();
     }
   
     public override void RepelHandle(params object[] obj)

@@ -10,7 +10,7 @@ using Core.MVC;
 public class ViewTimboBullet : ViewFireBullet
 {
 	/// <summary>
-	/// Raised every frame for each unit inside the swept length, like the base damage.
+	/// Raised every frame for each unit inside the swept length, where the base damage hits once.
 	/// </summary>
 	public override void OnHitTarget(float distance)
 	{

@@ -178,17 +178,16 @@ public class ViewUnit : View
     
     void Update() 
     {       
-        // After the thaw only gravity and attack are restarted. The other AIs flagged in BeStop
-        // are not reactivated here.
+        // After the thaw the AIs flagged in BeStop, those running at the freeze, are restarted.
         if(Time.time - _stopMoveStartTime > _stopMoveContinueTime){
             myAnimation.timeScale = 1;
             // Resetting the sentinel makes the thaw run once for each freeze.
             _stopMoveContinueTime = 268435456f; 
-            if(_aiGravity) {
-                _aiGravity.Active();     
-            }            
-            if (_aiAttack) {
-                _aiAttack.Active();
+            UnitAIBase[] aiLists = gameObject.GetComponents<UnitAIBase>();
+            foreach(var item in aiLists){
+                if (item.BeStop) {
+                    item.Active();
+                }
             }
         }     
     }

@@ -148,7 +148,9 @@ namespace UnityEngine
         public Texture mainTexture;
         public Color color = Color.white;
         public Vector2 mainTextureScale = new Vector2(1, 1);
-        public Material(Shader shader) { }
+        public Shader shader;
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; mainTextureScale = source.mainTextureScale; }
         Material() { }
     }
     public sealed class HideInInspector : Attribute { }

@@ -136,6 +136,26 @@ namespace Game.Tests
             NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, boss, 350);
             NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, goblin, 350);
             Assert.Contains("Top/BossHp/Bar: value " + (boss._life % 100 / 100f).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), Screen());
+            // On a bar boundary the front bar is a full lower bar.
+            NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, boss, boss._life % 100 + int.Parse(TemplateMilitary.Instance().get(10020004, 0, "defens")));
+            Assert.Equal(0, boss._life % 100);
+            Assert.Contains("Top/BossHp/Bar: value 1.00", Screen());
+        }
+
+        [Fact]
+        public void ATroopFrozenInTheAirFallsOnAfterTheThaw()
+        {
+            Fight(4, 1);
+            Run("tap 200 250", "wait 0.1");
+            ViewUnit troop = Assert.Single(Troops());
+            NotifyManager.RaiseEvent(EventTypes.UnitStopMove, troop.MyModel, 0.5f);
+            float y = troop.transform.position.y;
+            Run("wait 0.4");
+            Assert.Equal(y, troop.transform.position.y);
+            Run("wait 0.2");
+            Assert.True(troop.GetComponent<UnitAIFall>().enabled);
+            Assert.False(troop.GetComponent<UnitAIMeleeAttack>().enabled);
+            Assert.True(troop.transform.position.y < y);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Core.MVC;
 using UnityEngine;
@@ -46,6 +48,50 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFireShotHitsATroopInItsPathOnce()
+        {
+            Battle(13, "tap 850 250", "wait 0.1");
+            Model troop = Troops().Single().MyModel;
+            List<float> hits = new List<float>();
+            NotifyManager.AddEventHandler(EventTypes.UnitBeAttacked, delegate(object[] objs) { if (objs[0] == troop) hits.Add(Time.time); });
+            Run("wait 6");
+            Assert.NotEmpty(hits);
+            for (int i = 1; i < hits.Count; i++) Assert.True(hits[i] - hits[i - 1] > 1);
+        }
+
+        [Fact]
+        public void ASlowedTroopWaitsItsIntervalAndThatPercentOfItBetweenBlows()
+        {
+            Battle(4, "tap 200 250", "wait 8");
+            int blows = 0;
+            NotifyManager.AddEventHandler(EventTypes.UnitAttack, delegate(object[] objs) { blows++; });
+            NotifyManager.RaiseEvent(EventTypes.UnitSubAttackSpeed, Troops().Single().MyModel, 50, 60f);
+            Run("wait 9");
+            // 1.2 s and half of it: 9 s hold 4 or 5 blows.
+            Assert.InRange(blows, 4, 5);
+        }
+
+        [Fact]
+        public void TheTablesReadTheSameUnderACommaDecimalCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                Battle(17, "tap 850 250", "wait 0.1");
+                Assert.Equal(3.2f, ((ModelUnit)Troops().Single().MyModel).moveSpeed);
+                Assert.Equal(1.5f, ((ModelCoreDefense)((ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single()).theCore).attackInterval);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void TowersIgnoreTroopsBeyondTheirRadius()
         {
             Battle(4, "tap 200 250", "wait 4");
@@ -65,6 +111,14 @@ namespace Game.Tests
             Assert.Equal(0, bomb.theCore.crtLife);
             Assert.Equal(0, bomb.leftWall.crtLife);
             Assert.True(troop._life < life);
+
+            // A troop between the bomb and a wall is pushed up to the wall.
+            Battle(19, "tap 850 250", "wait 2");
+            ViewUnit pushed = Troops().Single();
+            pushed.transform.position = new Vector3(61.5f, 0.5f, pushed.transform.position.z);
+            NotifyManager.RaiseEvent(EventTypes.UnitAttack, ((ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single()).theCore, 1);
+            Run("wait 0.1");
+            Assert.Equal(61f, pushed.transform.position.x, 1);
         }
 
         [Fact]
@@ -91,7 +145,9 @@ namespace Game.Tests
             Run("wait 3");
             ModelBuilding room = ModelBattlefield.Instance.modelCastle.modelRoomList.First(r => r.InitPos.x == 51);
             Assert.True(room.leftWall.crtLife < room.leftWall.maxLife);
-            Assert.True(room.rightWall.crtLife == room.rightWall.maxLife);
+            Assert.True(room.rightWall.crtLife < room.rightWall.maxLife);
+            ModelBuilding next = ModelBattlefield.Instance.modelCastle.modelRoomList.First(r => r.InitPos.x == 57);
+            Assert.Equal(next.leftWall.maxLife, next.leftWall.crtLife);
 
             Run("tap 522 133", "wait 0.5");
             Assert.Contains("[UIShop]", Screen());
@@ -102,6 +158,7 @@ namespace Game.Tests
         {
             Battle(4, "click Table/missile2", "wait 1.2", "tap 960 640");
             Assert.Contains("\"超出投射范围\"", Screen());
+            Assert.Equal(2, PlayerPrefs.GetInt("40001"));
 
             Run("tap 674 133", "wait 3");
             Assert.Contains(Engine.LiveObjects(), o => o.name == "FrozenEffect(Clone)" && o.activeInHierarchy);

@@ -41,6 +41,9 @@ namespace Game.Tests
             Assert.Contains("\"敌人太强了，快撤退！\"", Screen());
             Run("tap 480 320", "wait 3");
             Assert.All(Troops(), t => Assert.True(t.GetComponent<UnitAIFlee>().enabled));
+            ViewUnit fallen = Troops().First();
+            Core.MVC.NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked, fallen.MyModel, 5000);
+            Assert.False(fallen.GetComponent<UnitAIFlee>().enabled);
             Run("wait 12");
             Assert.Equal("SceneLevel", Application.loadedLevelName);
             Assert.Contains("[UILevelWindow]", Screen());
