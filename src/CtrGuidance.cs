@@ -306,7 +306,9 @@ public class CtrGuidance : Controller
         if (ToolSingleton<LevelManager>.Instance.SelSmallLevel == 8 && ToolSingleton<LevelManager>.Instance.ActiveLevel == 8)
         {
             UIGuidance15 gameWindowScript = UIManager.GetInstance().GetGameWindowScript<UIGuidance15>(WindowID.WindowID_Guidance15);
-            gameWindowScript.UpdateStep(isActive);
+            // The hint is gone once it has been closed.
+            if (gameWindowScript != null)
+                gameWindowScript.UpdateStep(isActive);
         }
     }
 }

@@ -90,7 +90,7 @@ public class DifficultItem : MonoBehaviour
 		if(_unlockCondition1.Length > 2 && !Condition(int.Parse(_unlockCondition1[0]),int.Parse(_unlockCondition1[1]),int.Parse(_unlockCondition1[2])))
 		   return false;
 
-		if(_unlockCondition2.Length > 2 && !Condition(int.Parse(_unlockCondition2[0]),int.Parse(_unlockCondition2[1]),int.Parse(_unlockCondition2[2])))
+		if(_unlockCondition2 != null && _unlockCondition2.Length > 2 && !Condition(int.Parse(_unlockCondition2[0]),int.Parse(_unlockCondition2[1]),int.Parse(_unlockCondition2[2])))
 		   return false;
 
 		return true;
@@ -121,9 +121,8 @@ public class DifficultItem : MonoBehaviour
 
 	string ConditionDescription(string[] conditionArray)
 	{
-		// Called with an array that may be null when the config entry was empty; Length is read
-		// before anything else.
-		if(conditionArray.Length == 0)
+		// Called with an array that is null when the config entry was empty.
+		if(conditionArray == null || conditionArray.Length == 0)
 		   return string.Empty;
 
 		string description = string.Empty;

@@ -41,6 +41,8 @@ public class StaminaUpdate : MonoBehaviour
 
 		if(false == isActivity)
 		{
+			// While full the refill clock stays at now, so a spend starts a new period.
+			PlayerPrefs.SetString("StaminaTime", DateTime.Now.ToFileTime().ToString());
             return;
 		}
 
@@ -66,6 +68,8 @@ public class StaminaUpdate : MonoBehaviour
 
             PlayerPrefs.SetInt(curStaminaKey.ToString(),currentAddStamina);
             _curStamina.text = PlayerPrefs.GetInt(curStaminaKey.ToString(), 0).ToString() + "/" + _maxStamina;
+            // The clock restarted now, so a whole period is left.
+            secCount = _recoverTime * 60;
 		}
         float miniutes = secCount / 60;
         int seconds = secCount % 60;

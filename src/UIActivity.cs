@@ -34,8 +34,7 @@ public class UIActivity : UIBaseWindow {
 		RegisterReturnLogic(ReturnLogic);
 		this.InitWindowData();
 
-		// Set after base init, so anything the base reads during its own init sees the earlier id.
-		windowID = WindowID.WindowID_Level;
+		windowID = WindowID.WindowID_Activity;
 
 		_typeList = new List<TypeItem>();
 

@@ -66,8 +66,9 @@ public class UIGuidance11 : UIBaseWindow
 		// it would from a real tap.
 		uIGame._attackItemSelect.BtnClick(obj, param);
 		uIGame._attackItemSelect.SelectItem(param);
-		// Each call makes a new copy of the label, and only the last copy is held for HideWindow
-		// to destroy.
+		// Each call replaces the copy of the label that HideWindow destroys.
+		if (labelCopy != null)
+			UnityEngine.Object.DestroyObject(labelCopy.gameObject);
 		UnityEngine.Transform transform = UnityEngine.GameObject.Find("BottomLeft/SelectUI/describe").transform;
 		labelCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
 		labelCopy.parent = selectUI;
@@ -113,8 +114,8 @@ public class UIGuidance11 : UIBaseWindow
 	{
 		base.HideWindow(action);
 		UnityEngine.Object.DestroyObject(militoryListCopy.gameObject);
-		// labelCopy only exists after an item has been clicked. If the overlay closes before that,
-		// it is null here.
-		UnityEngine.Object.DestroyObject(labelCopy.gameObject);
+		// labelCopy only exists after an item has been clicked.
+		if (labelCopy != null)
+			UnityEngine.Object.DestroyObject(labelCopy.gameObject);
 	}
 }

@@ -271,7 +271,7 @@ public class UIMilitaryUpgrade : UIBaseWindow
                     UIManager.GetInstance().HideWindow(WindowID.WindowID_DiamondExchange);
                     // Compares the rounded cost with the balance; without enough diamonds the shop
                     // opens on the diamond item and nothing is spent.
-                    if (needDiamond > curHasDiamond)
+                    if ((int)needDiamond > curHasDiamond)
                     {
                         ShowWindowData data = new ShowWindowData();
                         data.data = diamondId;

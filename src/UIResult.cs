@@ -193,7 +193,11 @@ public class UIResult : UIBaseWindow, IWindowAnimation
 
 	public void ResetAnimation() {
 		if(_twPosition != null)
+		{
+			// A reverse play leaves the tween pointing back, so it is turned forward first.
+			_twPosition.Play(true);
 			_twPosition.ResetToBeginning();
+		}
 	}
 
     #endregion

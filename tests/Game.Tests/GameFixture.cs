@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,6 +19,8 @@ namespace Game.Tests
     public abstract class GameTest : IDisposable
     {
         protected readonly string SaveFolder;
+
+        readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
         protected GameTest()
         {
@@ -42,6 +45,15 @@ namespace Game.Tests
             Engine.Reset();
             ResetStatics(typeof(GameStart).Assembly);
             GamePlayer.Boot(SaveFolder, scene);
+        }
+
+        /// <summary>Until the test ends, the culture of a device that writes decimals with a comma.</summary>
+        protected static void UseCommaDecimals()
+        {
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
         }
 
         protected string Run(params string[] commands)
@@ -118,6 +130,7 @@ namespace Game.Tests
         {
             System.Collections.Generic.List<Exception> errors = new System.Collections.Generic.List<Exception>(Engine.Errors);
             Engine.Reset();
+            CultureInfo.CurrentCulture = culture;
             Assert.True(errors.Count == 0, string.Join("\n", errors));
             try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
         }

@@ -188,6 +188,13 @@ namespace Game.Tests
             Run("click Start", "wait 0.1");
             Assert.Equal(65, PlayerPrefs.GetInt("55001"));
             Assert.DoesNotContain("topRight/Stamina/Time", Screen());
+
+            // Full on the map for hours, then spent: a new period starts.
+            PlayerPrefs.SetString("StaminaTime", DateTime.Now.AddHours(-5).ToFileTime().ToString());
+            Run("wait 0.1");
+            PlayerPrefs.SetInt("55001", 60);
+            Run("wait 0.1");
+            Assert.Equal(60, PlayerPrefs.GetInt("55001"));
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Core.MVC;
 using UnityEngine;
@@ -74,21 +73,10 @@ namespace Game.Tests
         [Fact]
         public void TheTablesReadTheSameUnderACommaDecimalCulture()
         {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-            comma.NumberFormat.NumberDecimalSeparator = ",";
-            comma.NumberFormat.NumberGroupSeparator = ".";
-            CultureInfo.CurrentCulture = comma;
-            try
-            {
-                Battle(17, "tap 850 250", "wait 0.1");
-                Assert.Equal(3.2f, ((ModelUnit)Troops().Single().MyModel).moveSpeed);
-                Assert.Equal(1.5f, ((ModelCoreDefense)((ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single()).theCore).attackInterval);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            UseCommaDecimals();
+            Battle(17, "tap 850 250", "wait 0.1");
+            Assert.Equal(3.2f, ((ModelUnit)Troops().Single().MyModel).moveSpeed);
+            Assert.Equal(1.5f, ((ModelCoreDefense)((ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single()).theCore).attackInterval);
         }
 
         [Fact]

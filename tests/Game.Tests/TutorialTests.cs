@@ -57,6 +57,11 @@ namespace Game.Tests
             Frontier(1);
             Assert.Contains("[Guidance1]", Shown());
             Run("click Right/First/Button", "click Guidance1/MilitoryList(Clone)/Item1");
+            // The description's copy stands over the description, in the tutorial with the list's copy.
+            GameObject[] copies = Engine.LiveObjects().Where(o => o.name == "describe(Clone)" || o.name == "MilitoryList(Clone)").ToArray();
+            Assert.Equal(GameObject.Find("BottomLeft/SelectUI/describe").transform.position, copies.Single(o => o.name == "describe(Clone)").transform.position);
+            Transform tutorial = GameObject.Find("Guidance1").transform;
+            Assert.All(copies, o => Assert.True(o.transform.IsChildOf(tutorial)));
             Assert.Contains("Table/Item1/Count: \"10\"", Screen());
             Run("click BottomLeft/Third/Button", "click StartGame(Clone)", "wait 0.5");
             Assert.Equal(GameState.GS_Game_Play, ToolSingleton<ManagerGameState>.Instance.GetState);
@@ -119,6 +124,8 @@ namespace Game.Tests
             Assert.Contains("[UIGuidance15]", Shown());
             Run("drag 300 300 600 300");
             Assert.DoesNotContain("[UIGuidance15]", Shown());
+            Run("drag 600 300 300 300");
+            Assert.Empty(Engine.Errors);
         }
 
         [Fact]

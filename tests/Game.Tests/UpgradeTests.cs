@@ -86,6 +86,8 @@ namespace Game.Tests
         [Fact]
         public void AShortfallIsPricedInDiamondsWhichPayForItOrOpenTheShop()
         {
+            // Priced the same where the device writes decimals with a comma.
+            UseCommaDecimals();
             OpenUpgrade(15, 140, 10);
             Run("click right/first/Button", "click upgradeBtn(Clone)", "wait 0.5");
             string screen = Screen();
