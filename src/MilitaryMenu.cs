@@ -68,7 +68,7 @@ public class MilitaryMenu : MonoBehaviour
 		{
 			count--;
 		}
-		else
+		else if (!_ctrlKeyDown)
 		{
 			count++;
 		}

@@ -182,8 +182,7 @@ public class ModelEditCastle : Model
             mCurCastleMap = new TemplateCastleMap();
 
         // Each list is built as "a;b;" and the last ';' is cut. Rooms 101 at (0,0) and 102 at
-        // (3,0) give "101;102", "0;3" and "0;0". With no rooms, Substring gets length -1 and
-        // throws.
+        // (3,0) give "101;102", "0;3" and "0;0". With no rooms the three stay empty.
         mCurCastleMap.buildingId = string.Empty;
         mCurCastleMap.gridX = string.Empty;
         mCurCastleMap.gridY = string.Empty;
@@ -197,12 +196,15 @@ public class ModelEditCastle : Model
         }
 
         mCurCastleMap.id = _mapId.ToString();
-        mCurCastleMap.buildingId = mCurCastleMap.buildingId.Substring
-            (0, mCurCastleMap.buildingId.Length - 1);
-        mCurCastleMap.gridX = mCurCastleMap.gridX.Substring
-            (0, mCurCastleMap.gridX.Length - 1);
-        mCurCastleMap.gridY = mCurCastleMap.gridY.Substring
-            (0, mCurCastleMap.gridY.Length - 1);
+        if (modelRoomList.Count > 0)
+        {
+            mCurCastleMap.buildingId = mCurCastleMap.buildingId.Substring
+                (0, mCurCastleMap.buildingId.Length - 1);
+            mCurCastleMap.gridX = mCurCastleMap.gridX.Substring
+                (0, mCurCastleMap.gridX.Length - 1);
+            mCurCastleMap.gridY = mCurCastleMap.gridY.Substring
+                (0, mCurCastleMap.gridY.Length - 1);
+        }
 
         //兵力数据
         mCurCastleMap.inventory = string.Empty;

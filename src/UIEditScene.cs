@@ -42,8 +42,10 @@ public class UIEditScene : MonoBehaviour
 	
 	void LoadCastal(GameObject obj)
 	{
-		// int.Parse throws if the input is empty or not a number.
-		NotifyManager.RaiseEvent(EventTypes.LoadCastle, int.Parse(input.label.text));
+		// An input that is empty or not a number loads nothing.
+		int mapId;
+		if (int.TryParse(input.label.text, out mapId))
+			NotifyManager.RaiseEvent(EventTypes.LoadCastle, mapId);
 	}
 	
 	void ClearGameRecord(GameObject obj)

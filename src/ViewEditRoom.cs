@@ -15,7 +15,7 @@ public class ViewEditRoom : View
     #region MonoBehaviour
     public override void Init(Core.MVC.Model model)
     {
-	    // Each room creates its own material, which all its renderers share.
+	    // Each room creates its own material, which each of its renderers copies.
 	    mat = new Material(Shader.Find("Diffuse"));
 	    mat.color = Color.white;
         base.Init(model);
@@ -34,6 +34,11 @@ public class ViewEditRoom : View
 
 	protected override void OnDestroy()
 	{
+		// The copies and the material were made here, so they go with the room.
+		foreach (MeshRenderer renderer in GetComponentsInChildren<MeshRenderer>())
+			if (renderer.sharedMaterial != null && renderer.sharedMaterial.shader == mat.shader)
+				Destroy(renderer.sharedMaterial);
+		Destroy(mat);
 		mat = null;
 		base.OnDestroy();
 	}
@@ -49,8 +54,8 @@ public class ViewEditRoom : View
 
 	    bool canChoose = (bool)objs[0];
 
-		// Every renderer is swapped onto the shared material with its own texture kept. Because
-		// the material is shared, the colour and texture changes affect all of them.
+		// Every renderer is swapped onto its own copy of the material with its texture kept, so
+		// the colour changes tint each of them.
 		MeshRenderer[] sprites = this.GetComponentsInChildren<MeshRenderer>();
 		for (int i = 0; i < sprites.Length; i++)
 	    {
@@ -59,7 +64,8 @@ public class ViewEditRoom : View
 			    continue;
 		    }
 		    Texture tmpTexture = sprites[i].sharedMaterial.mainTexture;
-			sprites[i].sharedMaterial = mat;
+			if (sprites[i].sharedMaterial.shader != mat.shader)
+				sprites[i].sharedMaterial = new Material(mat);
 		    if (!canChoose)
 		    {
 				sprites[i].sharedMaterial.color = Color.red;

@@ -274,7 +274,8 @@ namespace UnityEngine
             GameObject go = o as GameObject;
             if (go == null)
             {
-                Component c = (Component)o;
+                Component c = o as Component;
+                if (c == null) { o.destroyed = true; return; }
                 MonoBehaviour m = c as MonoBehaviour;
                 if (m != null)
                 {

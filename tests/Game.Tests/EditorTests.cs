@@ -61,6 +61,10 @@ namespace Game.Tests
         public void SaveWritesTheLayoutAndTroopsWhichLoadAgain()
         {
             Load("1000");
+            // Left Ctrl held: a click lowers the count, which stops at 0.
+            Input.PressKey(KeyCode.LeftControl);
+            Engine.Frame();
+            Run("click MilitaryItem(Clone)#2");
             Run("click MilitaryItem(Clone)#2", "click MilitaryItem(Clone)#2", "drag " + Cell(7, 1) + " " + Cell(24.3f, 1), "click btnSave");
             Assert.Contains("Result: \"数据已保存\"", Screen());
             string file = File.ReadAllText(Path.Combine(SaveFolder, "TemplateCastleMap.csv"));
@@ -72,6 +76,9 @@ namespace Game.Tests
             Run("click btnLoadCastal");
             Assert.Contains("building 10001 at (23, 0)", Screen());
             Assert.Contains("MilitaryItem(Clone)#2/Count: \"2\"", Screen());
+
+            Run("click btnClean", "click btnSave");
+            Assert.Contains("\n1000,1,,,,", File.ReadAllText(Path.Combine(SaveFolder, "TemplateCastleMap.csv")));
         }
 
         [Fact]
