@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.Object: names, destruction (at the end of the frame), cloning, and
-// the null/bool overloads that treat a destroyed object as null.
+// the null/bool overloads that treat a destroyed object as null. Beside it: the coroutine and
+// yield types, the assets (TextAsset, Texture, Texture2D, AudioClip, Shader, Material) and
+// HideInInspector.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -26,7 +26,7 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        /// <summary>The player's back key: Escape is down for the next frame.</summary>
+        /// <summary>A key is down for the next frame: the player's back key (Escape), or a test's Left Ctrl.</summary>
         public static void PressKey(KeyCode key) { down.Add(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
