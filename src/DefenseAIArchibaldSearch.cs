@@ -14,10 +14,10 @@ public class DefenseAIArchibaldSearch : DefenseAISearch
         
         if (_colliders.Length != 0)
         {
-            Collider issue = _colliders.Aggregate(
+            Collider nearest = _colliders.Aggregate(
                 (crtMin, next) =>
                     Vector3.Distance(next.transform.position, transform.position) < Vector3.Distance(crtMin.transform.position, transform.position) ? next : crtMin);
-            target = issue.gameObject;
+            target = nearest.gameObject;
 
             return true;
         }

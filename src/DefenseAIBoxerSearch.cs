@@ -25,10 +25,10 @@ public class DefenseAIBoxerSearch : DefenseAISearch
 
         if (_areaColliders.Count != 0)
         {
-            Collider issue = _areaColliders.Aggregate(
+            Collider nearest = _areaColliders.Aggregate(
                 (crtMin, next) =>
                     Vector3.Distance(next.transform.position, transform.position) < Vector3.Distance(crtMin.transform.position, transform.position) ? next : crtMin);
-            target = issue.gameObject;
+            target = nearest.gameObject;
 
             return true;
         }
