@@ -41,8 +41,8 @@ public class CtrMissileExplode:Core.MVC.Controller
 					// Boss units also refresh the game window's HP bar, so the bar follows every
 					// missile hit.
 					if (ConstantFun.IsBoss(int.Parse(theUnit.UnitID))) {
-						UIGame uigame = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);						
-						uigame.UpdateHPBar(theUnit._life, theUnit._maxLife);
+						UIGame gameWindow = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);						
+						gameWindow.UpdateHPBar(theUnit._life, theUnit._maxLife);
 					}
 				}
                 else if (theMissile._type == ModelMissile.MissileType.MT_Frozen)

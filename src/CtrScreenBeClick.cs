@@ -71,10 +71,10 @@ public class CtrScreenBeClick : Core.MVC.Controller
         ModelBattlefield.Instance.modelMilitary.CreateMilitary(militaryAttackID, worldPos);
 
 		//如果创建资源卡完成中涉及钻石 刷新界面
-		UIGame uigame = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+		UIGame gameWindow = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
 		// Refreshes the countdown in case creating the unit spent diamonds.
-		if (uigame != null && ToolSingleton<ManagerGameState>.Instance.GetState == GameState.GS_Game_Play) {
-			uigame.ShowCountdown ();
+		if (gameWindow != null && ToolSingleton<ManagerGameState>.Instance.GetState == GameState.GS_Game_Play) {
+			gameWindow.ShowCountdown ();
 		}
     }
 

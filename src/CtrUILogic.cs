@@ -77,9 +77,9 @@ public class CtrUILogic : Core.MVC.Controller {
 			exchange.GoldCount = curGoldCount.ToString();
        }
 		//兵种升级界面
-		UIMilitaryUpgrade mu = (UIMilitaryUpgrade)UIManager.GetInstance ().GetGameWindow (WindowID.WindowID_MilitaryUpgrade);
-		if (mu) {
-			mu.UpdateAllStuffCount ();
+		UIMilitaryUpgrade militaryUpgrade = (UIMilitaryUpgrade)UIManager.GetInstance ().GetGameWindow (WindowID.WindowID_MilitaryUpgrade);
+		if (militaryUpgrade) {
+			militaryUpgrade.UpdateAllStuffCount ();
 		}
     }   
 }

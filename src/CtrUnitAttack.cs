@@ -21,13 +21,13 @@ public class CtrUnitAttack : Core.MVC.Controller
     void UnitAttackHandle(params object[] objs)
     {
         // A payload that is not a ModelBlock is ignored.
-        ModelBlock unit = objs[0] as ModelBlock;
+        ModelBlock block = objs[0] as ModelBlock;
 
-        if (unit == null)
+        if (block == null)
             return;
 
         int demage = (int)objs[1];
-        unit.GetAttack(demage);
+        block.GetAttack(demage);
     }
 
     /// <summary>
@@ -35,12 +35,12 @@ public class CtrUnitAttack : Core.MVC.Controller
     /// </summary>
     void UnitDieHandle(params object[] objs)
     {
-        UIGame uigame = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
-        if (uigame == null)
+        UIGame gameWindow = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+        if (gameWindow == null)
             return;
        
         // objs[0] is the dead unit's id string; nothing happens when the game window is not open.
-        uigame.GameTarget.UpdateUnitLifeCount((string)objs[0]);      
+        gameWindow.GameTarget.UpdateUnitLifeCount((string)objs[0]);      
     }
 
     void UnitAttackUnit(params object[] objs)
@@ -54,9 +54,9 @@ public class CtrUnitAttack : Core.MVC.Controller
         int demage = (int)objs[1];
         unit.GetAttack(demage);
 		
-		UIGame uigame = (UIGame)UIManager.GetInstance().GetGameWindow (WindowID.WindowID_Game);
+		UIGame gameWindow = (UIGame)UIManager.GetInstance().GetGameWindow (WindowID.WindowID_Game);
 		if (ConstantFun.IsBoss(int.Parse(unit.UnitID)))
-			uigame.UpdateHPBar (unit._life, unit._maxLife);
+			gameWindow.UpdateHPBar (unit._life, unit._maxLife);
     }
 
 	/// <summary>
