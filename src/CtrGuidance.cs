@@ -44,8 +44,8 @@ public class CtrGuidance : Controller
             // ShowWindow must come first, because the script lookup below needs the window to
             // exist.
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance7, null);
-            UIGuidance7 gameWindowScript = UIManager.GetInstance().GetGameWindowScript<UIGuidance7>(WindowID.WindowID_Guidance7);
-            gameWindowScript.SetWindowText("除了红色区域，其他的空白地方都可以放兵哦。");
+            UIGuidance7 level1Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance7>(WindowID.WindowID_Guidance7);
+            level1Window.SetWindowText("除了红色区域，其他的空白地方都可以放兵哦。");
             // Level 1 also shows the non-empty grid, so the red areas named in the text are
             // visible.
             ManagerBattlefield.Instance.ShowNonemptyGridAround(10f);
@@ -55,18 +55,18 @@ public class CtrGuidance : Controller
             break;
         case 3:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance7, null);
-            UIGuidance7 gameWindowScript2 = UIManager.GetInstance().GetGameWindowScript<UIGuidance7>(WindowID.WindowID_Guidance7);
-            gameWindowScript2.SetWindowText("在银矿旁集中释放大量的士兵，在银矿完全崩塌时上方的弩炮台也会崩塌。");
+            UIGuidance7 level3Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance7>(WindowID.WindowID_Guidance7);
+            level3Window.SetWindowText("在银矿旁集中释放大量的士兵，在银矿完全崩塌时上方的弩炮台也会崩塌。");
             break;
         case 4:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance7, null);
-            UIGuidance7 gameWindowScript3 = UIManager.GetInstance().GetGameWindowScript<UIGuidance7>(WindowID.WindowID_Guidance7);
-            gameWindowScript3.SetWindowText("从两边银矿放下等量的士兵进行攻击，在银矿完全摧毁后，上方的建筑也会倒塌。");
+            UIGuidance7 level4Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance7>(WindowID.WindowID_Guidance7);
+            level4Window.SetWindowText("从两边银矿放下等量的士兵进行攻击，在银矿完全摧毁后，上方的建筑也会倒塌。");
             break;
         case 5:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance7, null);
-            UIGuidance7 gameWindowScript4 = UIManager.GetInstance().GetGameWindowScript<UIGuidance7>(WindowID.WindowID_Guidance7);
-            gameWindowScript4.SetWindowText("在一边重炮旁放下大量近战士兵，在同一边银矿旁放下远程士兵，这是战术！");
+            UIGuidance7 level5Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance7>(WindowID.WindowID_Guidance7);
+            level5Window.SetWindowText("在一边重炮旁放下大量近战士兵，在同一边银矿旁放下远程士兵，这是战术！");
             break;
         case 6:
             {
@@ -118,66 +118,66 @@ public class CtrGuidance : Controller
             break;
         case 6:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance9, null);
-            UIGuidance9 gameWindowScript = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
-            gameWindowScript.SetIconAndText("UI_Icon_7", "无敌墙：无法破坏的最强之盾，别浪费兵力去攻击它了。");
+            UIGuidance9 level6Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
+            level6Window.SetIconAndText("UI_Icon_7", "无敌墙：无法破坏的最强之盾，别浪费兵力去攻击它了。");
             break;
         case 9:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance9, null);
-            UIGuidance9 gameWindowScript2 = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
-            gameWindowScript2.SetIconAndText("UI_Icon_3", "高射炮：超远程攻击型炮台，攻击相对于弩炮较弱，游戏中点击该炮塔可显示其攻击范");
+            UIGuidance9 level9Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
+            level9Window.SetIconAndText("UI_Icon_3", "高射炮：超远程攻击型炮台，攻击相对于弩炮较弱，游戏中点击该炮塔可显示其攻击范");
             break;
         case 10:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance11, null);
-            UIGuidance11 gameWindowScript3 = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
+            UIGuidance11 level10Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
             // Ids 10010004 to 10010008 below are in the IsMilitary range, one new troop for each
             // listed level.
-            gameWindowScript3.NewMilitary(10010004);
+            level10Window.NewMilitary(10010004);
             break;
         case 15:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance11, null);
-            UIGuidance11 gameWindowScript4 = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
-            gameWindowScript4.NewMilitary(10010005);
+            UIGuidance11 level15Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
+            level15Window.NewMilitary(10010005);
             break;
         case 18:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance9, null);
-            UIGuidance9 gameWindowScript5 = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
-            gameWindowScript5.SetIconAndText("UI_Icon_6", "炸弹房：范围群体攻击，游戏中点击该塔可显示其攻击范围。");
+            UIGuidance9 level18Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
+            level18Window.SetIconAndText("UI_Icon_6", "炸弹房：范围群体攻击，游戏中点击该塔可显示其攻击范围。");
             break;
         case 20:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance11, null);
-            UIGuidance11 gameWindowScript6 = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
-            gameWindowScript6.NewMilitary(10010006);
+            UIGuidance11 level20Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
+            level20Window.NewMilitary(10010006);
             break;
         case 21:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance9, null);
-            UIGuidance9 gameWindowScript7 = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
-            gameWindowScript7.SetIconAndText("UI_Icon_8", "左右龙卷风塔：左右方群体攻击，可击退群体士兵，低伤害，游戏中点击该塔可显示其攻击范围");
+            UIGuidance9 level21Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
+            level21Window.SetIconAndText("UI_Icon_8", "左右龙卷风塔：左右方群体攻击，可击退群体士兵，低伤害，游戏中点击该塔可显示其攻击范围");
             break;
         case 25:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance9, null);
-            UIGuidance9 gameWindowScript8 = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
-            gameWindowScript8.SetIconAndText("UI_Icon_2", "喷火塔：左右方群体攻击，超高伤害，游戏中点击该塔可显示其攻击范围。");
+            UIGuidance9 level25Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
+            level25Window.SetIconAndText("UI_Icon_2", "喷火塔：左右方群体攻击，超高伤害，游戏中点击该塔可显示其攻击范围。");
             break;
         case 30:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance11, null);
-            UIGuidance11 gameWindowScript9 = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
-            gameWindowScript9.NewMilitary(10010007);
+            UIGuidance11 level30Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
+            level30Window.NewMilitary(10010007);
             break;
         case 40:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance11, null);
-            UIGuidance11 gameWindowScript10 = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
-            gameWindowScript10.NewMilitary(10010008);
+            UIGuidance11 level40Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance11>(WindowID.WindowID_Guidance11);
+            level40Window.NewMilitary(10010008);
             break;
         case 44:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance9, null);
-            UIGuidance9 gameWindowScript11 = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
-            gameWindowScript11.SetIconAndText("UI_Icon_9", "冷冻塔：在游戏中可降低萌兵的攻击速度。");
+            UIGuidance9 level44Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
+            level44Window.SetIconAndText("UI_Icon_9", "冷冻塔：在游戏中可降低萌兵的攻击速度。");
             break;
         // Case order does not matter in a switch; 34 after 44 still matches.
         case 34:
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance9, null);
-            UIGuidance9 gameWindowScript12 = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
-            gameWindowScript12.SetIconAndText("UI_Icon_4", "毒液塔：在游戏中可麻痹萌兵一段时间，使萌兵无法攻击。");
+            UIGuidance9 level34Window = UIManager.GetInstance().GetGameWindowScript<UIGuidance9>(WindowID.WindowID_Guidance9);
+            level34Window.SetIconAndText("UI_Icon_4", "毒液塔：在游戏中可麻痹萌兵一段时间，使萌兵无法攻击。");
             break;
         }
     }
