@@ -147,16 +147,16 @@ public class BattleResult : MonoBehaviour
 		_gold.transform.parent.gameObject.SetActive(false);
 		_gold.text = gold.ToString();
 		int i = 0;
-		List<int> list = new List<int>(ModelBattlefield.Instance.modelCastle.rewardInfo.stuffList.Keys);
+		List<int> stuffIds = new List<int>(ModelBattlefield.Instance.modelCastle.rewardInfo.stuffList.Keys);
 		// At most three stuff entries can be shown; a fourth key in stuffList would index past
 		// _stuff.
 		for (int icount = ModelBattlefield.Instance.modelCastle.rewardInfo.stuffList.Count; i < icount; i++)
 		{
 			_stuff[i].transform.parent.gameObject.SetActive(false);
-			_stuff[i].text = ModelBattlefield.Instance.modelCastle.rewardInfo.stuffList[list[i]].ToString();
+			_stuff[i].text = ModelBattlefield.Instance.modelCastle.rewardInfo.stuffList[stuffIds[i]].ToString();
 			// The icon row is found by offsetting the stuff key by 50001, so stuff ids are
 			// expected to start at 50001.
-			_stuff[i].transform.parent.GetComponent<UISprite>().spriteName = StuffExchange.Instance().get(list[i] - 50001, "icon");
+			_stuff[i].transform.parent.GetComponent<UISprite>().spriteName = StuffExchange.Instance().get(stuffIds[i] - 50001, "icon");
 		}
 		// Unused stuff slots are reset to "0" and hidden.
 		for (int j = i; j < 3; j++)

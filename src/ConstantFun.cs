@@ -51,7 +51,7 @@ public static class ConstantFun
     private static bool IsType(int id, int rid)
     {
         // Each type owns a block of 10000 ids: rid 4 gives 40000 to 49999.
-        int rid2 = rid * 10000;
-        return (id >= rid2 && id < (rid2 + 10000));
+        int first = rid * 10000;
+        return (id >= first && id < (first + 10000));
     }
 }
