@@ -32,7 +32,7 @@ public class Countdown : MonoBehaviour
 		{
 			yield return new WaitForSeconds(1f);
 			_leftTime--;
-			float surplustime = (float)_leftTime / (float)_totalTime;
+			float surplustime = (float)_leftTime / _totalTime;
 			this.spTime.fillAmount = surplustime;
             if (surplustime < 0.2f)
             {

@@ -13,14 +13,14 @@ public class CtrEdit : Controller
 
 	public override void RegistEventHandle()
 	{
-		base.AddEventHandler((Enum)EditorEvents.ClickBuildingIcon, new NotifyManager.StandardDelegate(this.CreateBuilding));
-		base.AddEventHandler((Enum)EditorEvents.EditDragBuiding, new NotifyManager.StandardDelegate(this.MoveBuilding));
-		base.AddEventHandler((Enum)EditorEvents.EditSelectBuiding, new NotifyManager.StandardDelegate(this.SelectBuilding));
-		base.AddEventHandler((Enum)EditorEvents.EditDragEnd, new NotifyManager.StandardDelegate(this.DragEnd));
-		base.AddEventHandler((Enum)EditorEvents.EditSave, new NotifyManager.StandardDelegate(this.EditSave));
-		base.AddEventHandler((Enum)EditorEvents.EditClear, new NotifyManager.StandardDelegate(this.EditBuildingClean));
-		base.AddEventHandler((Enum)EventTypes.LoadCastle, new NotifyManager.StandardDelegate(this.LoadCastle));
-		base.AddEventHandler((Enum)EditorEvents.EditDeleteBuiding, new NotifyManager.StandardDelegate(this.DeleteBuilding));
+		base.AddEventHandler(EditorEvents.ClickBuildingIcon, new NotifyManager.StandardDelegate(this.CreateBuilding));
+		base.AddEventHandler(EditorEvents.EditDragBuiding, new NotifyManager.StandardDelegate(this.MoveBuilding));
+		base.AddEventHandler(EditorEvents.EditSelectBuiding, new NotifyManager.StandardDelegate(this.SelectBuilding));
+		base.AddEventHandler(EditorEvents.EditDragEnd, new NotifyManager.StandardDelegate(this.DragEnd));
+		base.AddEventHandler(EditorEvents.EditSave, new NotifyManager.StandardDelegate(this.EditSave));
+		base.AddEventHandler(EditorEvents.EditClear, new NotifyManager.StandardDelegate(this.EditBuildingClean));
+		base.AddEventHandler(EventTypes.LoadCastle, new NotifyManager.StandardDelegate(this.LoadCastle));
+		base.AddEventHandler(EditorEvents.EditDeleteBuiding, new NotifyManager.StandardDelegate(this.DeleteBuilding));
 	}
 
 	private void CreateBuilding(params object[] objs)

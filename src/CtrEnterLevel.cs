@@ -33,8 +33,8 @@ public class CtrEnterLevel : Controller
 
     public override void RegistEventHandle()
     {
-        base.AddEventHandler((Enum)EventTypes.EnterLevel, new NotifyManager.StandardDelegate(this.EnterLevelHandler));
-        base.AddEventHandler((Enum)EventTypes.EnterActivity, new NotifyManager.StandardDelegate(this.EnterActivityHandler));
+        base.AddEventHandler(EventTypes.EnterLevel, new NotifyManager.StandardDelegate(this.EnterLevelHandler));
+        base.AddEventHandler(EventTypes.EnterActivity, new NotifyManager.StandardDelegate(this.EnterActivityHandler));
     }
 
     public void EnterActivityHandler(params object[] objs)

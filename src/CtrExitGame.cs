@@ -21,8 +21,8 @@ public class CtrExitGame : Controller
 
 	public override void RegistEventHandle()
 	{
-		base.AddEventHandler((Enum)EventTypes.ExitGame, new NotifyManager.StandardDelegate(this.ExitGameHandle));
-		base.AddEventHandler((Enum)EventTypes.ReturnMap, new NotifyManager.StandardDelegate(this.ReturnMapHandle));
+		base.AddEventHandler(EventTypes.ExitGame, new NotifyManager.StandardDelegate(this.ExitGameHandle));
+		base.AddEventHandler(EventTypes.ReturnMap, new NotifyManager.StandardDelegate(this.ReturnMapHandle));
 	}
 
 	private void ReturnMapHandle(params object[] objs)

@@ -22,7 +22,7 @@ public class CtrGameOver : Controller
 	{
 		// objs[0] is the building id string; objs[1] is a boxed int building type.
 		ModelBattlefield.Instance.modelCastle.CoreDestory((string)objs[0], (BuildingTypes)((int)objs[1]));
-		UIGame gameWindowScript = (UIGame)(object)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+		UIGame gameWindowScript = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
 		gameWindowScript.GameTarget.UpdateCastleInfo();
 		// Only the core of the core room (RoomCore, 1) ends the battle, and the HP bar is drawn as 0 of 1.
 		if ((int)objs[1] == 1)
@@ -65,10 +65,10 @@ public class CtrGameOver : Controller
 
 	public override void RegistEventHandle()
 	{
-		base.AddEventHandler((Enum)EventTypes.CoreDestory, new NotifyManager.StandardDelegate(this.CoreDestoryHandle));
-		base.AddEventHandler((Enum)EventTypes.TimeOut, new NotifyManager.StandardDelegate(this.EndGameHandle));
-		base.AddEventHandler((Enum)EventTypes.EndGame, new NotifyManager.StandardDelegate(this.EndGameHandle));
-		base.AddEventHandler((Enum)EventTypes.InventoryExhausted, new NotifyManager.StandardDelegate(this.InventoryExhaustedHandle));
-		base.AddEventHandler((Enum)EventTypes.AttackItemClear, new NotifyManager.StandardDelegate(this.AccackItemClearHandle));
+		base.AddEventHandler(EventTypes.CoreDestory, new NotifyManager.StandardDelegate(this.CoreDestoryHandle));
+		base.AddEventHandler(EventTypes.TimeOut, new NotifyManager.StandardDelegate(this.EndGameHandle));
+		base.AddEventHandler(EventTypes.EndGame, new NotifyManager.StandardDelegate(this.EndGameHandle));
+		base.AddEventHandler(EventTypes.InventoryExhausted, new NotifyManager.StandardDelegate(this.InventoryExhaustedHandle));
+		base.AddEventHandler(EventTypes.AttackItemClear, new NotifyManager.StandardDelegate(this.AccackItemClearHandle));
 	}
 }

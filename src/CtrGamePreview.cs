@@ -23,14 +23,14 @@ public class CtrGamePreview : Controller
 
     public override void RegistEventHandle()
     {
-        base.AddEventHandler((Enum)EventTypes.UnitStartTalk, new NotifyManager.StandardDelegate(this.StartTalk));
-        base.AddEventHandler((Enum)EventTypes.MilitaryDie, new NotifyManager.StandardDelegate(this.UnitDieHandle));
-        base.AddEventHandler((Enum)EventTypes.UnitMilitaryFlee, new NotifyManager.StandardDelegate(this.UnitFleeHandle));
-        base.AddEventHandler((Enum)EventTypes.UnitFleeFinish, new NotifyManager.StandardDelegate(this.UnitFleeFinish));
-        base.AddEventHandler((Enum)EventTypes.ClickMouse, new NotifyManager.StandardDelegate(this.ClickMouseHandle));
-        base.AddEventHandler((Enum)EventTypes.CameraMoveToLeft, new NotifyManager.StandardDelegate(this.CameraMoveToLeft));
-        base.AddEventHandler((Enum)EventTypes.CameraMoveToRight, new NotifyManager.StandardDelegate(this.CameraMoveToRight));
-        base.AddEventHandler((Enum)EventTypes.CameraMoveToFarthest, new NotifyManager.StandardDelegate(this.CameraMoveToFarthest));
+        base.AddEventHandler(EventTypes.UnitStartTalk, new NotifyManager.StandardDelegate(this.StartTalk));
+        base.AddEventHandler(EventTypes.MilitaryDie, new NotifyManager.StandardDelegate(this.UnitDieHandle));
+        base.AddEventHandler(EventTypes.UnitMilitaryFlee, new NotifyManager.StandardDelegate(this.UnitFleeHandle));
+        base.AddEventHandler(EventTypes.UnitFleeFinish, new NotifyManager.StandardDelegate(this.UnitFleeFinish));
+        base.AddEventHandler(EventTypes.ClickMouse, new NotifyManager.StandardDelegate(this.ClickMouseHandle));
+        base.AddEventHandler(EventTypes.CameraMoveToLeft, new NotifyManager.StandardDelegate(this.CameraMoveToLeft));
+        base.AddEventHandler(EventTypes.CameraMoveToRight, new NotifyManager.StandardDelegate(this.CameraMoveToRight));
+        base.AddEventHandler(EventTypes.CameraMoveToFarthest, new NotifyManager.StandardDelegate(this.CameraMoveToFarthest));
     }
 
     private void StartTalk(params object[] objs)

@@ -14,14 +14,14 @@ public class CtrGuidance : Controller
 
     public override void RegistEventHandle()
     {
-        base.AddEventHandler((Enum)EventTypes.StartGame, new NotifyManager.StandardDelegate(this.StartGameHandler));
-        base.AddEventHandler((Enum)EventTypes.SelectMilitary, new NotifyManager.StandardDelegate(this.SelectMilitaryHandler));
-        base.AddEventHandler((Enum)EventTypes.MissileExplode, new NotifyManager.StandardDelegate(this.MissileExplodeHandler));
-        base.AddEventHandler((Enum)EventTypes.MilitaryUpgrade, new NotifyManager.StandardDelegate(this.MilitaryUpgradeHandler));
-        base.AddEventHandler((Enum)EventTypes.MilitaryUpgradeSucceed, new NotifyManager.StandardDelegate(this.MilitaryUpgradeSucceedHandler));
-        base.AddEventHandler((Enum)EventTypes.ActivityGuidance, new NotifyManager.StandardDelegate(this.ActivityGuidanceHandler));
-        base.AddEventHandler((Enum)EventTypes.ShowGameResult, new NotifyManager.StandardDelegate(this.ShowGameResultHandler));
-        base.AddEventHandler((Enum)EventTypes.MouseStateChange, new NotifyManager.StandardDelegate(this.MouseStateChangeHandler));
+        base.AddEventHandler(EventTypes.StartGame, new NotifyManager.StandardDelegate(this.StartGameHandler));
+        base.AddEventHandler(EventTypes.SelectMilitary, new NotifyManager.StandardDelegate(this.SelectMilitaryHandler));
+        base.AddEventHandler(EventTypes.MissileExplode, new NotifyManager.StandardDelegate(this.MissileExplodeHandler));
+        base.AddEventHandler(EventTypes.MilitaryUpgrade, new NotifyManager.StandardDelegate(this.MilitaryUpgradeHandler));
+        base.AddEventHandler(EventTypes.MilitaryUpgradeSucceed, new NotifyManager.StandardDelegate(this.MilitaryUpgradeSucceedHandler));
+        base.AddEventHandler(EventTypes.ActivityGuidance, new NotifyManager.StandardDelegate(this.ActivityGuidanceHandler));
+        base.AddEventHandler(EventTypes.ShowGameResult, new NotifyManager.StandardDelegate(this.ShowGameResultHandler));
+        base.AddEventHandler(EventTypes.MouseStateChange, new NotifyManager.StandardDelegate(this.MouseStateChangeHandler));
     }
 
     private void StartGameHandler(params object[] objs)
@@ -244,7 +244,7 @@ public class CtrGuidance : Controller
         {
             return;
         }
-        UIGuidance10 gameWindowScript = (UIGuidance10)(object)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Guidance10);
+        UIGuidance10 gameWindowScript = (UIGuidance10)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Guidance10);
         // The hint window may not be open, for example when MilitaryUpgradeHandler returned early.
         if (gameWindowScript == null)
         {
@@ -261,7 +261,7 @@ public class CtrGuidance : Controller
             return;
         }
         int step = (int)objs[0];
-        UIGuidance13 gameWindowScript = (UIGuidance13)(object)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Guidance13);
+        UIGuidance13 gameWindowScript = (UIGuidance13)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Guidance13);
         // The first event only opens the window, whatever its step. Step 2 then advances a window
         // that is already open.
         if (gameWindowScript == null)
@@ -282,7 +282,7 @@ public class CtrGuidance : Controller
         // and any other value only opens the window.
         if (ToolSingleton<LevelManager>.Instance.ActiveLevel == 10)
         {
-            UIGuidance14 gameWindowScript = (UIGuidance14)(object)UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance14, null);
+            UIGuidance14 gameWindowScript = (UIGuidance14)UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance14, null);
             if (result == 1)
             {
                 gameWindowScript.FirstStep();

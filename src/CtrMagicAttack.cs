@@ -18,6 +18,6 @@ public class CtrMagicAttack : Controller
 
 	public override void RegistEventHandle()
 	{
-		base.AddEventHandler((Enum)EventTypes.MagicAttack, new NotifyManager.StandardDelegate(this.MagicAttackHandle));
+		base.AddEventHandler(EventTypes.MagicAttack, new NotifyManager.StandardDelegate(this.MagicAttackHandle));
 	}
 }
