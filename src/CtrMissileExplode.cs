@@ -29,7 +29,7 @@ public class CtrMissileExplode:Core.MVC.Controller
             vRes = modelGrid.GetNonemptyGridAround(point,theMissile.radius);
             // Only colliders on layer 11 are considered; a collider whose view model is not a
             // ModelUnit is skipped below.
-            Collider[] hitColliders = Physics.OverlapSphere(point, theMissile.radius, 1 << 11);
+            Collider[] hitColliders = Physics.OverlapSphere(point, theMissile.radius, (int)Layers.DefensMilitary);
             foreach (var hitCollider in hitColliders)
             {
                 ModelUnit theUnit = hitCollider.gameObject.GetComponent<Core.MVC.View>().MyModel as ModelUnit;
@@ -60,12 +60,12 @@ public class CtrMissileExplode:Core.MVC.Controller
             RaycastHit hit;
             // The horizontal ray is tried first and the vertical one only when it misses, so a
             // cross blast hits at most one unit.
-            if (Physics.Raycast(point + Vector3.left * theMissile.width, Vector3.right, out hit, theMissile.width * 2, 1 << 11))
+            if (Physics.Raycast(point + Vector3.left * theMissile.width, Vector3.right, out hit, theMissile.width * 2, (int)Layers.DefensMilitary))
             {
                 ModelUnit theUnit = hit.transform.gameObject.GetComponent<Core.MVC.View>().MyModel as ModelUnit;
                 ModelBattlefield.Instance.modelMilitary.UnitGetAttack(theUnit, theMissile.damage);
             }
-            else if (Physics.Raycast(point + Vector3.up * theMissile.height, Vector3.down, out hit, theMissile.height * 2, 1 << 11))
+            else if (Physics.Raycast(point + Vector3.up * theMissile.height, Vector3.down, out hit, theMissile.height * 2, (int)Layers.DefensMilitary))
             {
                 ModelUnit theUnit = hit.transform.gameObject.GetComponent<Core.MVC.View>().MyModel as ModelUnit;
                 ModelBattlefield.Instance.modelMilitary.UnitGetAttack(theUnit, theMissile.damage);

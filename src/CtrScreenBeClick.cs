@@ -39,7 +39,7 @@ public class CtrScreenBeClick : Core.MVC.Controller
         RaycastHit hit;
         // When a missile is armed, taps pass through towers (layer 14) so the missile can be
         // dropped on them.
-        if (!ConstantFun.IsMissile(militaryAttackID) && Physics.Raycast(ray, out hit, 100, 1 << 14))
+        if (!ConstantFun.IsMissile(militaryAttackID) && Physics.Raycast(ray, out hit, 100, (int)Layers.Defens))
         {
             // The collider sits on a child object; the ViewBlock is on its parent.
             ViewBlock clickedTower = hit.transform.parent.gameObject.GetComponent<ViewBlock>();

@@ -31,7 +31,7 @@ public class DefenseAIBombAttack : DefenseAITargetsAttack
             // nearer than that; a target already beyond _radius is not moved.
             range -= Vector3.Distance(go.transform.position, transform.position);
             RaycastHit hit;
-            if (Physics.Raycast(go.transform.position, dis, out hit, range, 1 << 16 | 1 << 17))
+            if (Physics.Raycast(go.transform.position, dis, out hit, range, (int)(Layers.RoomWall | Layers.Obstacle)))
             {
                 range = Vector3.Distance(hit.point, go.transform.position);
             }

@@ -48,7 +48,7 @@ public class DefenseAIBoxerAttack : DefenseAIAttack
         dis.Normalize();
 
         RaycastHit hit;
-        if(Physics.Raycast(_attackPoint.position,dis,out hit, Vector3.Distance(_objTarget.transform.position, _attackPoint.position), 1 << 16 | 1 << 17))
+        if(Physics.Raycast(_attackPoint.position,dis,out hit, Vector3.Distance(_objTarget.transform.position, _attackPoint.position), (int)(Layers.RoomWall | Layers.Obstacle)))
         {
             return;
         }
