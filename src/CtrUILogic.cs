@@ -32,13 +32,13 @@ public class CtrUILogic : Core.MVC.Controller {
             
 			// PlayerPrefs key 50000 holds the diamond count, and the same id is passed to the
 			// shop.
-			int diamondKey = 50000;
+			int diamondKey = (int)ConstEnum.SpecialResourceMap.Diamond;
 
 			int diamondCount = PlayerPrefs.GetInt(diamondKey.ToString(), 0);
 			// Too few diamonds opens the shop and leaves both balances unchanged.
 			if(needDiamond > diamondCount) {			
 				ShowWindowData swd = new ShowWindowData();
-				swd.data = 50000;
+				swd.data = (int)ShopItemID.ShopItem_Diamond;
 				UIManager.GetInstance().ShowWindow(WindowID.WindowID_Shop, swd);
 				return;
 			}
