@@ -25,7 +25,7 @@ public class CtrGameOver : Controller
 		UIGame gameWindowScript = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
 		gameWindowScript.GameTarget.UpdateCastleInfo();
 		// Only the core of the core room (RoomCore, 1) ends the battle, and the HP bar is drawn as 0 of 1.
-		if ((int)objs[1] == 1)
+		if ((int)objs[1] == (int)BuildingTypes.RoomCore)
 		{
 			gameWindowScript.UpdateHPBar(0, 1);
 			this.GameOver();

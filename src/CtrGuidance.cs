@@ -269,7 +269,7 @@ public class CtrGuidance : Controller
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance13, null);
             return;
         }
-        if (gameWindowScript && step == 2)
+        if (gameWindowScript && step == (int)ActivityGuidanceType.ST_Select)
         {
             gameWindowScript.SecondStep();
         }
@@ -297,7 +297,7 @@ public class CtrGuidance : Controller
     private void MouseStateChangeHandler(params object[] objs)
     {
         // Only mouse state 2 matters, and objs[1] must then be a boxed bool.
-        if ((int)objs[0] != 2)
+        if ((int)objs[0] != (int)MouseState.Drag)
         {
             return;
         }
