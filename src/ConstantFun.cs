@@ -23,7 +23,7 @@ public static class ConstantFun
     /// </summary>
     public static bool IsCoreRoom(int id)
     {
-        return (id == 10000);
+        return (id == (int)RoomIDs.BuildingBase);
     }
 
     /// <summary>
