@@ -112,7 +112,7 @@ public class ModelInventory : Model
             {
                 count -= 1;
                 PlayerPrefs.SetInt(id.ToString(), count);
-                Refresh((Enum)InventoryEvents.UseInventory, new object[] { id, count });
+                Refresh(InventoryEvents.UseInventory, new object[] { id, count });
                 if (!mUseCountList.ContainsKey(id))
                     mUseCountList.Add(id, 1);
                 else
@@ -132,12 +132,12 @@ public class ModelInventory : Model
                 else
                     mUseCountList[id]++;
                 // The event carries the id and the stock left after this use.
-                Refresh((Enum)InventoryEvents.UseInventory, new object[] { id, _inventoryCount[id] });
+                Refresh(InventoryEvents.UseInventory, new object[] { id, _inventoryCount[id] });
                 _useCount++;
                 // Fires once, on the use that brings _useCount exactly to MilitaryTotalCount; that
                 // total is 0 until set.
                 if (_useCount == _totalCount)
-                    RaiseEvent((Enum)EventTypes.InventoryExhausted);
+                    RaiseEvent(EventTypes.InventoryExhausted);
                 return true;
             }else
                 return false;

@@ -59,7 +59,7 @@ public class ModelMilitary : Model
         pos.z = -2 + (0.5f * _unitCount) % 4;
         ModelUnit militory = new ModelUnit();
         militory.Init(id.ToString(), pos);
-        Refresh((Enum)MilitaryEvents.CreateUnit, new object[]{ militory });
+        Refresh(MilitaryEvents.CreateUnit, new object[]{ militory });
     }
 
     /***
@@ -84,7 +84,7 @@ public class ModelMilitary : Model
         }
         // Counted only when launched, so each CreateMissile event needs one MissileExplode.
         _missileCount++;
-        Refresh((Enum)MilitaryEvents.CreateMissile, new object[] { missile });
+        Refresh(MilitaryEvents.CreateMissile, new object[] { missile });
         return true;
     }
 
@@ -103,9 +103,9 @@ public class ModelMilitary : Model
             if (!unit.isAlive)
             {
                 _unitCount--;
-                RaiseEvent((Enum)EventTypes.MilitaryDie, new object[] { unit.UnitID });
+                RaiseEvent(EventTypes.MilitaryDie, new object[] { unit.UnitID });
                 if (IsAttackItemClear)
-                    RaiseEvent((Enum)EventTypes.AttackItemClear);
+                    RaiseEvent(EventTypes.AttackItemClear);
             }
         }
     }
@@ -132,7 +132,7 @@ public class ModelMilitary : Model
     {
         _missileCount--;
         if (IsAttackItemClear)
-            RaiseEvent((Enum)EventTypes.AttackItemClear);
+            RaiseEvent(EventTypes.AttackItemClear);
     }
 
     public int UnitCount()

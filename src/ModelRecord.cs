@@ -31,7 +31,7 @@ public class ModelRecord : Model
         // Zero is skipped so no event fires; negative counts still lower the total.
         if (count == 0) return;
         _spoilsGoldGet += count;
-        Refresh((Enum)RecordEvents.SelfGoldChange, new object[] { _spoilsGoldGet });
+        Refresh(RecordEvents.SelfGoldChange, new object[] { _spoilsGoldGet });
     }
 
     public void RobWater(int count)

@@ -70,25 +70,25 @@ public class ModelUnit : Model
             _life = 0;
             isAlive = false;
             //只有死亡才会触发这个事件，死亡由ViewMilitory监听
-            Refresh((Enum)UnitEvents.Die, new object[]{damage});
+            Refresh(UnitEvents.Die, new object[]{damage});
         }
-        Refresh((Enum)UnitEvents.GetAttack,new object[]{_life,_maxLife});
+        Refresh(UnitEvents.GetAttack,new object[]{_life,_maxLife});
     }
 
     public void Repel(float distance, int direction)
     {
         // Only raises the event; no unit state changes here.
-        Refresh((Enum)UnitEvents.Repel, new object[] { distance, direction });
+        Refresh(UnitEvents.Repel, new object[] { distance, direction });
     }
 
     public void SubAttackSpeed(int percent, float time)
     {
-        Refresh((Enum)UnitEvents.SubAttackSpeed, new object[] { percent, time });
+        Refresh(UnitEvents.SubAttackSpeed, new object[] { percent, time });
     }
 
     public void StopMove(float time)
     {
-        Refresh((Enum)UnitEvents.StopMove, new object[] { time });
+        Refresh(UnitEvents.StopMove, new object[] { time });
     }
 
     public string UnitID
