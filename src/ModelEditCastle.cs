@@ -153,14 +153,14 @@ public class ModelEditCastle : Model
             modelRoomList[i].EditBuildingClean();
             modelRoomList.Remove(modelRoomList[i]);
         }
-        // This local hides the field, so the field _editingRoom keeps its value.
-        ModelEditRoom _editingRoom = null;
+        // The field _editingRoom keeps its value.
+        ModelEditRoom room = null;
         for (int i = 0; i < MAX_GRID_WIDTH; i++)
         {
             for (int j = 0; j < MAX_GRID_HEIGHT; j++)
             {
-                _editingRoom = _ary[i, j];
-                if (_editingRoom != null)
+                room = _ary[i, j];
+                if (room != null)
                     _ary[i, j] = null;
             }
         }
@@ -208,13 +208,13 @@ public class ModelEditCastle : Model
 
         //兵力数据
         mCurCastleMap.inventory = string.Empty;
-        foreach (var item2 in militaryList)
+        foreach (var entry in militaryList)
         {
             // count.text must parse as an int. Counts {1:5, 2:0, 3:2} give "1;5;3;2".
-            if (int.Parse(item2.Value.count.text) == 0)
+            if (int.Parse(entry.Value.count.text) == 0)
                 continue;
 
-            mCurCastleMap.inventory += string.Format("{0};{1};", item2.Key, item2.Value.count.text);
+            mCurCastleMap.inventory += string.Format("{0};{1};", entry.Key, entry.Value.count.text);
         }
         if (mCurCastleMap.inventory.Equals(string.Empty) == false)
             mCurCastleMap.inventory = mCurCastleMap.inventory.Substring
@@ -252,7 +252,7 @@ public class ModelEditCastle : Model
             }
         }
 
-        bool a = true;
+        bool allPlaced = true;
         foreach (ModelEditRoom room in modelRoomList)
         {
             // FindSpaveMove reads _editingRoom, so it is set to each room before the check.
@@ -270,12 +270,12 @@ public class ModelEditCastle : Model
             {
                 SaveEnable = FindSpaveMove(newGridPos);
                 if (!SaveEnable)
-                    a = false;
+                    allPlaced = false;
             }
             room.EditUpdateGridPos(newGridPos, SaveEnable);
         }
-        // a remembers any failure, because SaveEnable is overwritten for each room.
-        if (!a)
+        // allPlaced remembers any failure, because SaveEnable is overwritten for each room.
+        if (!allPlaced)
             SaveEnable = false;
         // With no room selected, MoveBuilding pans the camera instead.
         _editingRoom = null;
