@@ -80,8 +80,8 @@ public class LevelManager : ToolSingleton<LevelManager>
         {
             // condition1 has the form "id;count", e.g. "c001;1" needs at least 1 cleared level
             // stored under "c001level", which defaults to 1.
-            string[] type = cMap.condition1.Split(new char[]{ ';' });
-            if (int.Parse(type[1]) > PlayerPrefs.GetInt(type[0] + "level", 1))
+            string[] condition = cMap.condition1.Split(new char[]{ ';' });
+            if (int.Parse(condition[1]) > PlayerPrefs.GetInt(condition[0] + "level", 1))
             {
                 return false;
             }

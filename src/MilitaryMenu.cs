@@ -41,8 +41,8 @@ public class MilitaryMenu : MonoBehaviour
 		}
 		
 		itemGrid.Reposition();
-		UIScrollView bar = this.gameObject.GetComponent<UIScrollView>();
-		bar.ResetPosition();
+		UIScrollView scrollView = this.gameObject.GetComponent<UIScrollView>();
+		scrollView.ResetPosition();
 	}
 	
 	void OnDestroy()

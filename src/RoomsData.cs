@@ -411,14 +411,14 @@ public static RoomsData Instance() {
 		if(!_DataMap[group].ContainsKey(roomId)){
 			return string.Empty;//数据编号为num的数据是不存在的
 		}
-		int numb = getTypeNum(typeName);
+		int column = getTypeNum(typeName);
 		// Text "-1", not an empty string, so getInt and getFloat return -1 for a misspelled column
 		// name instead of throwing.
-		if(numb == -1)
+		if(column == -1)
 			return "-1";
 		// Example: get(2, 20005, "attackInterval") finds attackInterval at index 11 in the key and
 		// returns "2.5" from the row "2|20005|…|430|fengpao|3|2.5|30502|-1".
-		return _DataMap[group][roomId][numb];
+		return _DataMap[group][roomId][column];
 	}
 
 	//get的int类型的
