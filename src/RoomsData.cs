@@ -440,13 +440,13 @@ public static RoomsData Instance() {
 	public override float getFloat(int num, string typeName){
 		// Reads through get(num, typeName), which always returns an empty string, so float.Parse
 		// receives "" here.
-		string intstring = this.get(num, typeName);
-		return float.Parse(intstring, CultureInfo.InvariantCulture);
+		string floatstring = this.get(num, typeName);
+		return float.Parse(floatstring, CultureInfo.InvariantCulture);
 	}
 	public float getFloat(int group, int roomId, string typeName){
 		// Example: getFloat(1, 20007, "attackInterval") reads "1.5" and returns 1.5, whatever
 		// the device's culture.
-		string intstring = this.get(group, roomId, typeName);
-		return float.Parse(intstring, CultureInfo.InvariantCulture);
+		string floatstring = this.get(group, roomId, typeName);
+		return float.Parse(floatstring, CultureInfo.InvariantCulture);
 	}
 }
