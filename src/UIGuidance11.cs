@@ -39,18 +39,18 @@ public class UIGuidance11 : UIBaseWindow
 	public override void ShowWindow(object data = null)
 	{
 		base.ShowWindow(data);
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("BottomLeft/SelectUI/MilitoryList").transform;
-		militoryListCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
+		UnityEngine.Transform militoryList = UnityEngine.GameObject.Find("BottomLeft/SelectUI/MilitoryList").transform;
+		militoryListCopy = UnityEngine.Object.Instantiate(militoryList) as UnityEngine.Transform;
 		militoryListCopy.parent = selectUI;
-		militoryListCopy.localPosition = transform.localPosition;
-		militoryListCopy.localRotation = transform.localRotation;
-		militoryListCopy.localScale = transform.localScale;
+		militoryListCopy.localPosition = militoryList.localPosition;
+		militoryListCopy.localRotation = militoryList.localRotation;
+		militoryListCopy.localScale = militoryList.localScale;
 		// Instantiate copies the list's components, but each item's id is copied across
 		// explicitly. The loop assumes the live list has at least as many children as the copy.
 		for (int i = 0; i < militoryListCopy.childCount; i++)
 		{
 			UnityEngine.Transform child = militoryListCopy.GetChild(i);
-			int id = transform.GetChild(i).gameObject.GetComponent<AttackSelect>().GetId();
+			int id = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect>().GetId();
 			child.gameObject.GetComponent<AttackSelect>().SetId(id);
 		}
 		first.gameObject.SetActive(value: true);
@@ -59,22 +59,22 @@ public class UIGuidance11 : UIBaseWindow
 
 	private void BtnClick(UnityEngine.GameObject obj, int param)
 	{
-		AttackSelect component = obj.GetComponent<AttackSelect>();
-		component.Selected(selected: true);
-		UIGame uIGame = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+		AttackSelect attackSelect = obj.GetComponent<AttackSelect>();
+		attackSelect.Selected(selected: true);
+		UIGame game = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
 		// The selection is forwarded to the real game screen, so the battle state changes just as
 		// it would from a real tap.
-		uIGame._attackItemSelect.BtnClick(obj, param);
-		uIGame._attackItemSelect.SelectItem(param);
+		game._attackItemSelect.BtnClick(obj, param);
+		game._attackItemSelect.SelectItem(param);
 		// Each call replaces the copy of the label that HideWindow destroys.
 		if (labelCopy != null)
 			UnityEngine.Object.DestroyObject(labelCopy.gameObject);
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("BottomLeft/SelectUI/describe").transform;
-		labelCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
+		UnityEngine.Transform describe = UnityEngine.GameObject.Find("BottomLeft/SelectUI/describe").transform;
+		labelCopy = UnityEngine.Object.Instantiate(describe) as UnityEngine.Transform;
 		labelCopy.parent = selectUI;
-		labelCopy.localPosition = transform.localPosition;
-		labelCopy.localRotation = transform.localRotation;
-		labelCopy.localScale = transform.localScale;
+		labelCopy.localPosition = describe.localPosition;
+		labelCopy.localRotation = describe.localRotation;
+		labelCopy.localScale = describe.localScale;
 		first.gameObject.SetActive(value: false);
 		secondBtn.transform.parent.gameObject.SetActive(value: true);
 	}
@@ -86,26 +86,26 @@ public class UIGuidance11 : UIBaseWindow
 	/// </summary>
 	public void NewMilitary(int id)
 	{
-		UIGrid component = militoryListCopy.gameObject.GetComponent<UIGrid>();
-		int num = 0;
-		int num2 = 0;
+		UIGrid grid = militoryListCopy.gameObject.GetComponent<UIGrid>();
+		int column = 0;
+		int row = 0;
 		for (int i = 0; i < militoryListCopy.childCount; i++)
 		{
 			UnityEngine.Transform child = militoryListCopy.GetChild(i);
-			UnityEngine.Vector3 localPosition = new UnityEngine.Vector3(component.cellWidth * (float)num, (0f - component.cellHeight) * (float)num2, 0f);
-			AttackSelect component2 = child.gameObject.GetComponent<AttackSelect>();
-			if (component2.GetId() == id)
+			UnityEngine.Vector3 localPosition = new UnityEngine.Vector3(grid.cellWidth * (float)column, (0f - grid.cellHeight) * (float)row, 0f);
+			AttackSelect attackSelect = child.gameObject.GetComponent<AttackSelect>();
+			if (attackSelect.GetId() == id)
 			{
 				first.localPosition = localPosition;
-				UIBtnListener uIBtnListener = UIBtnListener.Get(child.gameObject);
-				uIBtnListener.SetClickListener(BtnClick, component2.GetId());
+				UIBtnListener listener = UIBtnListener.Get(child.gameObject);
+				listener.SetClickListener(BtnClick, attackSelect.GetId());
 				break;
 			}
 			// A maxPerLine of 0 or less means a single unbroken row.
-			if (++num >= component.maxPerLine && component.maxPerLine > 0)
+			if (++column >= grid.maxPerLine && grid.maxPerLine > 0)
 			{
-				num = 0;
-				num2++;
+				column = 0;
+				row++;
 			}
 		}
 	}
