@@ -69,12 +69,12 @@ public class UIGuidance10 : UIBaseWindow
 		// The copy is made under the live button's parent first, so the local position, rotation
 		// and scale taken from it are in the right space. It is then moved under this overlay so
 		// that it draws above the dimming layer.
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("Center/upgradeBtn").transform;
-		_upgradeBtnCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
-		_upgradeBtnCopy.parent = transform.parent;
-		_upgradeBtnCopy.localPosition = transform.localPosition;
-		_upgradeBtnCopy.localRotation = transform.localRotation;
-		_upgradeBtnCopy.localScale = transform.localScale;
+		UnityEngine.Transform upgradeBtn = UnityEngine.GameObject.Find("Center/upgradeBtn").transform;
+		_upgradeBtnCopy = UnityEngine.Object.Instantiate(upgradeBtn) as UnityEngine.Transform;
+		_upgradeBtnCopy.parent = upgradeBtn.parent;
+		_upgradeBtnCopy.localPosition = upgradeBtn.localPosition;
+		_upgradeBtnCopy.localRotation = upgradeBtn.localRotation;
+		_upgradeBtnCopy.localScale = upgradeBtn.localScale;
 		_upgradeBtnCopy.parent = base.transform;
 		_first.transform.parent.gameObject.SetActive(value: false);
 		_second.SetActive(value: true);
@@ -82,8 +82,8 @@ public class UIGuidance10 : UIBaseWindow
 		// nothing.
 		UIEventListener.Get(_upgradeBtnCopy.gameObject).onClick = delegate
 		{
-			UIMilitaryUpgrade uIMilitaryUpgrade = (UIMilitaryUpgrade)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_MilitaryUpgrade);
-			uIMilitaryUpgrade.UpgradeMilitary();
+			UIMilitaryUpgrade upgradeWindow = (UIMilitaryUpgrade)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_MilitaryUpgrade);
+			upgradeWindow.UpgradeMilitary();
 		};
 	}
 

@@ -37,25 +37,25 @@ public class UIGuidance13 : UIBaseWindow
 
 	private void FirstStep()
 	{
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("SelectLevel/JinZhan").transform;
-		_typeCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
-		_typeCopy.parent = transform.parent;
-		_typeCopy.localPosition = transform.localPosition;
-		_typeCopy.localRotation = transform.localRotation;
-		_typeCopy.localScale = transform.localScale;
+		UnityEngine.Transform jinZhan = UnityEngine.GameObject.Find("SelectLevel/JinZhan").transform;
+		_typeCopy = UnityEngine.Object.Instantiate(jinZhan) as UnityEngine.Transform;
+		_typeCopy.parent = jinZhan.parent;
+		_typeCopy.localPosition = jinZhan.localPosition;
+		_typeCopy.localRotation = jinZhan.localRotation;
+		_typeCopy.localScale = jinZhan.localScale;
 		// The copy is first parented beside the original so that the local transform values line
 		// up. It is then moved under this overlay.
 		_typeCopy.parent = base.transform;
 		_first.SetActive(value: true);
 		_second.SetActive(value: false);
-		UIBtnListener uIBtnListener = UIBtnListener.Get(_typeCopy.gameObject);
-		uIBtnListener.SetClickListener(BtnClick, 0);
+		UIBtnListener listener = UIBtnListener.Get(_typeCopy.gameObject);
+		listener.SetClickListener(BtnClick, 0);
 	}
 
 	private void BtnClick(UnityEngine.GameObject gameObj, int param)
 	{
-		UIActivity uIActivity = (UIActivity)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Activity);
-		uIActivity.ClickJinZhan();
+		UIActivity activity = (UIActivity)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Activity);
+		activity.ClickJinZhan();
 	}
 
 	/// <summary>
@@ -67,16 +67,16 @@ public class UIGuidance13 : UIBaseWindow
 		_first.SetActive(value: false);
 		_second.SetActive(value: true);
 		UnityEngine.Object.DestroyObject(_typeCopy.gameObject);
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("SelectDifficulty/ItemGrid/DiafficultyItem1").transform;
-		_difficultCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
-		_difficultCopy.parent = transform.parent;
-		_difficultCopy.localPosition = transform.localPosition;
-		_difficultCopy.localRotation = transform.localRotation;
-		_difficultCopy.localScale = transform.localScale;
+		UnityEngine.Transform difficultItem = UnityEngine.GameObject.Find("SelectDifficulty/ItemGrid/DiafficultyItem1").transform;
+		_difficultCopy = UnityEngine.Object.Instantiate(difficultItem) as UnityEngine.Transform;
+		_difficultCopy.parent = difficultItem.parent;
+		_difficultCopy.localPosition = difficultItem.localPosition;
+		_difficultCopy.localRotation = difficultItem.localRotation;
+		_difficultCopy.localScale = difficultItem.localScale;
 		_difficultCopy.parent = base.transform;
 		// Init is called again with the original's level type and difficulty id, because the
 		// cloned item is not trusted to carry that state by itself.
-		_difficultCopy.GetComponent<DifficultItem>().Init(transform.GetComponent<DifficultItem>().LevelType, transform.GetComponent<DifficultItem>().DifficultID);
+		_difficultCopy.GetComponent<DifficultItem>().Init(difficultItem.GetComponent<DifficultItem>().LevelType, difficultItem.GetComponent<DifficultItem>().DifficultID);
 		UIEventListener.Get(_difficultCopy.gameObject).onClick = delegate
 		{
 			UnityEngine.Object.DestroyObject(_difficultCopy.gameObject);

@@ -49,12 +49,12 @@ public class UIGuidance14 : UIBaseWindow
 	{
 		_first.SetActive(value: true);
 		_second.SetActive(value: false);
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("Battle/BtnReturn").transform;
-		_returnBtnCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
-		_returnBtnCopy.parent = transform.parent;
-		_returnBtnCopy.localPosition = transform.localPosition;
-		_returnBtnCopy.localRotation = transform.localRotation;
-		_returnBtnCopy.localScale = transform.localScale;
+		UnityEngine.Transform returnBtn = UnityEngine.GameObject.Find("Battle/BtnReturn").transform;
+		_returnBtnCopy = UnityEngine.Object.Instantiate(returnBtn) as UnityEngine.Transform;
+		_returnBtnCopy.parent = returnBtn.parent;
+		_returnBtnCopy.localPosition = returnBtn.localPosition;
+		_returnBtnCopy.localRotation = returnBtn.localRotation;
+		_returnBtnCopy.localScale = returnBtn.localScale;
 		_returnBtnCopy.parent = base.transform;
 		// The hint is reparented onto the copy and zeroed so that it follows the button. After
 		// this, _first lives under _returnBtnCopy.
@@ -74,12 +74,12 @@ public class UIGuidance14 : UIBaseWindow
 		}
 		_first.SetActive(value: false);
 		_second.SetActive(value: true);
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("BottomRight/BtnActivity").transform;
-		_activityBtnCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
+		UnityEngine.Transform activityBtn = UnityEngine.GameObject.Find("BottomRight/BtnActivity").transform;
+		_activityBtnCopy = UnityEngine.Object.Instantiate(activityBtn) as UnityEngine.Transform;
 		_activityBtnCopy.parent = _bottomRight;
-		_activityBtnCopy.localPosition = transform.localPosition;
-		_activityBtnCopy.localRotation = transform.localRotation;
-		_activityBtnCopy.localScale = transform.localScale;
+		_activityBtnCopy.localPosition = activityBtn.localPosition;
+		_activityBtnCopy.localRotation = activityBtn.localRotation;
+		_activityBtnCopy.localScale = activityBtn.localScale;
 		UIEventListener.Get(_activityBtnCopy.gameObject).onClick = delegate
 		{
 			// The overlay is hidden before the activity window opens.

@@ -50,17 +50,17 @@ public class UIGuidance2 : UIBaseWindow
 		_btnSecond.transform.parent.gameObject.SetActive(value: false);
 		_objFirst.SetActive(value: true);
 		GameUtility.FindDeepChild(base.gameObject, "BottomLeft/first/head").gameObject.SetActive(value: true);
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("BottomLeft/AttackItem/Table/Item1").transform;
-		_militaryCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
-		_militaryCopy.parent = transform.parent;
-		_militaryCopy.localPosition = transform.localPosition;
-		_militaryCopy.localRotation = transform.localRotation;
-		_militaryCopy.localScale = transform.localScale;
+		UnityEngine.Transform item1 = UnityEngine.GameObject.Find("BottomLeft/AttackItem/Table/Item1").transform;
+		_militaryCopy = UnityEngine.Object.Instantiate(item1) as UnityEngine.Transform;
+		_militaryCopy.parent = item1.parent;
+		_militaryCopy.localPosition = item1.localPosition;
+		_militaryCopy.localRotation = item1.localRotation;
+		_militaryCopy.localScale = item1.localScale;
 		_militaryCopy.parent = base.transform;
-		AttackItem component = transform.gameObject.GetComponent<AttackItem>();
+		AttackItem attackItem = item1.gameObject.GetComponent<AttackItem>();
 		// The cloned item is re-initialised from the original's id, count and icon, and enabled,
 		// so that it works while the real one may be covered.
-		_militaryCopy.gameObject.GetComponent<AttackItem>().Init(component.GetId(), component.GetCount(), component.GetIcon(), enable: true);
+		_militaryCopy.gameObject.GetComponent<AttackItem>().Init(attackItem.GetId(), attackItem.GetCount(), attackItem.GetIcon(), enable: true);
 		_militaryCopy.gameObject.GetComponent<AttackItem>().AddTooltipAc(ShowTooltip);
 		_militaryCopy.gameObject.GetComponent<AttackItem>().AddReleaseAc(ReleaseTooltip);
 		// The click counter is reset so that each showing allows another four spawns.

@@ -60,12 +60,12 @@ public class UIGuidance4 : UIBaseWindow
 	public override void ShowWindow(object data = null)
 	{
 		base.ShowWindow(data);
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("BottomLeft/SelectUI/MilitoryList").transform;
-		militoryListCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
+		UnityEngine.Transform militoryList = UnityEngine.GameObject.Find("BottomLeft/SelectUI/MilitoryList").transform;
+		militoryListCopy = UnityEngine.Object.Instantiate(militoryList) as UnityEngine.Transform;
 		militoryListCopy.parent = selectUI;
-		militoryListCopy.localPosition = transform.localPosition;
-		militoryListCopy.localRotation = transform.localRotation;
-		militoryListCopy.localScale = transform.localScale;
+		militoryListCopy.localPosition = militoryList.localPosition;
+		militoryListCopy.localRotation = militoryList.localRotation;
+		militoryListCopy.localScale = militoryList.localScale;
 		for (int i = 0; i < militoryListCopy.childCount; i++)
 		{
 			// Only the first two items are wired up.
@@ -74,15 +74,15 @@ public class UIGuidance4 : UIBaseWindow
 				break;
 			}
 			UnityEngine.Transform child = militoryListCopy.GetChild(i);
-			AttackSelect component = transform.GetChild(i).gameObject.GetComponent<AttackSelect>();
-			UIBtnListener uIBtnListener = UIBtnListener.Get(child.gameObject);
+			AttackSelect attackSelect = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect>();
+			UIBtnListener listener = UIBtnListener.Get(child.gameObject);
 			if (i == 0)
 			{
-				uIBtnListener.SetClickListener(FourStep, component.GetId());
+				listener.SetClickListener(FourStep, attackSelect.GetId());
 			}
 			else if (i == 1)
 			{
-				uIBtnListener.SetClickListener(SecondStep, component.GetId());
+				listener.SetClickListener(SecondStep, attackSelect.GetId());
 			}
 		}
 		firstObj.SetActive(value: true);
@@ -93,17 +93,17 @@ public class UIGuidance4 : UIBaseWindow
 
 	private void SecondStep(UnityEngine.GameObject obj, int param)
 	{
-		AttackSelect component = obj.GetComponent<AttackSelect>();
+		AttackSelect attackSelect = obj.GetComponent<AttackSelect>();
 		// Tapping an item that is already selected does nothing, so only one label copy is made.
-		if (!component.IsSelect())
+		if (!attackSelect.IsSelect())
 		{
 			BtnClick(obj, param);
-			UnityEngine.Transform transform = UnityEngine.GameObject.Find("BottomLeft/SelectUI/describe").transform;
-			labelCopy = UnityEngine.Object.Instantiate(transform) as UnityEngine.Transform;
+			UnityEngine.Transform describe = UnityEngine.GameObject.Find("BottomLeft/SelectUI/describe").transform;
+			labelCopy = UnityEngine.Object.Instantiate(describe) as UnityEngine.Transform;
 			labelCopy.parent = selectUI;
-			labelCopy.localPosition = transform.localPosition;
-			labelCopy.localRotation = transform.localRotation;
-			labelCopy.localScale = transform.localScale;
+			labelCopy.localPosition = describe.localPosition;
+			labelCopy.localRotation = describe.localRotation;
+			labelCopy.localScale = describe.localScale;
 			thirdObj.SetActive(value: true);
 			secondObj.SetActive(value: false);
 		}
@@ -117,11 +117,11 @@ public class UIGuidance4 : UIBaseWindow
 
 	private void BtnClick(UnityEngine.GameObject obj, int param)
 	{
-		AttackSelect component = obj.GetComponent<AttackSelect>();
-		component.Selected(selected: true);
-		UIGame uIGame = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
-		uIGame._attackItemSelect.BtnClick(obj, param);
-		uIGame._attackItemSelect.SelectItem(param);
+		AttackSelect attackSelect = obj.GetComponent<AttackSelect>();
+		attackSelect.Selected(selected: true);
+		UIGame game = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+		game._attackItemSelect.BtnClick(obj, param);
+		game._attackItemSelect.SelectItem(param);
 	}
 
 	public override void HideWindow(System.Action action = null)
