@@ -113,8 +113,8 @@ public class UIGuidance5 : UIBaseWindow
 		_missileCopy.localScale = missile1.localScale;
 		_missileCopy.parent = transform;
 
-		var component = missile1.gameObject.GetComponent<AttackItem>();
-		_missileCopy.gameObject.GetComponent<AttackItem>().Init(component.GetId(), component.GetCount(), component.GetIcon(), false);
+		var attackItem = missile1.gameObject.GetComponent<AttackItem>();
+		_missileCopy.gameObject.GetComponent<AttackItem>().Init(attackItem.GetId(), attackItem.GetCount(), attackItem.GetIcon(), false);
 		_missileCopy.gameObject.GetComponent<AttackItem>().AddTooltipAc(ShowTooltip);
 		_missileCopy.gameObject.GetComponent<AttackItem>().AddReleaseAc(ReleaseTooltip);
 	}

@@ -64,19 +64,19 @@ public class UIGuidance6 : UIBaseWindow
 		
 		// Item2 from the real attack table is cloned above the window so only that slot can be
 		// clicked during this step.
-		Transform toooloo = GameObject.Find("BottomLeft/AttackItem/Table/Item2").transform;
-		_militaryCopy = Instantiate(toooloo) as Transform;
-		_militaryCopy.parent = toooloo.parent;
+		Transform item2 = GameObject.Find("BottomLeft/AttackItem/Table/Item2").transform;
+		_militaryCopy = Instantiate(item2) as Transform;
+		_militaryCopy.parent = item2.parent;
 
-		_militaryCopy.localPosition = toooloo.localPosition;
-		_militaryCopy.localRotation = toooloo.localRotation;
-		_militaryCopy.localScale = toooloo.localScale;
+		_militaryCopy.localPosition = item2.localPosition;
+		_militaryCopy.localRotation = item2.localRotation;
+		_militaryCopy.localScale = item2.localScale;
 		_militaryCopy.parent = transform;
 		
-		var AttackItem = toooloo.gameObject.GetComponent<AttackItem>();
+		var attackItem = item2.gameObject.GetComponent<AttackItem>();
 		
 		var listener = UIBtnListener.Get(_militaryCopy.gameObject);
-	    listener.SetClickListener(BtnClick, AttackItem.GetId());
+	    listener.SetClickListener(BtnClick, attackItem.GetId());
 	}
 	
 	void BtnClick(GameObject obj, int param)
