@@ -18,21 +18,21 @@ public class ToolFile
 		Dictionary<object, TemplateCastleMap> table = CSVManager.GetInstance().GetCsv<TemplateCastleMap>();
 		table[map.id] = map;
 		FieldInfo[] fields = typeof(TemplateCastleMap).GetFields();
-		StringBuilder text = new StringBuilder();
+		StringBuilder csv = new StringBuilder();
 		for (int i = 0; i < fields.Length; i++)
 		{
-			text.Append(i == 0 ? string.Empty : ",").Append(fields[i].Name);
+			csv.Append(i == 0 ? string.Empty : ",").Append(fields[i].Name);
 		}
-		text.AppendLine();
+		csv.AppendLine();
 		foreach (TemplateCastleMap row in table.Values)
 		{
 			for (int i = 0; i < fields.Length; i++)
 			{
-				text.Append(i == 0 ? string.Empty : ",").Append(Convert.ToString(fields[i].GetValue(row)));
+				csv.Append(i == 0 ? string.Empty : ",").Append(Convert.ToString(fields[i].GetValue(row)));
 			}
-			text.AppendLine();
+			csv.AppendLine();
 		}
 		Directory.CreateDirectory(Application.persistentDataPath);
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, "TemplateCastleMap.csv"), text.ToString());
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, "TemplateCastleMap.csv"), csv.ToString());
 	}
 }

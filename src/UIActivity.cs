@@ -162,10 +162,10 @@ public class UIActivity : UIBaseWindow {
 	{
 		_typeList.ApplyAllItem((TypeItem Tab)=>{Tab.SetSelect(false);});
 
-		TypeItem obj = gameObj.GetComponent<TypeItem>();
-		obj.SetSelect (true);
+		TypeItem item = gameObj.GetComponent<TypeItem>();
+		item.SetSelect (true);
 
-		LevelClick(obj.GetId());
+		LevelClick(item.GetId());
 	}
 
 	public void AnimationFinsh()

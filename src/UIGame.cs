@@ -72,25 +72,25 @@ public class UIGame : UIBaseWindow
     public void StartGame()
     {
         TemplateCastleMap templateCastleMapData;
-        int stamina, stamina2, castleMapID;
-        // stamina is what gets deducted. stamina2 adds the win cost and is the amount required up
-        // front.
+        int stamina, requiredStamina, castleMapID;
+        // stamina is what gets deducted. requiredStamina adds the win cost and is the amount
+        // required up front.
         castleMapID = int.Parse(ModelBattlefield.Instance.CurMapID);
         templateCastleMapData = Core.CSV.CSVManager.GetInstance().GetData<TemplateCastleMap>(castleMapID);
         stamina = templateCastleMapData.deductStamina;
-        stamina2 = templateCastleMapData.deductStamina + templateCastleMapData.deductStaminaByWin;
+        requiredStamina = templateCastleMapData.deductStamina + templateCastleMapData.deductStaminaByWin;
         // While an activity manager exists, the activity config replaces both map-table costs.
         if (ManagerActivity.Instance)
         {
             stamina = ActivityConfig.Instance().getInt(ToolSingleton<ManagerGameState>.Instance.LevelType, ToolSingleton<ManagerGameState>.Instance.DifficultType, "stamina");
-            stamina2 = stamina + ActivityConfig.Instance().getInt(ToolSingleton<ManagerGameState>.Instance.LevelType, ToolSingleton<ManagerGameState>.Instance.DifficultType, "staminaByWin");
+            requiredStamina = stamina + ActivityConfig.Instance().getInt(ToolSingleton<ManagerGameState>.Instance.LevelType, ToolSingleton<ManagerGameState>.Instance.DifficultType, "staminaByWin");
         }
         
         int curStaminaKey = 55001;
         int currentStamina = PlayerPrefs.GetInt(curStaminaKey.ToString(),0);
         // When stamina is short, the exchange offer is raised with the configured amount, and
         // nothing is deducted or started.
-        if(currentStamina < stamina2)
+        if(currentStamina < requiredStamina)
         {
             NotifyManager.RaiseEvent(EventTypes.StaminaExchange, StaminaConfig.Instance().getInt("staminaCount"));
             return;

@@ -281,10 +281,10 @@ public class UIMilitaryUpgrade : UIBaseWindow
                     {
                         curHasDiamond -= (int)needDiamond;
                         PlayerPrefs.SetInt(diamondId.ToString(), curHasDiamond);
-                        UITopbar diamondCount = (UITopbar)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_TopBar);
-                        if (diamondCount)
+                        UITopbar topbar = (UITopbar)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_TopBar);
+                        if (topbar)
                         {
-                            diamondCount.SetDiamondCount(curHasDiamond);
+                            topbar.SetDiamondCount(curHasDiamond);
                         }
 
                         // Resources on hand are spent down to zero and diamonds cover the rest, so
