@@ -92,7 +92,7 @@ public class UIGuidance11 : UIBaseWindow
 		for (int i = 0; i < militoryListCopy.childCount; i++)
 		{
 			UnityEngine.Transform child = militoryListCopy.GetChild(i);
-			UnityEngine.Vector3 localPosition = new UnityEngine.Vector3(grid.cellWidth * (float)column, (0f - grid.cellHeight) * (float)row, 0f);
+			UnityEngine.Vector3 localPosition = new UnityEngine.Vector3(grid.cellWidth * column, -grid.cellHeight * row, 0f);
 			AttackSelect attackSelect = child.gameObject.GetComponent<AttackSelect>();
 			if (attackSelect.GetId() == id)
 			{

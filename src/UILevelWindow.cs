@@ -181,7 +181,7 @@ public class UILevelWindow : UIBaseWindow
         }
         // The scroll position is the fraction of levels reached. For example, ActiveLevel 5 of 20
         // items gives 0.25.
-        _scrollBar.value = ((float)ToolSingleton<LevelManager>.Instance.ActiveLevel / (float)itemlist.Length);
+        _scrollBar.value = ((float)ToolSingleton<LevelManager>.Instance.ActiveLevel / itemlist.Length);
 
         _allStar.text = allStar.ToString();
     }
