@@ -212,12 +212,12 @@ public class UIActivityResult : UIBaseWindow,IWindowAnimation
 
 		// 耐力减去胜利获取
 
-		int resultStamina = 55001;
-		int oldStamina = PlayerPrefs.GetInt(resultStamina.ToString(),0);
+		int staminaKey = 55001;
+		int oldStamina = PlayerPrefs.GetInt(staminaKey.ToString(),0);
 
 		oldStamina -= ActivityConfig.Instance().getInt(ToolSingleton<ManagerGameState>.Instance.LevelType,
 		                                               ToolSingleton<ManagerGameState>.Instance.DifficultType,
 		                                               "staminaByWin");
-		PlayerPrefs.SetInt(resultStamina.ToString(),oldStamina);
+		PlayerPrefs.SetInt(staminaKey.ToString(),oldStamina);
 	}
 }
