@@ -16,8 +16,8 @@ public class StaminaUpdate : MonoBehaviour
     {
 		// The cap is the configured base plus a saved bonus, which defaults to 0 when no bonus has
 		// been saved.
-		_maxStamina = PlayerPrefs.GetInt(55000.ToString(),0) + StaminaConfig.Instance().getInt("max");
-		int curStaminaKey = 55001;
+		_maxStamina = PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_MaxStamina).ToString(),0) + StaminaConfig.Instance().getInt("max");
+		int curStaminaKey = (int)ShopItemID.ShopItem_Stamina;
 		int currentStamina = PlayerPrefs.GetInt(curStaminaKey.ToString(),0);
 		string oldTime = PlayerPrefs.GetString("StaminaTime","0");
 		// The refill clock restarts when no timestamp exists or stamina is full, so regeneration
@@ -33,7 +33,7 @@ public class StaminaUpdate : MonoBehaviour
 
 	void Update()
 	{
-		int curStaminaKey = 55001;
+		int curStaminaKey = (int)ShopItemID.ShopItem_Stamina;
 		int currentStamina = PlayerPrefs.GetInt(curStaminaKey.ToString(),0);
 		bool isActivity = currentStamina < _maxStamina;
 		_curTime.transform.gameObject.SetActive(isActivity);

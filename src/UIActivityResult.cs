@@ -212,7 +212,7 @@ public class UIActivityResult : UIBaseWindow,IWindowAnimation
 
 		// 耐力减去胜利获取
 
-		int staminaKey = 55001;
+		int staminaKey = (int)ShopItemID.ShopItem_Stamina;
 		int oldStamina = PlayerPrefs.GetInt(staminaKey.ToString(),0);
 
 		oldStamina -= ActivityConfig.Instance().getInt(ToolSingleton<ManagerGameState>.Instance.LevelType,

@@ -86,7 +86,7 @@ public class UIGame : UIBaseWindow
             requiredStamina = stamina + ActivityConfig.Instance().getInt(ToolSingleton<ManagerGameState>.Instance.LevelType, ToolSingleton<ManagerGameState>.Instance.DifficultType, "staminaByWin");
         }
         
-        int curStaminaKey = 55001;
+        int curStaminaKey = (int)ShopItemID.ShopItem_Stamina;
         int currentStamina = PlayerPrefs.GetInt(curStaminaKey.ToString(),0);
         // When stamina is short, the exchange offer is raised with the configured amount, and
         // nothing is deducted or started.

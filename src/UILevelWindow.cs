@@ -136,7 +136,7 @@ public class UILevelWindow : UIBaseWindow
 
         // Only a stored value of exactly 2 hides the first-recharge button. Missing or any other
         // value keeps it visible.
-        _btnFirstRecharge.SetActive(!(PlayerPrefs.GetInt("FirstRecharge",0)==2));
+        _btnFirstRecharge.SetActive(!(PlayerPrefs.GetInt("FirstRecharge",0)==(int)FirstRechargeType.RT_AlReadyGetReward));
         // The VIP button is shown only while the VIP pref is 0 or unset.
         _btnVip.SetActive(PlayerPrefs.GetInt("VIP",0)==0);
 
@@ -207,7 +207,7 @@ public class UILevelWindow : UIBaseWindow
             // with the unlock value.
             if(currentLevel<maxLevel && ToolSingleton<LevelManager>.Instance.ActiveLevel+1>=unlockLevel)
             {
-                int ownGold = PlayerPrefs.GetInt(50001.ToString(), 0);
+                int ownGold = PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Money).ToString(), 0);
                 int ownStuff = PlayerPrefs.GetInt(stuffId.ToString(), 0);
                 if (ownGold >= goldCount && ownStuff >= stuffCount)
                 { 

@@ -34,11 +34,11 @@ public class UILottery : UIBaseWindow, IWindowAnimation
 		// Keys are reward ids; OnFinish updates the counter of a prize that has one here (the
 		// bombs and diamonds have none on this window).
 		_numList = new Dictionary<int, UpdateNum>();
-		_numList.Add(50001, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Gold"));
-		_numList.Add(55001, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stamina"));
-		_numList.Add(50002, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stuff1"));
-		_numList.Add(50003, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stuff2"));
-		_numList.Add(50004, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stuff3"));
+		_numList.Add((int)ShopItemID.ShopItem_Money, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Gold"));
+		_numList.Add((int)ShopItemID.ShopItem_Stamina, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stamina"));
+		_numList.Add((int)ShopItemID.ShopItem_Stuff1, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stuff1"));
+		_numList.Add((int)ShopItemID.ShopItem_Stuff2, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stuff2"));
+		_numList.Add((int)ShopItemID.ShopItem_Stuff3, GameUtility.FindDeepChild<UpdateNum>(gameObject, "Top right/Stuff3"));
 
 		_itemList = new List<LotteryItem>();
 		gameObject.GetComponentsInChildren(_itemList);
@@ -175,7 +175,7 @@ public class UILottery : UIBaseWindow, IWindowAnimation
 		Debug.Log(string.Format("获得：{0},数量：{1}", LotteryConfig.Instance().get(_index, "name"), (int)curCount));
 		count += (int)curCount;
 		PlayerPrefs.SetInt(id.ToString(), count);
-		if (id == 50001)
+		if (id == (int)ShopItemID.ShopItem_Money)
 		{
 			// Only gold notifies other screens; other rewards update only this window's counters.
 			NotifyManager.RaiseEvent(EventTypes.GoldUpdate);

@@ -32,7 +32,7 @@ public class UIMainMenu : UIBaseWindow
             //第一次进入时粮草设为上限
             if (ToolSingleton<LevelManager>.Instance.ActiveLevel == 0)
             {
-                PlayerPrefs.SetInt(55001.ToString(), StaminaConfig.Instance().getInt("max"));
+                PlayerPrefs.SetInt(((int)ShopItemID.ShopItem_Stamina).ToString(), StaminaConfig.Instance().getInt("max"));
             }
 		};
 		btnEdit.SetActive(true);

@@ -185,7 +185,7 @@ public class UIMilitaryUpgrade : UIBaseWindow
         int stuffId = int.Parse(curData[TemplateMilitary.Instance().getTypeNum("itemId")]);
         // Material Ids start at 50001 (gold), so subtracting 50001 gives the StuffExchange row,
         // with row 0 being gold.
-        _militaryIcon.spriteName = StuffExchange.Instance().get(stuffId - 50001, "attackIcon");
+        _militaryIcon.spriteName = StuffExchange.Instance().get(stuffId - (int)ShopItemID.ShopItem_Money, "attackIcon");
 
         _upgradePrefab.SetActive(true);
         // _skeletonDataList is indexed by the offset from the first soldier Id, so its order must
@@ -237,11 +237,11 @@ public class UIMilitaryUpgrade : UIBaseWindow
         {
             // The diamond cost of missing material is the shortfall times the material's ratio,
             // e.g. 3 missing at ratio 2.5 gives 7.5.
-            float needNum = (needStuffCount - allStuffCount) * StuffExchange.Instance().getFloat(stuffId - 50001, "ratio");
+            float needNum = (needStuffCount - allStuffCount) * StuffExchange.Instance().getFloat(stuffId - (int)ShopItemID.ShopItem_Money, "ratio");
             needDiamond += needNum;
         }
 
-        int allGoldCount = PlayerPrefs.GetInt(50001.ToString(), 0);
+        int allGoldCount = PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Money).ToString(), 0);
         int needGoldCount = TemplateMilitary.Instance().getInt(_curSelId, curLevel, "goldCount");
         if (allGoldCount < needGoldCount)
         {
@@ -259,12 +259,12 @@ public class UIMilitaryUpgrade : UIBaseWindow
             {
                 needDiamond = 1;
             }
-            string icon = StuffExchange.Instance().get(stuffId - 50001, "icon");
+            string icon = StuffExchange.Instance().get(stuffId - (int)ShopItemID.ShopItem_Money, "icon");
             // Shortfall counts passed here can be negative when only one resource is short; the
             // cost shown is the rounded diamond total.
             UIManager.GetInstance().ShowDiamondExchange(needStuffCount - allStuffCount, needGoldCount - allGoldCount, (int)needDiamond, icon, delegate(GameObject obj)
                 {
-                    int diamondId = 50000;
+                    int diamondId = (int)ShopItemID.ShopItem_Diamond;
                     // The diamond balance is read when the player confirms, not when the dialog
                     // opened, so spending elsewhere in between is accounted for.
                     int curHasDiamond = PlayerPrefs.GetInt(diamondId.ToString());
@@ -293,7 +293,7 @@ public class UIMilitaryUpgrade : UIBaseWindow
                         PlayerPrefs.SetInt(stuffId.ToString(), left < 0 ? 0 : left);
 
                         left = allGoldCount - needGoldCount;
-                        PlayerPrefs.SetInt(50001.ToString(), left < 0 ? 0 : left);
+                        PlayerPrefs.SetInt(((int)ShopItemID.ShopItem_Money).ToString(), left < 0 ? 0 : left);
                         NotifyManager.RaiseEvent(EventTypes.GoldUpdate);
                         UpgradeSucceed();
                     }
@@ -305,7 +305,7 @@ public class UIMilitaryUpgrade : UIBaseWindow
             PlayerPrefs.SetInt(stuffId.ToString(), left < 0 ? 0 : left);
 
             left = allGoldCount - needGoldCount;
-            PlayerPrefs.SetInt(50001.ToString(), left < 0 ? 0 : left);
+            PlayerPrefs.SetInt(((int)ShopItemID.ShopItem_Money).ToString(), left < 0 ? 0 : left);
             NotifyManager.RaiseEvent(EventTypes.GoldUpdate);
             UpgradeSucceed();
         }
@@ -390,7 +390,7 @@ public class UIMilitaryUpgrade : UIBaseWindow
             _rightDefense.text = "+" + addDefend.ToString();
 
             int stuffId = TemplateMilitary.Instance().getInt(_curSelId, curLevel, "itemId");
-            _stuffIcon.spriteName = StuffExchange.Instance().get(stuffId - 50001, "icon");
+            _stuffIcon.spriteName = StuffExchange.Instance().get(stuffId - (int)ShopItemID.ShopItem_Money, "icon");
             _stuffCount.text = TemplateMilitary.Instance().get(_curSelId, curLevel, "itemCount");
 
             _goldCount.text = TemplateMilitary.Instance().get(_curSelId, curLevel, "goldCount");
@@ -414,9 +414,9 @@ public class UIMilitaryUpgrade : UIBaseWindow
     public void UpdateAllStuffCount()
     {
         // Items 50002 to 50004 are the three materials shown in the top bar.
-        _allStuff1.SetCount(PlayerPrefs.GetInt(50002.ToString(), 0));
-        _allStuff2.SetCount(PlayerPrefs.GetInt(50003.ToString(), 0));
-        _allStuff3.SetCount(PlayerPrefs.GetInt(50004.ToString(), 0));
+        _allStuff1.SetCount(PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Stuff1).ToString(), 0));
+        _allStuff2.SetCount(PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Stuff2).ToString(), 0));
+        _allStuff3.SetCount(PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Stuff3).ToString(), 0));
 
         _mObjList.ApplyAllItem(delegate(GameObject item)
         {
