@@ -99,7 +99,7 @@ public class UIActivityResult : UIBaseWindow,IWindowAnimation
         });
 	}
 
-	public override void HideWindow (System.Action action)
+	public override void HideWindow (Action action)
 	{
 		// Locks input while the exit tween plays and unlocks in its completion callback.
 		IsLock = true;

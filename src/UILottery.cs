@@ -97,7 +97,7 @@ public class UILottery : UIBaseWindow, IWindowAnimation
 		});
 	}
 	
-	public override void HideWindow(System.Action action)
+	public override void HideWindow(Action action)
 	{
 		IsLock = true;
 		UIManager.GetInstance().ShowWindow(WindowID.WindowID_TopBar, null);
