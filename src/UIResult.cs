@@ -135,8 +135,8 @@ public class UIResult : UIBaseWindow, IWindowAnimation
 		// does not show twice.
 		if (ModelBattlefield.Instance.modelCastle.RoomCoreDestory)
         {
-            Transform targetCopy = GameObject.Find("TopRight/GameTarget").transform;
-            _gameTargetCopy = Instantiate(targetCopy) as Transform;
+            Transform hudTarget = GameObject.Find("TopRight/GameTarget").transform;
+            _gameTargetCopy = Instantiate(hudTarget) as Transform;
             _gameTargetCopy.parent = _gameTarget;
             _gameTargetCopy.localPosition = Vector3.zero;
             _gameTargetCopy.localRotation = _gameTarget.localRotation;

@@ -81,8 +81,8 @@ public class UIShop : UIBaseWindow, IWindowAnimation
 
 	private void BtnClick (GameObject gameObj,int param)
 	{
-		this._mObjList.ApplyAllItem ((ShopTab) => {
-			ShopTab.GetComponent<ShopTab> ().Selected (false);
+		this._mObjList.ApplyAllItem ((tab) => {
+			tab.GetComponent<ShopTab> ().Selected (false);
 		});
 		ShopTab item= gameObj.GetComponent<ShopTab>();
 		item.Selected (true);

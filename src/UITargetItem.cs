@@ -102,21 +102,21 @@ public class UITargetItem : MonoBehaviour
 			}
 		case GameTarget.GT_Item_Count_Limit:
 		{
-			TemplateMissile unit = CSVManager.GetInstance().GetData<TemplateMissile>(param1);
-			if (unit != null)
+			TemplateMissile missile = CSVManager.GetInstance().GetData<TemplateMissile>(param1);
+			if (missile != null)
 			{
 			return string.Format(
-                "限制使用{0}数量", unit.name);
+                "限制使用{0}数量", missile.name);
 			}
 				break;
 		}
 		case GameTarget.GT_Item_Use_Limit:
 		{
-			TemplateMissile unit = CSVManager.GetInstance().GetData<TemplateMissile>(param1);
-			if (unit != null)
+			TemplateMissile missile = CSVManager.GetInstance().GetData<TemplateMissile>(param1);
+			if (missile != null)
 			{
 			return string.Format(
-                "使用{0}数量", unit.name);
+                "使用{0}数量", missile.name);
 			}
 				break;
 		}

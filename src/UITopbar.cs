@@ -42,9 +42,9 @@ public class UITopbar : UIBaseWindow
 		};
 		UIEventListener.Get (_btnAddStamina).onClick = (GameObject a) => {
 			int maxValue=PlayerPrefs.GetInt( 55000.ToString(),0) + StaminaConfig.Instance().getInt("max");
-			int staminaCount=55001;
-			int _crt=PlayerPrefs.GetInt(staminaCount.ToString(),0);
-			if(_crt>= maxValue )
+			int staminaKey=55001;
+			int current=PlayerPrefs.GetInt(staminaKey.ToString(),0);
+			if(current>= maxValue )
 				return;
 			Core.MVC.NotifyManager.RaiseEvent (EventTypes.StaminaExchange, StaminaConfig.Instance().getInt("staminaCount"));
 		};
