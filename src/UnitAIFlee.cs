@@ -25,14 +25,14 @@ public class UnitAIFlee : UnitAIBase
 
 	void Update()
 	{
-		float left = _fleePos.x - transform.position.x;
+		float remaining = _fleePos.x - transform.position.x;
 		float step = _speed * Time.deltaTime;
-		if (Mathf.Abs(left) <= step)
+		if (Mathf.Abs(remaining) <= step)
 		{
-			_controller.Move(Vector3.right * left);
+			_controller.Move(Vector3.right * remaining);
 			JobFinished(1);
 			return;
 		}
-		_controller.Move(Vector3.right * Mathf.Sign(left) * step);
+		_controller.Move(Vector3.right * Mathf.Sign(remaining) * step);
 	}
 }
