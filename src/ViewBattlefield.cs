@@ -50,12 +50,12 @@ public class ViewBattlefield : View
 
         // A missing castle view returns only after the military units have already received
         // GameOver.
-        ViewCastle viewCasetle = _objCastle.GetComponent<ViewCastle>();
-        if (null == viewCasetle)
+        ViewCastle viewCastle = _objCastle.GetComponent<ViewCastle>();
+        if (null == viewCastle)
         {
             return;
         }
-        viewUnits = viewCasetle.gameObject.GetComponentsInChildren<ViewUnit>();
+        viewUnits = viewCastle.gameObject.GetComponentsInChildren<ViewUnit>();
         foreach (var item in viewUnits)
         {
             item.GameOver();
@@ -120,8 +120,8 @@ public class ViewBattlefield : View
             return Vector3.zero;
         }
 
-        ViewRoom[] viewUnits = viewCastle.gameObject.GetComponentsInChildren<ViewRoom>();
-        foreach (var item in viewUnits)
+        ViewRoom[] viewRooms = viewCastle.gameObject.GetComponentsInChildren<ViewRoom>();
+        foreach (var item in viewRooms)
         {
             if (null == item.MyModel as ModelRoom)
             {

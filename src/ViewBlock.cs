@@ -173,19 +173,19 @@ public class ViewBlock : View
             // Ends the hit flash by putting each renderer's copy back to white while keeping its
             // texture.
             _showTime = 268435456f;
-            MeshRenderer[] list = GetComponentsInChildren<MeshRenderer>();
+            MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
 
-            for (int index = 0; index < list.Length; index++)
+            for (int index = 0; index < renderers.Length; index++)
             {
-                if (list[index].sharedMaterial == null)
+                if (renderers[index].sharedMaterial == null)
                 {
                     continue;
                 }
-                Texture temp = list[index].sharedMaterial.mainTexture;
-                if (list[index].sharedMaterial.shader != mat.shader)
-                    list[index].sharedMaterial = new Material(mat);
-                list[index].sharedMaterial.color = Color.white;
-                list[index].sharedMaterial.mainTexture = temp;
+                Texture texture = renderers[index].sharedMaterial.mainTexture;
+                if (renderers[index].sharedMaterial.shader != mat.shader)
+                    renderers[index].sharedMaterial = new Material(mat);
+                renderers[index].sharedMaterial.color = Color.white;
+                renderers[index].sharedMaterial.mainTexture = texture;
             }
         }
     }
@@ -202,19 +202,19 @@ public class ViewBlock : View
     {
         _showTime = Time.time;
 
-        MeshRenderer[] list = GetComponentsInChildren<MeshRenderer>();
+        MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
 
-        for(int index = 0;index < list.Length;index++)
+        for(int index = 0;index < renderers.Length;index++)
         {
-            if (list[index].sharedMaterial == null)
+            if (renderers[index].sharedMaterial == null)
             {
                 continue;
             }
-            Texture temp = list[index].sharedMaterial.mainTexture;
-            if (list[index].sharedMaterial.shader != mat.shader)
-                list[index].sharedMaterial = new Material(mat);
-            list[index].sharedMaterial.color=Color.red;
-            list[index].sharedMaterial.mainTexture = temp;
+            Texture texture = renderers[index].sharedMaterial.mainTexture;
+            if (renderers[index].sharedMaterial.shader != mat.shader)
+                renderers[index].sharedMaterial = new Material(mat);
+            renderers[index].sharedMaterial.color=Color.red;
+            renderers[index].sharedMaterial.mainTexture = texture;
         }
     }
 }

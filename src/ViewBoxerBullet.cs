@@ -57,17 +57,17 @@ public class ViewBoxerBullet : Core.MVC.View
 			dir.Normalize();
 
 
-			var tmpDistance = this._distance;
-			var resultPos = _target.transform.position + dir * tmpDistance;
+			var pushDistance = this._distance;
+			var resultPos = _target.transform.position + dir * pushDistance;
 			RaycastHit raycastHit;
-			var tmpPos = _target.transform.position;
-			tmpPos.y++;
+			var rayStart = _target.transform.position;
+			rayStart.y++;
 			// The cast starts 1 unit above the target. A hit shortens the push to 1 unit before
 			// the obstacle. For example, distance 5 with a hit 3 away pushes 2.
-			if (Physics.Raycast(tmpPos, dir, out raycastHit,this._distance,196608)) 
+			if (Physics.Raycast(rayStart, dir, out raycastHit,this._distance,196608)) 
 			{
-				tmpDistance = Vector3.Distance(raycastHit.point, _target.transform.position) -1;
-			    resultPos = _target.transform.position + dir * tmpDistance;
+				pushDistance = Vector3.Distance(raycastHit.point, _target.transform.position) -1;
+			    resultPos = _target.transform.position + dir * pushDistance;
 				if (dir.x == -1)
 				{
 					if (resultPos.x < raycastHit.point.x + 1)
@@ -90,7 +90,7 @@ public class ViewBoxerBullet : Core.MVC.View
 				NotifyManager.RaiseEvent (EventTypes.UnitBeAttacked, model, (_myModel as ModelBullet).damage);
 			}
 				
-			NotifyManager.RaiseEvent(EventTypes.UnitBeRepel,model,tmpDistance,(int)dir.x);
+			NotifyManager.RaiseEvent(EventTypes.UnitBeRepel,model,pushDistance,(int)dir.x);
 		}
 
 		// The bullet is hidden now and reclaimed after 1 second so its effect can finish.

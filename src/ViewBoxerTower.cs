@@ -10,8 +10,8 @@ public class ViewBoxerTower : ViewDefense
 		
 		// The search and attack components are fetched from the core object and handed to it
 		// together.
-		DefenseAIBoxerSearch aiArcherSearch = theCore.gameObject.Get<DefenseAIBoxerSearch>(false);
-		DefenseAIBoxerAttack aiArcherAttack = theCore.gameObject.Get<DefenseAIBoxerAttack>(false);
-		theCore.InitAI (aiArcherSearch, aiArcherAttack);
+		DefenseAIBoxerSearch aiBoxerSearch = theCore.gameObject.Get<DefenseAIBoxerSearch>(false);
+		DefenseAIBoxerAttack aiBoxerAttack = theCore.gameObject.Get<DefenseAIBoxerAttack>(false);
+		theCore.InitAI (aiBoxerSearch, aiBoxerAttack);
 	}
 }

@@ -13,25 +13,25 @@ public class ViewCastle : View
 
         (model as ModelCastle).modelRoomList.ApplyAllItem(item =>
         {
-            GameObject ojb = AssetPrefabFactory.Instance.GetAsset(item.prefabPath);
-            ojb.transform.parent = this.transform;
-            ViewRoom viewRoom = ojb.GetComponent<ViewRoom>();
+            GameObject roomObj = AssetPrefabFactory.Instance.GetAsset(item.prefabPath);
+            roomObj.transform.parent = this.transform;
+            ViewRoom viewRoom = roomObj.GetComponent<ViewRoom>();
             viewRoom.Init(item);
         });
 
         (model as ModelCastle).modelDefenseList.ApplyAllItem(item =>
         {
-            GameObject ojb = AssetPrefabFactory.Instance.GetAsset(item.prefabPath);
-            ojb.transform.parent = this.transform;
-            ViewBuilding viewBuilding = ojb.GetComponent<ViewBuilding>();
+            GameObject buildingObj = AssetPrefabFactory.Instance.GetAsset(item.prefabPath);
+            buildingObj.transform.parent = this.transform;
+            ViewBuilding viewBuilding = buildingObj.GetComponent<ViewBuilding>();
             viewBuilding.Init(item);
         });
 
         (model as ModelCastle).modelMilitoryList.ApplyAllItem(item =>
         {
-            GameObject ojb = AssetPrefabFactory.Instance.GetAsset(item.PrefabPath);
-            ojb.transform.parent = this.transform;
-            ViewUnit viewUnit = ojb.GetComponent<ViewUnit>();
+            GameObject unitObj = AssetPrefabFactory.Instance.GetAsset(item.PrefabPath);
+            unitObj.transform.parent = this.transform;
+            ViewUnit viewUnit = unitObj.GetComponent<ViewUnit>();
             viewUnit.Init(item);
         });
 
@@ -49,12 +49,12 @@ public class ViewCastle : View
 
         ModelBattlefield.Instance.modelGrid.GetIsNonemptyGridAroundAll().ApplyAllItem(item =>
         {
-            GameObject ojb = AssetPrefabFactory.Instance.GetAsset("Indicator/Prefab/NonemptyGridAround");
-            ojb.transform.parent = this.transform;
-            ojb.transform.position = item.Value;
+            GameObject indicator = AssetPrefabFactory.Instance.GetAsset("Indicator/Prefab/NonemptyGridAround");
+            indicator.transform.parent = this.transform;
+            indicator.transform.position = item.Value;
             // Each indicator returns itself to the pool after time seconds, which matches the
             // HideNonemptyGridAround timer.
-            AssetPrefabFactory.Instance.ReclaimAsset("Indicator/Prefab/NonemptyGridAround", ojb, time);
+            AssetPrefabFactory.Instance.ReclaimAsset("Indicator/Prefab/NonemptyGridAround", indicator, time);
         });
 
         _isShow = true;

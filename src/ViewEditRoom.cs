@@ -56,25 +56,25 @@ public class ViewEditRoom : View
 
 		// Every renderer is swapped onto its own copy of the material with its texture kept, so
 		// the colour changes tint each of them.
-		MeshRenderer[] sprites = this.GetComponentsInChildren<MeshRenderer>();
-		for (int i = 0; i < sprites.Length; i++)
+		MeshRenderer[] renderers = this.GetComponentsInChildren<MeshRenderer>();
+		for (int i = 0; i < renderers.Length; i++)
 	    {
-		    if (sprites[i].sharedMaterial == null)
+		    if (renderers[i].sharedMaterial == null)
 		    {
 			    continue;
 		    }
-		    Texture tmpTexture = sprites[i].sharedMaterial.mainTexture;
-			if (sprites[i].sharedMaterial.shader != mat.shader)
-				sprites[i].sharedMaterial = new Material(mat);
+		    Texture texture = renderers[i].sharedMaterial.mainTexture;
+			if (renderers[i].sharedMaterial.shader != mat.shader)
+				renderers[i].sharedMaterial = new Material(mat);
 		    if (!canChoose)
 		    {
-				sprites[i].sharedMaterial.color = Color.red;
+				renderers[i].sharedMaterial.color = Color.red;
 		    }
 		    else
 			{
-				sprites[i].sharedMaterial.color = Color.white;
+				renderers[i].sharedMaterial.color = Color.white;
 		    }
-			sprites[i].sharedMaterial.mainTexture = tmpTexture;
+			renderers[i].sharedMaterial.mainTexture = texture;
 	    }
     }
 

@@ -8,8 +8,8 @@ public class ViewHailstoneTower : ViewDefense
 		base.Init (model);
 		theCore.Init ((model as ModelDefense).theCore);
 		// The hailstone search and attack components are paired on the core object.
-		DefenseAIHailstoneSearch aiArcherSearch = theCore.gameObject.Get<DefenseAIHailstoneSearch>(false);
-		DefenseAIHailstoneAttack aiArcherAttack = theCore.gameObject.Get<DefenseAIHailstoneAttack>(false);
-		theCore.InitAI (aiArcherSearch, aiArcherAttack);
+		DefenseAIHailstoneSearch aiHailstoneSearch = theCore.gameObject.Get<DefenseAIHailstoneSearch>(false);
+		DefenseAIHailstoneAttack aiHailstoneAttack = theCore.gameObject.Get<DefenseAIHailstoneAttack>(false);
+		theCore.InitAI (aiHailstoneSearch, aiHailstoneAttack);
 	}
 }

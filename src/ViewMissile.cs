@@ -71,9 +71,9 @@ public class ViewMissile : View
 		else if (ManagerActivity.Instance) ManagerActivity.Instance.EnableShake();
 
 		string effectPath = (_myModel as ModelMissile).EffectPath;
-		GameObject gm = ToolSingleton<Core.Asset.AssetPrefabFactory>.Instance.GetAsset(effectPath);
-		gm.transform.position = transform.position;
-		ToolSingleton<Core.Asset.AssetPrefabFactory>.Instance.ReclaimAsset(effectPath, gm, 1f);
+		GameObject effect = ToolSingleton<Core.Asset.AssetPrefabFactory>.Instance.GetAsset(effectPath);
+		effect.transform.position = transform.position;
+		ToolSingleton<Core.Asset.AssetPrefabFactory>.Instance.ReclaimAsset(effectPath, effect, 1f);
 		// The missile object is reclaimed 0.5 seconds after its 1 second explosion effect.
 		ToolSingleton<Core.Asset.AssetPrefabFactory>.Instance.ReclaimAsset((_myModel as ModelMissile).PrefabPath, gameObject, 1.5f);
 		NotifyManager.RaiseEvent(EventTypes.MissileExplode, transform.position, _myModel);
