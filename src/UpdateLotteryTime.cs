@@ -49,6 +49,6 @@ public class UpdateLotteryTime : MonoBehaviour
 		// case.
 		var min = count / 60;
 		var sec = count % 60;
-		_time.text = ((int)min).ToString("D2") + ":" + sec.ToString("D2");
+		_time.text = min.ToString("D2") + ":" + sec.ToString("D2");
 	}
 }

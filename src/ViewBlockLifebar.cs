@@ -50,7 +50,7 @@ public class ViewBlockLifebar : View
             gameObject.SetActive(false);
             return;
         }
-        _blood.value = (float)currHp / (float)_maxLife;
+        _blood.value = currHp / _maxLife;
     }
 
     private void BindEventHandler()
