@@ -24,8 +24,8 @@ public class ViewBombBlock : ViewBlock
         _bombAttack = aiAttack;
         ModelCoreDefense model = _myModel as ModelCoreDefense;
 
-        // 1024 is the layer mask for the search overlap sphere.
-        _bombSearch.Init(firePos, model.searchRadius, model.attackInterval, 1024);
+        // The search overlap sphere looks on the Military layer.
+        _bombSearch.Init(firePos, model.searchRadius, model.attackInterval, (int)Layers.Military);
         _bombAttack.Init(firePos, model.modelBullet, model.searchRadius, model.attackInterval, model.attackHeight);
         _bombSearch.AddFinishAction(SearchFinish);
         _bombAttack.AddFinishAction(AttackFinish);

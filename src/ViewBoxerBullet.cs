@@ -64,7 +64,7 @@ public class ViewBoxerBullet : Core.MVC.View
 			rayStart.y++;
 			// The cast starts 1 unit above the target. A hit shortens the push to 1 unit before
 			// the obstacle. For example, distance 5 with a hit 3 away pushes 2.
-			if (Physics.Raycast(rayStart, dir, out raycastHit,this._distance,196608)) 
+			if (Physics.Raycast(rayStart, dir, out raycastHit,this._distance,(int)(Layers.RoomWall | Layers.Obstacle))) 
 			{
 				pushDistance = Vector3.Distance(raycastHit.point, _target.transform.position) -1;
 			    resultPos = _target.transform.position + dir * pushDistance;

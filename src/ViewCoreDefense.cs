@@ -22,7 +22,7 @@ public class ViewCoreDefense : ViewBlock
         _aiAttack = aiAttack;
 
         ModelCoreDefense model = _myModel as ModelCoreDefense;
-        (_aiSearch as DefenseAISearch).Init(firePos, model.searchRadius, model.attackInterval,1024);
+        (_aiSearch as DefenseAISearch).Init(firePos, model.searchRadius, model.attackInterval,(int)Layers.Military);
         (_aiAttack as DefenseAIAttack).Init(firePos, model.modelBullet, model.searchRadius, model.attackInterval);
         _aiSearch.AddFinishAction(SearchFinish);
         _aiAttack.AddFinishAction(AttackFinish);
