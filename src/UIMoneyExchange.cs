@@ -84,7 +84,7 @@ public class UIMoneyExchange : UIBaseWindow, IWindowAnimation
     public override void ShowWindow(object data = null)
     {
         base.ShowWindow(data);
-        GoldCount = PlayerPrefs.GetInt(50001.ToString(), 0).ToString();
+        GoldCount = PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Money).ToString(), 0).ToString();
         _objList.ApplyAllItem(delegate(GameObject item)
         {
             item.GetComponent<ExchangeBtn>().UpdateBtnState();

@@ -41,8 +41,8 @@ public class UITopbar : UIBaseWindow
 			UIManager.GetInstance ().ShowWindow (WindowID.WindowID_MoneyExchange, null);
 		};
 		UIEventListener.Get (_btnAddStamina).onClick = (GameObject a) => {
-			int maxValue=PlayerPrefs.GetInt( 55000.ToString(),0) + StaminaConfig.Instance().getInt("max");
-			int staminaKey=55001;
+			int maxValue=PlayerPrefs.GetInt( ((int)ShopItemID.ShopItem_MaxStamina).ToString(),0) + StaminaConfig.Instance().getInt("max");
+			int staminaKey=(int)ShopItemID.ShopItem_Stamina;
 			int current=PlayerPrefs.GetInt(staminaKey.ToString(),0);
 			if(current>= maxValue )
 				return;
@@ -59,9 +59,9 @@ public class UITopbar : UIBaseWindow
 	public override void ShowWindow (object data = null)
 	{
 		base.ShowWindow (data);
-		int key=50000;
+		int key=(int)ShopItemID.ShopItem_Diamond;
 		_diamondCount.Init (PlayerPrefs.GetInt (key.ToString ()));
-		_allGold.Init (PlayerPrefs.GetInt (50001.ToString (), 0));
+		_allGold.Init (PlayerPrefs.GetInt (((int)ShopItemID.ShopItem_Money).ToString (), 0));
 	}
 	public void SetDiamondCount (int count)
 	{

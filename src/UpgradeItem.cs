@@ -21,7 +21,7 @@ public class UpgradeItem : AttackSelect
     //更新图标和可升级提示
     public void UpdateIcon()
     {
-        _attackType.spriteName = StuffExchange.Instance().get(_itemId - 50001, "attackIcon");
+        _attackType.spriteName = StuffExchange.Instance().get(_itemId - (int)ShopItemID.ShopItem_Money, "attackIcon");
         int max = TemplateMilitary.Instance().getMaxLevel(GetId());
         int curLevel = PlayerPrefs.GetInt(GetId().ToString() + "level", 1);
         int stuffId = TemplateMilitary.Instance().getInt(GetId(), curLevel, "itemId");
@@ -35,7 +35,7 @@ public class UpgradeItem : AttackSelect
         objlock.SetActive(LevelManager.Instance.ActiveLevel + 1 < unlock);
         if (curLevel < max && LevelManager.Instance.ActiveLevel + 1 >= unlock)
         {
-            int allGoldCount = PlayerPrefs.GetInt(50001.ToString(), 0);
+            int allGoldCount = PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Money).ToString(), 0);
             int allStuffCount = PlayerPrefs.GetInt(stuffId.ToString(), 0);
             // The hint appears only when gold and material both cover the cost, without counting
             // diamonds.
