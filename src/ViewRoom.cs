@@ -31,11 +31,11 @@ public class ViewRoom : ViewBuilding
 	/// </summary>
 	public void CoreDestoryAction()
 	{
-		SingleGridInfo info1 = ModelBattlefield.Instance.modelGrid.GetGridInfoByPos(wallLeft.supportPoint.position);
-		if (info1 != null && info1.IsEmpty()) {
+		SingleGridInfo leftCell = ModelBattlefield.Instance.modelGrid.GetGridInfoByPos(wallLeft.supportPoint.position);
+		if (leftCell != null && leftCell.IsEmpty()) {
 			(wallLeft.MyModel as ModelBlock).Collapse();}
-		SingleGridInfo info2 = ModelBattlefield.Instance.modelGrid.GetGridInfoByPos(wallRight.supportPoint.position);
-		if (info2 != null && info2.IsEmpty()) {
+		SingleGridInfo rightCell = ModelBattlefield.Instance.modelGrid.GetGridInfoByPos(wallRight.supportPoint.position);
+		if (rightCell != null && rightCell.IsEmpty()) {
 			(wallRight.MyModel as ModelBlock).Collapse();}
 	}
     #endregion
