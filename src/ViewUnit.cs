@@ -87,9 +87,9 @@ public class ViewUnit : View
     {
         // Payload order: damage first, then the attacker uid, both boxed ints.
         int damage = (int)objs[0];
-        int _uid = (int)objs[1];
+        int uid = (int)objs[1];
         
-        lifebar.GetAttack(damage,_uid);
+        lifebar.GetAttack(damage,uid);
     }
 
     protected virtual void DieHandle(params System.Object[] obj)
