@@ -50,11 +50,11 @@ public class ViewUnitBullet : View
 				Model beAttacked = _hitWall.collider.transform.parent.GetComponent<View>().MyModel;
 				NotifyManager.RaiseEvent(EventTypes.UnitAttack, 
 				                         beAttacked, _demage);
-				GameObject eff = ToolSingleton<AssetPrefabFactory>.Instance.GetAsset(_effName);
-				eff.transform.position = _hitWall.point;
-				eff.transform.eulerAngles = _myTransform.eulerAngles;
+				GameObject effect = ToolSingleton<AssetPrefabFactory>.Instance.GetAsset(_effName);
+				effect.transform.position = _hitWall.point;
+				effect.transform.eulerAngles = _myTransform.eulerAngles;
 				// The wall-crossing effect returns to the pool after 1 second.
-				ToolSingleton<AssetPrefabFactory>.Instance.ReclaimAsset(_effName, eff, 1.0f);
+				ToolSingleton<AssetPrefabFactory>.Instance.ReclaimAsset(_effName, effect, 1.0f);
 			}
 		}
 	}
