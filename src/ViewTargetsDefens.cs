@@ -22,7 +22,7 @@ public class ViewTargetsDefens : ViewBlock
         _aiAttack = aiAttack;
 
         ModelCoreDefense model = _myModel as ModelCoreDefense;
-        (_aiSearch as DefenseAITargetsSearch).Init(firePos, model.searchRadius, model.attackInterval, 1024);
+        (_aiSearch as DefenseAITargetsSearch).Init(firePos, model.searchRadius, model.attackInterval, (int)Layers.Military);
         (_aiAttack as DefenseAITargetsAttack).Init(firePos, model.modelBullet, model.searchRadius, model.attackInterval, model.attackHeight);
         _aiSearch.AddFinishAction(SearchFinish);
         _aiAttack.AddFinishAction(_aiSearch.Active);
