@@ -12,7 +12,7 @@ public class ViewSuslik : ViewUnit
     private UnitAIFall       _aiFall;
     private UnitAISuslikMove _aiMove; 
      
-    public override void Init(Core.MVC.Model model)
+    public override void Init(Model model)
     {
         base.Init (model);
         _aiFall         = gameObject.Get<UnitAIFall>(false); 

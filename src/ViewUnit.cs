@@ -33,7 +33,7 @@ public class ViewUnit : View
     private float               _stopMoveContinueTime;
     protected UnitLifebar       lifebar;       //血量
     
-    public override void Init(Core.MVC.Model model)
+    public override void Init(Model model)
     {
         base.Init (model);
                 

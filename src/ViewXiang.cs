@@ -10,7 +10,7 @@ public class ViewXiang : ViewUnit
     private UnitAIFindDirection _aiDirection;
     private UnitAIMove        _aiMove;
       
-    public override void Init(Core.MVC.Model model)
+    public override void Init(Model model)
     {
         base.Init (model);
         _aiFall         = gameObject.Get<UnitAIFall>(false); 
