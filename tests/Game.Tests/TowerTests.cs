@@ -76,7 +76,7 @@ namespace Game.Tests
             UseCommaDecimals();
             Battle(17, "tap 850 250", "wait 0.1");
             Assert.Equal(3.2f, ((ModelUnit)Troops().Single().MyModel).moveSpeed);
-            Assert.Equal(1.5f, ((ModelCoreDefense)((ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single()).theCore).attackInterval);
+            Assert.Equal(1.5f, ((ModelCoreDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single().theCore).attackInterval);
         }
 
         [Fact]
@@ -91,7 +91,7 @@ namespace Game.Tests
         public void AHitOnTheBombRoomsCoreArmsItAndItBlowsUpWithTheTroopsNearby()
         {
             Battle(19, "tap 850 250", "wait 2");
-            ModelDefense bomb = (ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single();
+            ModelDefense bomb = ModelBattlefield.Instance.modelCastle.modelDefenseList.Single();
             ModelUnit troop = (ModelUnit)Troops().Single().MyModel;
             int life = troop._life;
             NotifyManager.RaiseEvent(EventTypes.UnitAttack, bomb.theCore, 1);
@@ -104,7 +104,7 @@ namespace Game.Tests
             Battle(19, "tap 850 250", "wait 2");
             ViewUnit pushed = Troops().Single();
             pushed.transform.position = new Vector3(61.5f, 0.5f, pushed.transform.position.z);
-            NotifyManager.RaiseEvent(EventTypes.UnitAttack, ((ModelDefense)ModelBattlefield.Instance.modelCastle.modelDefenseList.Single()).theCore, 1);
+            NotifyManager.RaiseEvent(EventTypes.UnitAttack, ModelBattlefield.Instance.modelCastle.modelDefenseList.Single().theCore, 1);
             Run("wait 0.1");
             Assert.Equal(61f, pushed.transform.position.x, 1);
         }
