@@ -128,7 +128,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            System.Collections.Generic.List<Exception> errors = new System.Collections.Generic.List<Exception>(Engine.Errors);
+            List<Exception> errors = new List<Exception>(Engine.Errors);
             Engine.Reset();
             CultureInfo.CurrentCulture = culture;
             Assert.True(errors.Count == 0, string.Join("\n", errors));
