@@ -26,8 +26,8 @@ public class ViewHedgehog : ViewUnit
         
         ModelUnit modelUnit = model as ModelUnit;
         _aiFall.Init("hedgehog_drop");
-        _aiDirection.Init(attackPos, 247808, modelUnit.attackRange);
-        _aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, 509952);
+        _aiDirection.Init(attackPos, (int)(Layers.DefensMilitary | Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle), modelUnit.attackRange);
+        _aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, (int)(Layers.DefensMilitary | Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle | Layers.Ceiling));
         (_aiAttack as UnitAIHedgehogAttack).Init (modelUnit.attackInterval,modelUnit.attackRange,modelUnit.lowDamage,modelUnit.highDamage,"hedgehog_attack_01");
         _aiDie.SetDieAuido("hedgehog_death");
         

@@ -23,7 +23,7 @@ public class ViewIcePenguin : ViewUnit
         _aiFall.Init("icePenguin_drop");
         // Unlike the move units, the search receives moveSpeed and the unit's transform, so it
         // moves the unit while it looks for a target.
-        _aiSearch.Init(modelUnit.moveSpeed,transform, attackPos, modelUnit.attackRange, 247808);
+        _aiSearch.Init(modelUnit.moveSpeed,transform, attackPos, modelUnit.attackRange, (int)(Layers.DefensMilitary | Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle));
         (_aiAttack as UnitAIRangedAttack).Init (attackPos, modelUnit.modelBullet, modelUnit.attackInterval, modelUnit.attackRange , "icePenguin_attack_01");
         _aiDie.SetDieAuido("icePenguin_death");
         

@@ -27,8 +27,8 @@ public class ViewPenguinWarrior : ViewUnit
         ModelUnit modelUnit = model as ModelUnit;
         _aiFall.Init("penguin_drop");
         // The direction search gets a range of 0 here, whereas the hedgehog passes attackRange.
-        _aiDirection.Init(attackPos, 507904, 0);
-        _aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, 509952);       
+        _aiDirection.Init(attackPos, (int)(Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle | Layers.Ceiling), 0);
+        _aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, (int)(Layers.DefensMilitary | Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle | Layers.Ceiling));       
         (_aiAttack as UnitAIMeleeAttack).Init (modelUnit.attackInterval,modelUnit.attackRange,modelUnit.lowDamage,modelUnit.highDamage,"penguin_attack_01");
         _aiFlee.Init(modelUnit.moveSpeed, attackPos);
         _aiDie.SetDieAuido("penguin_death");

@@ -21,7 +21,7 @@ public class ViewSuslik : ViewUnit
         
         ModelUnit modelUnit = model as ModelUnit;
         _aiFall.Init("suslik_drop");
-        _aiMove.Init(modelUnit.moveSpeed, gameObject.transform ,modelUnit.attackRange, 509952);
+        _aiMove.Init(modelUnit.moveSpeed, gameObject.transform ,modelUnit.attackRange, (int)(Layers.DefensMilitary | Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle | Layers.Ceiling));
         (_aiAttack as UnitAIMeleeAttack).Init(modelUnit.attackInterval ,modelUnit.attackRange,modelUnit.lowDamage,modelUnit.highDamage,"suslik_attack_01");
         _aiDie.SetDieAuido("suslik_death");
         

@@ -22,8 +22,8 @@ public class ViewXiang : ViewUnit
         _aiFall.Init("xiang_drop");
         // This unit uses different search and move layer values from the others, and its move mask
         // is the same value the other units give their direction search.
-        _aiDirection.Init(attackPos, 245760, 0);
-        _aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, 247808);
+        _aiDirection.Init(attackPos, (int)(Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle), 0);
+        _aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, (int)(Layers.DefensMilitary | Layers.Defens | Layers.RoomCore | Layers.RoomWall | Layers.Obstacle));
         (_aiAttack as UnitAIPunchAttack).Init (modelUnit.attackInterval, modelUnit.attackRange ,modelUnit.lowDamage, modelUnit.highDamage, "xiang_attack_01");
         _aiDie.SetDieAuido("xiang_death");
         
