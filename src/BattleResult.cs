@@ -140,9 +140,9 @@ public class BattleResult : MonoBehaviour
 		gold += ModelBattlefield.Instance.modelCastle.rewardInfo.gold;
 		// Key 50001 holds the saved gold total; this battle's spoils gold plus reward gold is
 		// added to it.
-		int commandGold = PlayerPrefs.GetInt(50001.ToString(), 0);
+		int commandGold = PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Money).ToString(), 0);
 		commandGold += gold;
-		PlayerPrefs.SetInt(50001.ToString(), commandGold);
+		PlayerPrefs.SetInt(((int)ShopItemID.ShopItem_Money).ToString(), commandGold);
 
 		_gold.transform.parent.gameObject.SetActive(false);
 		_gold.text = gold.ToString();
@@ -156,7 +156,7 @@ public class BattleResult : MonoBehaviour
 			_stuff[i].text = ModelBattlefield.Instance.modelCastle.rewardInfo.stuffList[stuffIds[i]].ToString();
 			// The icon row is found by offsetting the stuff key by 50001, so stuff ids are
 			// expected to start at 50001.
-			_stuff[i].transform.parent.GetComponent<UISprite>().spriteName = StuffExchange.Instance().get(stuffIds[i] - 50001, "icon");
+			_stuff[i].transform.parent.GetComponent<UISprite>().spriteName = StuffExchange.Instance().get(stuffIds[i] - (int)ShopItemID.ShopItem_Money, "icon");
 		}
 		// Unused stuff slots are reset to "0" and hidden.
 		for (int j = i; j < 3; j++)
@@ -168,7 +168,7 @@ public class BattleResult : MonoBehaviour
 		TemplateCastleMap templateCastleMap = CSVManager.GetInstance().GetData<TemplateCastleMap>(ModelBattlefield.Instance.CurMapID);
 		// Key 55001 holds stamina, which is lowered by the map's win cost and not clamped, so it
 		// can go below zero.
-		int key = 55001;
+		int key = (int)ShopItemID.ShopItem_Stamina;
 		int stamina = PlayerPrefs.GetInt(key.ToString(), 0);
 		stamina -= templateCastleMap.deductStaminaByWin;
 		PlayerPrefs.SetInt(key.ToString(), stamina);

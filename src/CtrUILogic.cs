@@ -32,7 +32,7 @@ public class CtrUILogic : Core.MVC.Controller {
             
 			// PlayerPrefs key 50000 holds the diamond count, and the same id is passed to the
 			// shop.
-			int diamondKey = (int)ConstEnum.SpecialResourceMap.Diamond;
+			int diamondKey = (int)ShopItemID.ShopItem_Diamond;
 
 			int diamondCount = PlayerPrefs.GetInt(diamondKey.ToString(), 0);
 			// Too few diamonds opens the shop and leaves both balances unchanged.
@@ -43,7 +43,7 @@ public class CtrUILogic : Core.MVC.Controller {
 				return;
 			}
 			//执行体力兑换
-			int staminaKey = 55001;		
+			int staminaKey = (int)ShopItemID.ShopItem_Stamina;		
 			
 			// PlayerPrefs key 55001 holds stamina.
 			PlayerPrefs.SetInt(staminaKey.ToString(), PlayerPrefs.GetInt(staminaKey.ToString(), 0) + stamina);
@@ -64,7 +64,7 @@ public class CtrUILogic : Core.MVC.Controller {
 	private void UpdateGoldHandle(params object[] objs) {
 		// PlayerPrefs key 50001 holds the gold count; each open window that shows gold is
 		// refreshed from it.
-		int curGoldCount = PlayerPrefs.GetInt (50001.ToString (), 0);
+		int curGoldCount = PlayerPrefs.GetInt (((int)ShopItemID.ShopItem_Money).ToString (), 0);
 
        // 在topbar显示金币数
 		UITopbar topbar = (UITopbar)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_TopBar);

@@ -12,7 +12,7 @@ public class ExchangeBtn : MonoBehaviour
 	public void Init(string count, int exchangeCount, string itemId)
 	{
         _exchangeCount = exchangeCount;
-		_icon.spriteName = StuffExchange.Instance().get(int.Parse(itemId) - 50001, "icon");
+		_icon.spriteName = StuffExchange.Instance().get(int.Parse(itemId) - (int)ShopItemID.ShopItem_Money, "icon");
 		_itemCount.text = count;
 		_itemId = itemId;
 	}
@@ -34,9 +34,9 @@ public class ExchangeBtn : MonoBehaviour
 		// rollback between the two writes.
 		curHasItem -= int.Parse(_itemCount.text);
 		PlayerPrefs.SetInt(_itemId, curHasItem);
-		int curHasMoney = PlayerPrefs.GetInt(50001.ToString(), 0);
+		int curHasMoney = PlayerPrefs.GetInt(((int)ShopItemID.ShopItem_Money).ToString(), 0);
         curHasMoney += _exchangeCount;
-		PlayerPrefs.SetInt(50001.ToString(), curHasMoney);
+		PlayerPrefs.SetInt(((int)ShopItemID.ShopItem_Money).ToString(), curHasMoney);
         Core.MVC.NotifyManager.RaiseEvent(EventTypes.GoldUpdate);
 	}
 	public void UpdateBtnState()

@@ -32,7 +32,7 @@ public class GameStart : MonoBehaviour
 		}
 		// The intro ends on the level map, past the main menu's Start that fills the stamina on a
 		// first entry, so a new save is given it here.
-		PlayerPrefs.SetInt(55001.ToString(), StaminaConfig.Instance().getInt("max"));
+		PlayerPrefs.SetInt(((int)ShopItemID.ShopItem_Stamina).ToString(), StaminaConfig.Instance().getInt("max"));
 		ModelBattlefield.Instance.Init(PreviewMapID);
 		ManagerController.Instance.InitCTR(4);
 		NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.ScenePreview, string.Empty);
