@@ -61,11 +61,11 @@ public class UIGuidance11 : UIBaseWindow
 	{
 		AttackSelect attackSelect = obj.GetComponent<AttackSelect>();
 		attackSelect.Selected(selected: true);
-		UIGame game = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+		UIGame gameWindow = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
 		// The selection is forwarded to the real game screen, so the battle state changes just as
 		// it would from a real tap.
-		game._attackItemSelect.BtnClick(obj, param);
-		game._attackItemSelect.SelectItem(param);
+		gameWindow._attackItemSelect.BtnClick(obj, param);
+		gameWindow._attackItemSelect.SelectItem(param);
 		// Each call replaces the copy of the label that HideWindow destroys.
 		if (labelCopy != null)
 			UnityEngine.Object.DestroyObject(labelCopy.gameObject);

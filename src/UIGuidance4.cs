@@ -119,9 +119,9 @@ public class UIGuidance4 : UIBaseWindow
 	{
 		AttackSelect attackSelect = obj.GetComponent<AttackSelect>();
 		attackSelect.Selected(selected: true);
-		UIGame game = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
-		game._attackItemSelect.BtnClick(obj, param);
-		game._attackItemSelect.SelectItem(param);
+		UIGame gameWindow = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+		gameWindow._attackItemSelect.BtnClick(obj, param);
+		gameWindow._attackItemSelect.SelectItem(param);
 	}
 
 	public override void HideWindow(System.Action action = null)
