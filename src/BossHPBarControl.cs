@@ -145,8 +145,8 @@ public class BossHPBarControl : MonoBehaviour
 
 		
 		HPBar.foregroundWidget.gameObject.SetActive(HPBar.value == 0 ? false:true);
-		HPBarBack.foregroundWidget.gameObject.SetActive(HPBarBack.value == 0 ? false : true);
-		HPBarBackShade.foregroundWidget.gameObject.SetActive(HPBarBackShade.value == 0 ? false : true);
+		HPBarBack.foregroundWidget.gameObject.SetActive(HPBarBack.value != 0);
+		HPBarBackShade.foregroundWidget.gameObject.SetActive(HPBarBackShade.value != 0);
 
 	}
 	

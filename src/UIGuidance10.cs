@@ -52,11 +52,11 @@ public class UIGuidance10 : UIBaseWindow
 		base.ShowWindow(data);
 		// Every step panel is reset here so that reopening the overlay always starts again at the
 		// first hint.
-		_first.transform.parent.gameObject.SetActive(value: true);
-		_second.SetActive(value: false);
-		_thirdBtn.transform.parent.gameObject.SetActive(value: false);
-		_four.SetActive(value: false);
-		_five.SetActive(value: false);
+		_first.transform.parent.gameObject.SetActive(true);
+		_second.SetActive(false);
+		_thirdBtn.transform.parent.gameObject.SetActive(false);
+		_four.SetActive(false);
+		_five.SetActive(false);
 	}
 
 	public override void HideWindow(System.Action action = null)
@@ -76,8 +76,8 @@ public class UIGuidance10 : UIBaseWindow
 		_upgradeBtnCopy.localRotation = upgradeBtn.localRotation;
 		_upgradeBtnCopy.localScale = upgradeBtn.localScale;
 		_upgradeBtnCopy.parent = base.transform;
-		_first.transform.parent.gameObject.SetActive(value: false);
-		_second.SetActive(value: true);
+		_first.transform.parent.gameObject.SetActive(false);
+		_second.SetActive(true);
 		// A click on the copy is passed on to the real upgrade window. The copy itself does
 		// nothing.
 		UIEventListener.Get(_upgradeBtnCopy.gameObject).onClick = delegate
@@ -89,8 +89,8 @@ public class UIGuidance10 : UIBaseWindow
 
 	public void ThirdStep()
 	{
-		_second.SetActive(value: false);
-		_thirdBtn.transform.parent.gameObject.SetActive(value: true);
+		_second.SetActive(false);
+		_thirdBtn.transform.parent.gameObject.SetActive(true);
 		// The upgrade button copy is only created in SecondStep, so ThirdStep must not run before
 		// it.
 		UnityEngine.Object.DestroyObject(_upgradeBtnCopy.gameObject);

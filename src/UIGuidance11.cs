@@ -53,14 +53,14 @@ public class UIGuidance11 : UIBaseWindow
 			int id = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect>().GetId();
 			child.gameObject.GetComponent<AttackSelect>().SetId(id);
 		}
-		first.gameObject.SetActive(value: true);
-		secondBtn.transform.parent.gameObject.SetActive(value: false);
+		first.gameObject.SetActive(true);
+		secondBtn.transform.parent.gameObject.SetActive(false);
 	}
 
 	private void BtnClick(UnityEngine.GameObject obj, int param)
 	{
 		AttackSelect attackSelect = obj.GetComponent<AttackSelect>();
-		attackSelect.Selected(selected: true);
+		attackSelect.Selected(true);
 		UIGame gameWindow = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
 		// The selection is forwarded to the real game screen, so the battle state changes just as
 		// it would from a real tap.
@@ -75,8 +75,8 @@ public class UIGuidance11 : UIBaseWindow
 		labelCopy.localPosition = describe.localPosition;
 		labelCopy.localRotation = describe.localRotation;
 		labelCopy.localScale = describe.localScale;
-		first.gameObject.SetActive(value: false);
-		secondBtn.transform.parent.gameObject.SetActive(value: true);
+		first.gameObject.SetActive(false);
+		secondBtn.transform.parent.gameObject.SetActive(true);
 	}
 
 	/// <summary>

@@ -46,8 +46,8 @@ public class UIGuidance13 : UIBaseWindow
 		// The copy is first parented beside the original so that the local transform values line
 		// up. It is then moved under this overlay.
 		_typeCopy.parent = base.transform;
-		_first.SetActive(value: true);
-		_second.SetActive(value: false);
+		_first.SetActive(true);
+		_second.SetActive(false);
 		UIBtnListener listener = UIBtnListener.Get(_typeCopy.gameObject);
 		listener.SetClickListener(BtnClick, 0);
 	}
@@ -64,8 +64,8 @@ public class UIGuidance13 : UIBaseWindow
 	/// </summary>
 	public void SecondStep()
 	{
-		_first.SetActive(value: false);
-		_second.SetActive(value: true);
+		_first.SetActive(false);
+		_second.SetActive(true);
 		UnityEngine.Object.DestroyObject(_typeCopy.gameObject);
 		UnityEngine.Transform difficultItem = UnityEngine.GameObject.Find("SelectDifficulty/ItemGrid/DiafficultyItem1").transform;
 		_difficultCopy = UnityEngine.Object.Instantiate(difficultItem) as UnityEngine.Transform;

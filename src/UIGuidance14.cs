@@ -47,8 +47,8 @@ public class UIGuidance14 : UIBaseWindow
 
 	public void FirstStep()
 	{
-		_first.SetActive(value: true);
-		_second.SetActive(value: false);
+		_first.SetActive(true);
+		_second.SetActive(false);
 		UnityEngine.Transform returnBtn = UnityEngine.GameObject.Find("Battle/BtnReturn").transform;
 		_returnBtnCopy = UnityEngine.Object.Instantiate(returnBtn) as UnityEngine.Transform;
 		_returnBtnCopy.parent = returnBtn.parent;
@@ -72,8 +72,8 @@ public class UIGuidance14 : UIBaseWindow
 		{
 			UnityEngine.Object.DestroyObject(_returnBtnCopy.gameObject);
 		}
-		_first.SetActive(value: false);
-		_second.SetActive(value: true);
+		_first.SetActive(false);
+		_second.SetActive(true);
 		UnityEngine.Transform activityBtn = UnityEngine.GameObject.Find("BottomRight/BtnActivity").transform;
 		_activityBtnCopy = UnityEngine.Object.Instantiate(activityBtn) as UnityEngine.Transform;
 		_activityBtnCopy.parent = _bottomRight;

@@ -47,7 +47,7 @@ public class UIGuidance15 : UIBaseWindow
 			_step++;
 			// Because _step has just been increased, it is never 0 here, so _bLeft is always set
 			// to false.
-			_bLeft = ((_step == 0) ? true : false);
+			_bLeft = (_step == 0);
 			_first.SetActive(_bLeft);
 			_second.SetActive(!_bLeft);
 			if (_step >= 2)

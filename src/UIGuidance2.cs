@@ -20,7 +20,7 @@ public class UIGuidance2 : UIBaseWindow
 		_btnSecond = GameUtility.FindDeepChild(base.gameObject, "Center/second/Button").gameObject;
 		// The button is hidden on Awake as well as in ShowWindow, so it stays hidden until the
 		// first release.
-		_btnSecond.transform.parent.gameObject.SetActive(value: false);
+		_btnSecond.transform.parent.gameObject.SetActive(false);
 		UIEventListener.Get(_btnSecond).onClick = delegate
 		{
 			int attackID = ModelBattlefield.Instance.AttackID;
@@ -47,9 +47,9 @@ public class UIGuidance2 : UIBaseWindow
 	public override void ShowWindow(object data = null)
 	{
 		base.ShowWindow(data);
-		_btnSecond.transform.parent.gameObject.SetActive(value: false);
-		_objFirst.SetActive(value: true);
-		GameUtility.FindDeepChild(base.gameObject, "BottomLeft/first/head").gameObject.SetActive(value: true);
+		_btnSecond.transform.parent.gameObject.SetActive(false);
+		_objFirst.SetActive(true);
+		GameUtility.FindDeepChild(base.gameObject, "BottomLeft/first/head").gameObject.SetActive(true);
 		UnityEngine.Transform item1 = UnityEngine.GameObject.Find("BottomLeft/AttackItem/Table/Item1").transform;
 		_militaryCopy = UnityEngine.Object.Instantiate(item1) as UnityEngine.Transform;
 		_militaryCopy.parent = item1.parent;
@@ -60,7 +60,7 @@ public class UIGuidance2 : UIBaseWindow
 		AttackItem attackItem = item1.gameObject.GetComponent<AttackItem>();
 		// The cloned item is re-initialised from the original's id, count and icon, and enabled,
 		// so that it works while the real one may be covered.
-		_militaryCopy.gameObject.GetComponent<AttackItem>().Init(attackItem.GetId(), attackItem.GetCount(), attackItem.GetIcon(), enable: true);
+		_militaryCopy.gameObject.GetComponent<AttackItem>().Init(attackItem.GetId(), attackItem.GetCount(), attackItem.GetIcon(), true);
 		_militaryCopy.gameObject.GetComponent<AttackItem>().AddTooltipAc(ShowTooltip);
 		_militaryCopy.gameObject.GetComponent<AttackItem>().AddReleaseAc(ReleaseTooltip);
 		// The click counter is reset so that each showing allows another four spawns.
@@ -75,11 +75,11 @@ public class UIGuidance2 : UIBaseWindow
 
 	private void ShowTooltip()
 	{
-		_objFirst.SetActive(value: false);
+		_objFirst.SetActive(false);
 	}
 
 	private void ReleaseTooltip(int id)
 	{
-		_btnSecond.transform.parent.gameObject.SetActive(value: true);
+		_btnSecond.transform.parent.gameObject.SetActive(true);
 	}
 }

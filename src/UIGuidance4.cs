@@ -36,13 +36,13 @@ public class UIGuidance4 : UIBaseWindow
 		fourObj = GameUtility.FindDeepChild(base.gameObject, "BottomLeft/Four").gameObject;
 		UIEventListener.Get(firstBtn).onClick = delegate
 		{
-			secondObj.SetActive(value: true);
-			firstObj.SetActive(value: false);
+			secondObj.SetActive(true);
+			firstObj.SetActive(false);
 		};
 		UIEventListener.Get(thirdBtn).onClick = delegate
 		{
-			thirdObj.SetActive(value: false);
-			fourObj.SetActive(value: true);
+			thirdObj.SetActive(false);
+			fourObj.SetActive(true);
 			// This assumes SecondStep has already created labelCopy. The Third panel that holds
 			// this button is only shown there.
 			UnityEngine.Object.DestroyObject(labelCopy.gameObject);
@@ -85,10 +85,10 @@ public class UIGuidance4 : UIBaseWindow
 				listener.SetClickListener(SecondStep, attackSelect.GetId());
 			}
 		}
-		firstObj.SetActive(value: true);
-		secondObj.SetActive(value: false);
-		thirdObj.SetActive(value: false);
-		fourObj.SetActive(value: false);
+		firstObj.SetActive(true);
+		secondObj.SetActive(false);
+		thirdObj.SetActive(false);
+		fourObj.SetActive(false);
 	}
 
 	private void SecondStep(UnityEngine.GameObject obj, int param)
@@ -104,8 +104,8 @@ public class UIGuidance4 : UIBaseWindow
 			labelCopy.localPosition = describe.localPosition;
 			labelCopy.localRotation = describe.localRotation;
 			labelCopy.localScale = describe.localScale;
-			thirdObj.SetActive(value: true);
-			secondObj.SetActive(value: false);
+			thirdObj.SetActive(true);
+			secondObj.SetActive(false);
 		}
 	}
 
@@ -118,7 +118,7 @@ public class UIGuidance4 : UIBaseWindow
 	private void BtnClick(UnityEngine.GameObject obj, int param)
 	{
 		AttackSelect attackSelect = obj.GetComponent<AttackSelect>();
-		attackSelect.Selected(selected: true);
+		attackSelect.Selected(true);
 		UIGame gameWindow = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
 		gameWindow._attackItemSelect.BtnClick(obj, param);
 		gameWindow._attackItemSelect.SelectItem(param);
