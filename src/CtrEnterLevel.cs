@@ -1,5 +1,4 @@
 using Core.MVC;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Core.CSV;
 using Core.MVC;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 

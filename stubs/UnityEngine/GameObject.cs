@@ -2,7 +2,6 @@
 // active flags, layers, lookups and SendMessage by reflection.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
