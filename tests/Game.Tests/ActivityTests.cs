@@ -1,4 +1,3 @@
-using System.Linq;
 using Core.MVC;
 using UnityEngine;
 using Xunit;
